@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to AnimatorAiEvent; the inherited behaviour applies.
+/// </summary>
+public class AnimAiNohurt:AnimatorAiEvent
+{
+
+}

@@ -1,0 +1,17 @@
+using UnityEngine; 
+using DataCenter;
+using ThreadDefine;
+using GameEnum;
+
+/// <summary>
+/// Map scene manager; it has no behaviour yet.
+/// </summary>
+public class MapScene : MonoBehaviour { //地圖場景管理
+	void Start () {
+		
+	}
+
+	void Update () {
+		
+	}
+}

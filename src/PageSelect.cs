@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty component; it holds no state or behaviour.
+/// </summary>
+public class PageSelect : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () 
+	{
+	    	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+	}
+}

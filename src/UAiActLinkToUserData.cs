@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Does nothing and ends at once.
+/// </summary>
+public class UAiActLinkToUserData : UnityAIEvent
+{
+
+    public override UAiEventState FirstUpdate(UnityAI unityAI, AiThreadRealTime threadRealTime, DataList parameter, DataList groupParameter)
+    {
+        return UAiEventState.ExitEvent;
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UAiLoadSceneCallBack : MonoBehaviour
+{
+
+    public virtual void Progress(float progress)
+    {
+
+    }
+}

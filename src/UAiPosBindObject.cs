@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class UAiPosBindObject : UnityAIEvent
+{
+	/// <summary>
+	/// Keeps the child pinned at local zero every frame, and removes itself once the child is
+	/// destroyed.
+	/// </summary>
+	public class PosBindObject : MonoBehaviour
+	{
+		public Transform _child;
+		void Update(){
+			if(_child!=null){
+				if(_child.localPosition.x!=0||_child.localPosition.y!=0||_child.localPosition.z!=0){
+					_child.localPosition = new Vector3(0,0,0);
+				}
+			}else{
+				Destroy(this);
+			}
+		}
+	}
+	public override UAiEventState FirstUpdate(UnityAI unityAI,AiThreadRealTime threadRealTime,DataList parameter,DataList groupParameter){
+		GameObject obj = (GameObject)parameter[0];
+		bool localZero = (bool)parameter[1];
+		if(obj!= null){
+			unityAI.transform.SetParent(obj.transform);
+            if (localZero)
+            {
+                // Each call adds another PosBindObject to the parent.
+                PosBindObject pos = obj.AddComponent<PosBindObject>();
+                pos._child = unityAI.transform;
+            }
+		}
+		
+		return UAiEventState.ExitEvent;
+	}
+}

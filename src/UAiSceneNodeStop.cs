@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class UAiSceneNodeStop : UnityAIEvent
+{
+	void ChildSetup(Transform trans)
+	{
+		for (int i = 0; i != trans.childCount; i++)
+		{
+			Transform child = trans.GetChild(i);
+
+			if (child.GetComponent<Animator>() != null || child.GetComponent<UnityAI>() != null)
+			{
+				// Every stop adds a new component, so stopping twice adds duplicates on the same
+				// child.
+				child.gameObject.AddComponent<SceneNodeStopAnimator>();
+			}
+
+			ChildSetup(child);
+		}
+	}
+
+	public override UAiEventState FirstUpdate(UnityAI unityAI, AiThreadRealTime threadRealTime, DataList parameter, DataList groupParameter)
+	{
+		MapNodeSceneCtrl mapNodeSceneCtrl = unityAI.gameObject.GetComponent<MapNodeSceneCtrl>();
+		if (mapNodeSceneCtrl == null)
+		{
+			return UAiEventState.ExitEvent;
+		}
+		mapNodeSceneCtrl.StopSceneNode(true);
+
+		// Only descendants are scanned for this; the root object itself is skipped.
+		ChildSetup(unityAI.transform);
+
+		return UAiEventState.ExitEvent;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no behaviour of its own.
+/// </summary>
+public class UAiVFwait : UnityAIEvent {
+
+}
