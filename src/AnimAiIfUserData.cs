@@ -1,5 +1,5 @@
 using UnityEngine;
-using ValueOperation;
+using static ValueOperation;
 
 public class AnimAiIfUserData : AnimAiIndicatorElse
 {

@@ -20,6 +20,23 @@ public class DataList
     /// </summary>
     static DataUnit s__getDataUnit = new DataUnit(0);
 
+    static DataList s_singleton;
+
+    /// <summary>
+    /// One shared empty list, for triggers that carry no parameters.
+    /// </summary>
+    public static DataList singleton
+    {
+        get
+        {
+            if (s_singleton == null)
+            {
+                s_singleton = new DataList();
+            }
+            return s_singleton;
+        }
+    }
+
     public DataList()
     {
         // A field initializer would already have run before this check; the guard keeps _data when

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-using GameEnum;
+using static GameEnum;
 using Object = UnityEngine.Object;
 
 public class FightDefeatManu : MonoBehaviour {

@@ -1,7 +1,7 @@
 using UnityEngine;
-using GameEnum;
+using static GameEnum;
 using DataCenter;
-using ThreadDefine;
+using static ThreadDefine;
 
 /// <summary>
 /// Map node that draws link lines to its unlocked neighbours and forwards preview show/hide to its

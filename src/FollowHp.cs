@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using GameEnum;
+using static GameEnum;
 
 public class FollowHp : MonoBehaviour {
 

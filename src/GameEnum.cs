@@ -61,6 +61,11 @@ public class GameEnum {
 	public enum Face{				//面向数据
 		FaceRight,
 		FaceLeft,
+		Right = FaceRight,
+	}
+	
+	public static class face{
+		public const Face right = Face.FaceRight;
 	}
 	
 	public enum Faction{			//阵营数据
@@ -90,6 +95,31 @@ public class GameEnum {
 		
 	public enum NodeTaskState{
 		Unknown , Explore , Complete ,
+		close = Unknown,
+	}
+	
+	public enum SetSolidFlag{
+		Up = 1 << 0,
+		Down = 1 << 1,
+		Left = 1 << 2,
+		Right = 1 << 3,
+	}
+	
+	public enum ShapeShiftFace{
+		Self,
+		Old,
+		Event,
+	}
+	
+	public enum SelectObjFlag{
+		Self,
+		Event,
+	}
+	
+	public enum ParameterIndex{
+		ParameSource = -11,
+		Operator = -12,
+		Value = -13,
 	}
 
 	public enum TriggerSource{

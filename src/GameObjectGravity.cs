@@ -1,4 +1,5 @@
 using UnityEngine;
+using static UnityAiGravity;
 
 public class GameObjectGravity : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using GameEnum;
+using static GameEnum;
 using ExtendMethods;
 
 /// <summary>

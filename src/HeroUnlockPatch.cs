@@ -1,5 +1,5 @@
 using UnityEngine;
-using ThreadDefine;
+using static ThreadDefine;
 
 public class HeroUnlockPatch : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using ThreadDefine;
+using static ThreadDefine;
 /// <summary>
 /// Results screen for a cleared stage. Stage and star state are saved in Start, while currency
 /// rewards are held here and only added to the save in AddToGameDataSave.

@@ -1,6 +1,6 @@
 using UnityEngine;
-using GameEnum;
-using ThreadDefine;
+using static GameEnum;
+using static ThreadDefine;
 /// <summary>
 /// Menu entry with four-way neighbours; focus changes are latched and turned into UnityAI triggers
 /// at most once per frame.

@@ -55,10 +55,10 @@ public class MapNodeSceneCtrl : MonoBehaviour
     /// </summary>
     public GameObject[] _引资源;
 
-    public enum TaskState { Combat, Victory, Defeat }
+    public enum TaskState { Combat, Victory, Defeat, Init }
 
 
-    private TaskState _state;
+    private TaskState _state = TaskState.Init;
 
     private bool _isRootInput = false;
 

@@ -1,7 +1,7 @@
 using UnityEngine; 
 using DataCenter;
-using ThreadDefine;
-using GameEnum;
+using static ThreadDefine;
+using static GameEnum;
 
 /// <summary>
 /// Map scene manager; it has no behaviour yet.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using ThreadDefine;
+using static ThreadDefine;
 
 /// <summary>
 /// Dialog callback base class. Both handlers do nothing unless overridden.

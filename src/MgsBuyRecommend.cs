@@ -1,8 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using GameEnum;
-using ThreadDefine;
+using static GameEnum;
+using static ThreadDefine;
 
 /// <summary>
 /// Dialog that sells the locked skills of one recommended group for caps.

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
-using GameEnum;
-using ThreadDefine;
+using static GameEnum;
+using static ThreadDefine;
 /// <summary>
 /// Hero definitions loaded as a resource prefab, plus builders for a hero's starting attributes.
 /// </summary>

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using ThreadDefine;
+using static ThreadDefine;
 using DataCenter;
 using LuaInterface;
 

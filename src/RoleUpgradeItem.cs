@@ -1,6 +1,6 @@
 using UnityEngine;
 using ExternDefine;
-using GameEnum;
+using static GameEnum;
 
 public class RUstartPosList : MonoBehaviour
 {

@@ -33,7 +33,7 @@ public class RoleUpgradeManage : MonoBehaviourInput {
 		// frame always draws.
 		if(_sceneCap!=null && _lastSceneCap!=GameDataSave.currCap){
 			_lastSceneCap = GameDataSave.currCap;
-			_sceneCap.text = GameDataSave.currPlayerData.ToString();
+			_sceneCap.text = GameDataSave.currCap.ToString();
 		}
 	}
 

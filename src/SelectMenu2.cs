@@ -243,9 +243,9 @@ public class SelectMenu2 : MonoBehaviourInput
 			if(unityAI2 != null){
 				unityAI2.Trigger (GameEnum.TriggerSource.Input, ThreadDefine.TriggerSelect._选择菜单__点击);
 			}
-			var unityAI = _current.GetComponent<UnityAI>();
-			if(unityAI != null){
-				unityAI.Trigger (GameEnum.TriggerSource.Input, ThreadDefine.TriggerSelect._选择菜单__点击);
+			var unityAI3 = _current.GetComponent<UnityAI>();
+			if(unityAI3 != null){
+				unityAI3.Trigger (GameEnum.TriggerSource.Input, ThreadDefine.TriggerSelect._选择菜单__点击);
 			}
 			break;
 		default:

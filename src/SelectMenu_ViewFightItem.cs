@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using GameEnum;
+using static GameEnum;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameEnum;
+using static GameEnum;
 
 /// <summary>
 /// A summoned helper tied to a master UnityAI; every method but GetAllowSwitch needs _masterAi set.

@@ -1,8 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameEnum;
+using static GameEnum;
 using ActionCode;
-using ThreadDefine;
+using static ThreadDefine;
 
 /// <summary>
 /// Builds one random gift from the owned heroes, shows its picture, then applies it when

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using GameStruct;
+using static GameStruct;
 using GameDefine;
 
 /// <summary>
@@ -44,7 +44,7 @@ public class UAiBlockingMonitor : UnityAIEvent
 
     public override UAiEventState FirstUpdate(UnityAI unityAI, AiThreadRealTime threadRealTime, DataList parameter, DataList groupParameter)
     {
-        _data = parameter[0]._objectV as UAiBlockingMonitor.Data;
+        _data = (DataUnit.UserObject)parameter[0] as UAiBlockingMonitor.Data;
         if (_data == null)
         {
             return UAiEventState.ExitEvent;

@@ -40,7 +40,7 @@ public class UAiCollideAttack : UnityAiIndicator
     /// </summary>
     private ResultTriggerBox GetResultTriggerBox(UnityAI selfUnityAI, DataList groupParameter)
     {
-        TriggerBox group_trigger = groupParameter[(int)GroupIndex.My] as TriggerBox;
+        TriggerBox group_trigger = (UnityEngine.Object)groupParameter[(int)GroupIndex.My] as TriggerBox;
         if (group_trigger == null)
         {
             return new ResultTriggerBox();
@@ -51,11 +51,11 @@ public class UAiCollideAttack : UnityAiIndicator
         if(unityAI.Equals(selfUnityAI))
         {
             ret.self = group_trigger;
-            ret.other = groupParameter[(int)GroupIndex.Other] as TriggerBox;
+            ret.other = (UnityEngine.Object)groupParameter[(int)GroupIndex.Other] as TriggerBox;
         }
         else
         {
-            ret.self = groupParameter[(int)GroupIndex.Other] as TriggerBox;
+            ret.self = (UnityEngine.Object)groupParameter[(int)GroupIndex.Other] as TriggerBox;
             ret.other = group_trigger;
         }
         return ret;
@@ -237,14 +237,14 @@ public class UAiCollideBlock : UnityAIEvent
         {
             return UAiEventState.ExitEvent;
         }
-        TriggerBox self_trigger = groupParameter[0] as TriggerBox;
+        TriggerBox self_trigger = (UnityEngine.Object)groupParameter[0] as TriggerBox;
         if (self_trigger == null)
         {
             return UAiEventState.ExitEvent;
         }
         if (otherTrigger.Equals(self_trigger))
         {
-            self_trigger = groupParameter[1] as TriggerBox;
+            self_trigger = (UnityEngine.Object)groupParameter[1] as TriggerBox;
         }
 
         BoxCollider otherCollider = otherTrigger.GetComponent<BoxCollider>();

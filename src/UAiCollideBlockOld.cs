@@ -14,8 +14,8 @@ public class UAiCollideBlockOld : UnityAIEvent
     public override UAiEventState FirstUpdate(UnityAI unityAI, AiThreadRealTime threadRealTime, DataList parameter, DataList groupParameter)
     {
         // Group slots 0 and 1 are this character's box and the other box.
-        TriggerBox self_trigger = groupParameter[0] as TriggerBox;
-        TriggerBox other_trigger = groupParameter[1] as TriggerBox;
+        TriggerBox self_trigger = (UnityEngine.Object)groupParameter[0] as TriggerBox;
+        TriggerBox other_trigger = (UnityEngine.Object)groupParameter[1] as TriggerBox;
         if (other_trigger == null || self_trigger == null)
         {
             return UAiEventState.ExitEvent;

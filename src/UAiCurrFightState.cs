@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UAiCurrFightState : UnityAIEvent {
 	public override UAiEventState FirstUpdate( UnityAI unityAI,AiThreadRealTime threadRealTime,DataList parameter,DataList groupParameter ) {
-		print("["+unityAI.name+"]"+(MapNodeSceneCtrl.TaskState)(int)parameter[0]+"\t[GID: "+RealTimeGroupExecute.s_track_group_Id
+		MonoBehaviour.print("["+unityAI.name+"]"+(MapNodeSceneCtrl.TaskState)(int)parameter[0]+"\t[GID: "+RealTimeGroupExecute.s_track_group_Id
 			+"\tIP: "+RealTimeGroupExecute.s_track_group_Ip+"]");
 		// The state is logged even when no scene controller exists, but it is only set when one
 		// does.

@@ -4,7 +4,7 @@ public class UAiDestroyObject : UnityAIEvent {
 	public override UAiEventState FirstUpdate( UnityAI unityAI,AiThreadRealTime threadRealTime,DataList parameter,DataList groupParameter ) {
 		GameObject submit = (GameObject)parameter[0];
 		if( submit != null ) {
-			Destroy( submit );
+			GameObject.Destroy( submit );
 		}
 		
 		return UAiEventState.ExitEvent;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using GameEnum;
+using static GameEnum;
 
 /// <summary>
 /// Checks one stored value against each entry in order and jumps on the first entry whose

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameEnum;
+using static GameEnum;
 
 /// <summary>
 /// Clears pressed-key state on the current input handler, if any.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameEnum;
+using static GameEnum;
 
 /// <summary>
 /// Binds this character to an input code at a level, adding the link component when absent.

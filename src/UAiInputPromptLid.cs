@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameEnum;
+using static GameEnum;
 
 /// <summary>
 /// Does nothing and ends at once.

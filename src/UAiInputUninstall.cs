@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameEnum;
+using static GameEnum;
 
 /// <summary>
 /// Unbinds this character's input link if it has one.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameEnum;
+using static GameEnum;
 
 /// <summary>
 /// Moves to a target object then sets facing by parameter[0]; the move is skipped when the target

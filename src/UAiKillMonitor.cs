@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
-using GameEnum;
-using GameStruct;
+using static GameEnum;
+using static GameStruct;
 
 /// <summary>
 /// Counts kills in a time window and plays effects when the count reaches each entry's trigger

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameEnum;
+using static GameEnum;
 
 /// <summary>
 /// Spawns a copy of a prefab; parameter[5] chooses mode 0 or 1, other values spawn nothing.

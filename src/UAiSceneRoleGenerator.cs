@@ -238,7 +238,7 @@ public class UAiSceneRoleGenerator : UnityAIEvent
                 {
                     if (parameter[1]._objectV == null)
                         return UAiEventState.ExitEvent;
-                    GameObject obj = Instantiate(parameter[1]._objectV) as GameObject;
+                    GameObject obj = GameObject.Instantiate(parameter[1]._objectV) as GameObject;
                     UnityAI ai = obj ? obj.GetComponent<UnityAI>() : null;
                     if (ai == null)
                     {
@@ -298,7 +298,7 @@ public class UAiSceneRoleGenerator : UnityAIEvent
                 {
                     if (parameter[1]._objectV == null)
                         return UAiEventState.ExitEvent;
-                    GameObject obj = Instantiate(parameter[1]._objectV) as GameObject;
+                    GameObject obj = GameObject.Instantiate(parameter[1]._objectV) as GameObject;
                     UnityAI ai = obj ? obj.GetComponent<UnityAI>() : null;
                     if (ai == null)
                     {

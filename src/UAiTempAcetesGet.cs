@@ -8,7 +8,7 @@ public class UAiTempAcetesGet : UnityAIEvent {
             if(track != null && track.aiAcetes != null && track.aiAcetes.unityAI != null) {
                 // Stores the linked object under the user data key given in parameter[1], and only
                 // when the whole link chain is present.
-                unityAI.userData[parameter[1]] = track.aiAcetes.unityAI.gameObject;
+                unityAI.userData[(int)parameter[1]] = track.aiAcetes.unityAI.gameObject;
             }
         }
 

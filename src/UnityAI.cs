@@ -422,7 +422,7 @@ public class UnityAI : SceneNodeMonoBehaviour {
         }
         return false;
     }
-    public bool Trigger(GameEnum.TriggerSource triggerSource, ThreadDefine.TriggerSelect triggerSelect, DataList parameter) {
+    public bool Trigger(GameEnum.TriggerSource triggerSource, ThreadDefine.TriggerSelect triggerSelect, DataList parameter = null) {
         ThreadDefine.Trigger t;
         int c;
         ThreadDefine.TriggerSelectToTriggerData(triggerSelect, out t, out c);
@@ -433,7 +433,7 @@ public class UnityAI : SceneNodeMonoBehaviour {
     /// disabled; triggers for other threads pass unless other-thread triggers are disabled. Blocked
     /// triggers return false.
     /// </summary>
-    public bool Trigger(GameEnum.TriggerSource triggerSource, ThreadDefine.Trigger triggerType, int channel, DataList parameter) {
+    public bool Trigger(GameEnum.TriggerSource triggerSource, ThreadDefine.Trigger triggerType, int channel = 0, DataList parameter = null) {
         if (_triggerPowerManager == null) {
             return false;
         }
@@ -490,7 +490,7 @@ public class UnityAI : SceneNodeMonoBehaviour {
     /// <summary>
     /// Channel names that don't resolve return -1 and the trigger is dropped.
     /// </summary>
-    public bool Trigger(GameEnum.TriggerSource triggerSource, ThreadDefine.Trigger triggerType, string channelName, DataList parameter) {
+    public bool Trigger(GameEnum.TriggerSource triggerSource, ThreadDefine.Trigger triggerType, string channelName, DataList parameter = null) {
         int c = ThreadDefine.ChannelForName(triggerType, channelName);
         if (c == -1) {
             return false;

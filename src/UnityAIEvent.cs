@@ -188,7 +188,7 @@ public class UnityAIEvent
         return animData;
     }
     //动画信息接口
-    public bool UpdataPlayAnim(UnityAI unityAI, ref AnimatorPlayerData playData, bool updateAnimator)
+    public bool UpdataPlayAnim(UnityAI unityAI, ref AnimatorPlayerData playData, bool updateAnimator = false)
     {
         return UpdataPlayAnim(unityAI, ref playData.animState, playData.layer, playData.stateHash, playData.endType, playData.endTypeHasStateHashId, playData.rePlay, updateAnimator);
     }

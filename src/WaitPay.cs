@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SdkApi;
+using static SdkApi;
 
 public class WaitPay : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using SdkApi;
+using static SdkApi;
 
 public class 获得物品调用 : MonoBehaviour
 {

@@ -1,0 +1,249 @@
+// Stands in for the Unity engine: GameObject (components, activation, tags, layers, lookup by name/tag,
+// SendMessage) and LayerMask.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> _components = new List<Component>();
+        internal Transform _transform;
+        internal bool _activeSelf = true;
+        internal bool _dontDestroyOnLoad;
+        // A prefab made by EngineHost.CreatePrefab: outside the scene, gets no messages.
+        internal bool _isAsset;
+        // Set while the end-of-frame destroy runs its OnDisable/OnDestroy calls.
+        internal bool _beingDestroyed;
+        string _tag = "Untagged";
+        int _layer;
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name)
+        {
+            base.SetName(name);
+            _transform = new Transform();
+            _transform._gameObject = this;
+            _components.Add(_transform);
+            World.AddRoot(this);
+        }
+
+        // Used by Instantiate and EngineHost.CreatePrefab: no root registration yet.
+        internal GameObject(string name, bool rectTransform)
+        {
+            base.SetName(name);
+            _transform = rectTransform ? new RectTransform() : new Transform();
+            _transform._gameObject = this;
+            _components.Add(_transform);
+        }
+
+        public Transform transform { get { return _transform; } }
+        public GameObject gameObject { get { return this; } }
+
+        public bool activeSelf { get { return _activeSelf; } }
+
+        public string tag
+        {
+            get { return _tag; }
+            set { _tag = value ?? "Untagged"; }
+        }
+
+        public int layer
+        {
+            get { return _layer; }
+            set { _layer = value; }
+        }
+
+        // Receives messages: in the scene, active in the hierarchy, not on its way out.
+        internal bool IsLive
+        {
+            get
+            {
+                if (_destroyed) return false;
+                Transform t = _transform;
+                while (true)
+                {
+                    GameObject g = t._gameObject;
+                    if (!g._activeSelf || g._beingDestroyed) return false;
+                    if (t._parent == null) return !g._isAsset;
+                    t = t._parent;
+                }
+            }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (_activeSelf == value) return;
+            _activeSelf = value;
+            World.RefreshActivation(this);
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type componentType)
+        {
+            if (componentType == typeof(Transform)) return _transform;
+            if (componentType == typeof(RectTransform))
+            {
+                if (!(_transform is RectTransform)) ReplaceTransform(new RectTransform());
+                return _transform;
+            }
+            if (componentType.IsAbstract || !typeof(Component).IsAssignableFrom(componentType))
+            {
+                Debug.LogError("AddComponent asking for invalid type " + componentType.Name);
+                return null;
+            }
+            Component c = (Component)Activator.CreateInstance(componentType, true);
+            c._gameObject = this;
+            _components.Add(c);
+            World.ComponentAdded(c);
+            World.RefreshComponent(c);
+            return c;
+        }
+
+        void ReplaceTransform(Transform replacement)
+        {
+            Transform old = _transform;
+            replacement._gameObject = this;
+            replacement._localPosition = old._localPosition;
+            replacement._localRotation = old._localRotation;
+            replacement._localScale = old._localScale;
+            replacement._parent = old._parent;
+            replacement._children.AddRange(old._children);
+            foreach (Transform child in old._children) child._parent = replacement;
+            if (old._parent != null)
+            {
+                int index = old._parent._children.IndexOf(old);
+                old._parent._children[index] = replacement;
+            }
+            _components[0] = replacement;
+            _transform = replacement;
+            old._destroyed = true;
+        }
+
+        public T GetComponent<T>()
+        {
+            for (int i = 0; i < _components.Count; i++)
+            {
+                Component c = _components[i];
+                if (c is T && !c._destroyed) return (T)(object)c;
+            }
+            return default(T);
+        }
+
+        public Component GetComponent(Type type)
+        {
+            for (int i = 0; i < _components.Count; i++)
+            {
+                Component c = _components[i];
+                if (type.IsInstanceOfType(c) && !c._destroyed) return c;
+            }
+            return null;
+        }
+
+        // The component whose runtime type has this name (the game reads class names from data).
+        public Component GetComponent(string type)
+        {
+            for (int i = 0; i < _components.Count; i++)
+            {
+                Component c = _components[i];
+                if (!c._destroyed && c.GetType().Name == type) return c;
+            }
+            for (int i = 0; i < _components.Count; i++)
+            {
+                Component c = _components[i];
+                if (!c._destroyed && c.GetType().FullName == type) return c;
+            }
+            return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            for (int i = 0; i < _components.Count; i++)
+            {
+                Component c = _components[i];
+                if (c is T && !c._destroyed) found.Add((T)(object)c);
+            }
+            return found.ToArray();
+        }
+
+        internal void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            bool received = false;
+            if (IsLive)
+            {
+                Component[] snapshot = _components.ToArray();
+                foreach (Component c in snapshot)
+                {
+                    MonoBehaviour mb = c as MonoBehaviour;
+                    if (mb == null || mb._destroyed) continue;
+                    MethodInfo m = Messages.FindForArgument(mb.GetType(), methodName, value);
+                    if (m == null) continue;
+                    received = true;
+                    World.Invoke(mb, m, m.GetParameters().Length == 0 ? null : new object[] { value });
+                }
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        // The first active object in the scene with this name, or a '/'-separated path from a root.
+        public static GameObject Find(string name)
+        {
+            if (name == null) return null;
+            if (name.IndexOf('/') >= 0)
+            {
+                string path = name.TrimStart('/');
+                int slash = path.IndexOf('/');
+                string rootName = slash < 0 ? path : path.Substring(0, slash);
+                foreach (GameObject root in World.SceneRoots())
+                {
+                    if (root.name != rootName || !root.IsLive) continue;
+                    Transform t = slash < 0 ? root.transform : root.transform.Find(path.Substring(slash + 1));
+                    if (t != null && t.gameObject.IsLive) return t.gameObject;
+                }
+                return null;
+            }
+            foreach (GameObject go in World.LiveObjects())
+            {
+                if (go.name == name) return go;
+            }
+            return null;
+        }
+
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            foreach (GameObject go in World.LiveObjects())
+            {
+                if (go._tag == tag) return go;
+            }
+            return null;
+        }
+
+    }
+
+    public struct LayerMask
+    {
+        // Unity's built-in layers, plus the game's own layers at fixed indices.
+        static readonly string[] s_layerNames =
+        {
+            "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null,
+            "BigLevel",
+        };
+
+        public static int NameToLayer(string layerName)
+        {
+            for (int i = 0; i < s_layerNames.Length; i++)
+            {
+                if (s_layerNames[i] != null && s_layerNames[i] == layerName) return i;
+            }
+            return -1;
+        }
+    }
+}

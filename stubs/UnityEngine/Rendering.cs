@@ -1,0 +1,764 @@
+// Stands in for the Unity engine: rendering objects. Nothing is drawn; cameras project points (ortho or
+// perspective from their transform) and "render" by clearing their target to the background colour;
+// textures keep their pixels so reads, writes and encode/decode round-trip; renderers keep their data
+// and report world bounds.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        internal bool _enabled = true;
+        Material _material;
+        Material[] _materials;
+        string _sortingLayerName = "Default";
+        int _sortingOrder;
+        bool _receiveShadows = true;
+
+        public bool enabled { get { return _enabled; } set { _enabled = value; } }
+        public string sortingLayerName { get { return _sortingLayerName; } set { _sortingLayerName = value; } }
+        public int sortingOrder { get { return _sortingOrder; } set { _sortingOrder = value; } }
+        public bool receiveShadows { get { return _receiveShadows; } set { _receiveShadows = value; } }
+
+        public Material material
+        {
+            get { return _material; }
+            set { _material = value; _materials = null; }
+        }
+
+        public Material sharedMaterial
+        {
+            get { return _material; }
+            set { material = value; }
+        }
+
+        public Material[] materials
+        {
+            get
+            {
+                if (_materials != null) return (Material[])_materials.Clone();
+                return _material != null ? new Material[] { _material } : new Material[0];
+            }
+            set
+            {
+                _materials = value == null ? null : (Material[])value.Clone();
+                _material = value != null && value.Length > 0 ? value[0] : null;
+            }
+        }
+
+        // World AABB of what the renderer shows; a renderer with no geometry is a point at its position.
+        public Bounds bounds
+        {
+            get
+            {
+                Bounds local;
+                if (!LocalBounds(out local)) return new Bounds(transform.position, Vector3.zero);
+                return Physics.TransformBounds(transform, local);
+            }
+        }
+
+        internal virtual bool LocalBounds(out Bounds local)
+        {
+            local = new Bounds();
+            return false;
+        }
+    }
+
+    public sealed class SpriteRenderer : Renderer
+    {
+        Sprite _sprite;
+        Color _color = Color.white;
+
+        public Sprite sprite { get { return _sprite; } set { _sprite = value; } }
+        public Color color { get { return _color; } set { _color = value; } }
+
+        internal override bool LocalBounds(out Bounds local)
+        {
+            local = new Bounds();
+            if (_sprite == null) return false;
+            local = _sprite.bounds;
+            return true;
+        }
+    }
+
+    public sealed class MeshRenderer : Renderer
+    {
+    }
+
+    public sealed class LineRenderer : Renderer
+    {
+        Vector3[] _positions = new Vector3[0];
+        float _startWidth = 1f, _endWidth = 1f;
+        Color _startColor = Color.white, _endColor = Color.white;
+        bool _useWorldSpace = true;
+
+        public bool useWorldSpace { get { return _useWorldSpace; } set { _useWorldSpace = value; } }
+
+        public void SetVertexCount(int count)
+        {
+            Vector3[] resized = new Vector3[Math.Max(0, count)];
+            Array.Copy(_positions, resized, Math.Min(_positions.Length, resized.Length));
+            _positions = resized;
+        }
+
+        public void SetPosition(int index, Vector3 position)
+        {
+            if (index < 0 || index >= _positions.Length)
+            {
+                Debug.LogError("LineRenderer.SetPosition index out of bounds!");
+                return;
+            }
+            _positions[index] = position;
+        }
+
+        public void SetWidth(float start, float end) { _startWidth = start; _endWidth = end; }
+        public void SetColors(Color start, Color end) { _startColor = start; _endColor = end; }
+
+        internal override bool LocalBounds(out Bounds local)
+        {
+            local = new Bounds();
+            if (_positions.Length == 0) return false;
+            if (_useWorldSpace)
+            {
+                // World-space points: express them in local space so the shared transform step applies.
+                local = new Bounds(transform.InverseTransformPoint(_positions[0]), Vector3.zero);
+                for (int i = 1; i < _positions.Length; i++) local.Encapsulate(transform.InverseTransformPoint(_positions[i]));
+            }
+            else
+            {
+                local = new Bounds(_positions[0], Vector3.zero);
+                for (int i = 1; i < _positions.Length; i++) local.Encapsulate(_positions[i]);
+            }
+            return true;
+        }
+    }
+
+    public sealed class TextMesh : Component
+    {
+        string _text = "";
+        Color _color = Color.white;
+
+        public string text { get { return _text; } set { _text = value; } }
+        public Color color { get { return _color; } set { _color = value; } }
+    }
+
+    public class Shader : Object
+    {
+        static readonly Dictionary<string, Shader> s_shaders = new Dictionary<string, Shader>();
+
+        Shader() { }
+
+        public static Shader Find(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            Shader shader;
+            if (!s_shaders.TryGetValue(name, out shader) || shader == null)
+            {
+                shader = new Shader();
+                shader.name = name;
+                s_shaders[name] = shader;
+            }
+            return shader;
+        }
+    }
+
+    public class Material : Object
+    {
+        Shader _shader;
+        Texture _mainTexture;
+        Color _color = Color.white;
+
+        public Material(Shader shader)
+        {
+            if (shader == null) throw new ArgumentNullException("shader");
+            _shader = shader;
+            name = shader.name;
+        }
+
+        public Texture mainTexture { get { return _mainTexture; } set { _mainTexture = value; } }
+        public Color color { get { return _color; } set { _color = value; } }
+    }
+
+    public class Sprite : Object
+    {
+        Texture2D _texture;
+        Rect _rect;
+        Vector2 _pivot;
+        float _pixelsPerUnit = 100f;
+
+        Sprite() { }
+
+        // pivot is normalized (0..1 of the rect); 100 pixels per world unit.
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            Sprite s = new Sprite();
+            s._texture = texture;
+            s._rect = rect;
+            s._pivot = pivot;
+            return s;
+        }
+
+        public Texture2D texture { get { return _texture; } }
+        public Rect rect { get { return _rect; } }
+
+        // Local bounds of the sprite quad, around its pivot.
+        internal Bounds bounds
+        {
+            get
+            {
+                Vector3 size = new Vector3(_rect.width / _pixelsPerUnit, _rect.height / _pixelsPerUnit, 0f);
+                Vector3 center = new Vector3((0.5f - _pivot.x) * size.x, (0.5f - _pivot.y) * size.y, 0f);
+                return new Bounds(center, size);
+            }
+        }
+    }
+
+    public enum TextureFormat
+    {
+        Alpha8 = 1,
+        ARGB4444 = 2,
+        RGB24 = 3,
+        RGBA32 = 4,
+        ARGB32 = 5,
+    }
+
+    public class Texture : Object
+    {
+        internal int _width;
+        internal int _height;
+
+        public int width { get { return _width; } }
+        public int height { get { return _height; } }
+
+        // A stable handle per texture; two references to one texture give the same value.
+        public IntPtr GetNativeTexturePtr() { return new IntPtr(GetInstanceID()); }
+    }
+
+    public sealed class Texture2D : Texture
+    {
+        // Level 0 holds the image (row 0 at the bottom, as in Unity); higher levels are halved copies.
+        Color[][] _levels;
+        TextureFormat _format;
+
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+        {
+            _format = format;
+            Allocate(width, height, mipmap);
+        }
+
+        void Allocate(int width, int height, bool mipmap)
+        {
+            _width = Math.Max(1, width);
+            _height = Math.Max(1, height);
+            int count = 1;
+            if (mipmap)
+            {
+                int size = Math.Max(_width, _height);
+                while (size > 1) { size >>= 1; count++; }
+            }
+            _levels = new Color[count][];
+            for (int i = 0; i < count; i++) _levels[i] = new Color[LevelWidth(i) * LevelHeight(i)];
+        }
+
+        int LevelWidth(int level) { return Math.Max(1, _width >> level); }
+        int LevelHeight(int level) { return Math.Max(1, _height >> level); }
+
+        public int mipmapCount { get { return _levels.Length; } }
+
+        public Color GetPixel(int x, int y)
+        {
+            x = Math.Clamp(x, 0, _width - 1);
+            y = Math.Clamp(y, 0, _height - 1);
+            return _levels[0][y * _width + x];
+        }
+
+        public void SetPixel(int x, int y, Color color)
+        {
+            if (x < 0 || y < 0 || x >= _width || y >= _height) return;
+            _levels[0][y * _width + x] = color;
+        }
+
+        public Color[] GetPixels(int miplevel)
+        {
+            if (miplevel < 0 || miplevel >= _levels.Length) throw new ArgumentException("Invalid mip level");
+            return (Color[])_levels[miplevel].Clone();
+        }
+
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        {
+            Color[] block = new Color[blockWidth * blockHeight];
+            for (int j = 0; j < blockHeight; j++)
+                for (int i = 0; i < blockWidth; i++)
+                    block[j * blockWidth + i] = GetPixel(x + i, y + j);
+            return block;
+        }
+
+        public void SetPixels(Color[] colors, int miplevel)
+        {
+            if (miplevel < 0 || miplevel >= _levels.Length) throw new ArgumentException("Invalid mip level");
+            Color[] level = _levels[miplevel];
+            if (colors == null || colors.Length != level.Length)
+                throw new ArgumentException("Array size must be at least width*height");
+            Array.Copy(colors, level, level.Length);
+        }
+
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+        {
+            if (colors == null || colors.Length < blockWidth * blockHeight)
+                throw new ArgumentException("Array size must be at least width*height");
+            for (int j = 0; j < blockHeight; j++)
+                for (int i = 0; i < blockWidth; i++)
+                    SetPixel(x + i, y + j, colors[j * blockWidth + i]);
+        }
+
+        // Uploads level 0 and rebuilds the smaller levels from it.
+        public void Apply()
+        {
+            for (int level = 1; level < _levels.Length; level++)
+            {
+                Color[] src = _levels[level - 1];
+                int sw = LevelWidth(level - 1), sh = LevelHeight(level - 1);
+                int w = LevelWidth(level), h = LevelHeight(level);
+                Color[] dst = _levels[level];
+                for (int y = 0; y < h; y++)
+                {
+                    for (int x = 0; x < w; x++)
+                    {
+                        int x0 = Math.Min(2 * x, sw - 1), x1 = Math.Min(2 * x + 1, sw - 1);
+                        int y0 = Math.Min(2 * y, sh - 1), y1 = Math.Min(2 * y + 1, sh - 1);
+                        Color sum = src[y0 * sw + x0] + src[y0 * sw + x1] + src[y1 * sw + x0] + src[y1 * sw + x1];
+                        dst[y * w + x] = sum * 0.25f;
+                    }
+                }
+            }
+        }
+
+        // Copies from RenderTexture.active (the screen, all black, when none) into this texture.
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            RenderTexture rt = RenderTexture.active;
+            int sx = (int)source.x, sy = (int)source.y, w = (int)source.width, h = (int)source.height;
+            for (int j = 0; j < h; j++)
+            {
+                for (int i = 0; i < w; i++)
+                {
+                    Color c = rt != null ? rt.GetPixel(sx + i, sy + j) : Color.black;
+                    SetPixel(destX + i, destY + j, c);
+                }
+            }
+        }
+
+        // Encodes the image as a PNG (lossless; any byte form that LoadImage reads back will do).
+        public byte[] EncodeToJPG() { return ImageCodec.Encode(this); }
+
+        // Replaces size and pixels with the decoded image; false (texture untouched) when unreadable.
+        public bool LoadImage(byte[] data)
+        {
+            int w, h;
+            Color[] pixels;
+            if (!ImageCodec.Decode(data, out w, out h, out pixels)) return false;
+            Allocate(w, h, _levels.Length > 1);
+            Array.Copy(pixels, _levels[0], pixels.Length);
+            Apply();
+            return true;
+        }
+
+        internal override void OnShallowCopied()
+        {
+            Color[][] levels = new Color[_levels.Length][];
+            for (int i = 0; i < levels.Length; i++) levels[i] = (Color[])_levels[i].Clone();
+            _levels = levels;
+        }
+    }
+
+    public sealed class RenderTexture : Texture
+    {
+        static RenderTexture s_active;
+        Color[] _pixels;
+        int _depth;
+
+        public RenderTexture(int width, int height, int depth)
+        {
+            _width = Math.Max(1, width);
+            _height = Math.Max(1, height);
+            _depth = depth;
+            _pixels = new Color[_width * _height];
+        }
+
+        public static RenderTexture active { get { return s_active; } set { s_active = value; } }
+
+        internal Color GetPixel(int x, int y)
+        {
+            if (x < 0 || y < 0 || x >= _width || y >= _height) return Color.black;
+            return _pixels[y * _width + x];
+        }
+
+        internal void Clear(Color color)
+        {
+            for (int i = 0; i < _pixels.Length; i++) _pixels[i] = color;
+        }
+
+        internal override void OnShallowCopied()
+        {
+            _pixels = (Color[])_pixels.Clone();
+        }
+    }
+
+    public sealed class Camera : Behaviour
+    {
+        RenderTexture _targetTexture;
+        float _depth;
+        int _cullingMask = -1;
+        bool _orthographic;
+        float _orthographicSize = 5f;
+        float _fieldOfView = 60f;
+        Color _backgroundColor = new Color(0.192156866f, 0.3019608f, 0.472156852f, 0.0196078438f);
+
+        public RenderTexture targetTexture { get { return _targetTexture; } set { _targetTexture = value; } }
+        public float depth { get { return _depth; } set { _depth = value; } }
+        public int cullingMask { get { return _cullingMask; } set { _cullingMask = value; } }
+        public bool orthographic { get { return _orthographic; } set { _orthographic = value; } }
+        public float orthographicSize { get { return _orthographicSize; } set { _orthographicSize = value; } }
+        public float fieldOfView { get { return _fieldOfView; } set { _fieldOfView = value; } }
+        public Color backgroundColor { get { return _backgroundColor; } set { _backgroundColor = value; } }
+
+        public int pixelWidth { get { return _targetTexture != null ? _targetTexture.width : Screen.width; } }
+        public int pixelHeight { get { return _targetTexture != null ? _targetTexture.height : Screen.height; } }
+        public float aspect { get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; } }
+
+        // The first enabled camera tagged "MainCamera".
+        public static Camera main
+        {
+            get
+            {
+                foreach (Camera c in World.cameras)
+                {
+                    if (c.IsLive && c.tag == "MainCamera") return c;
+                }
+                return null;
+            }
+        }
+
+        public static Camera[] allCameras
+        {
+            get
+            {
+                List<Camera> list = new List<Camera>();
+                foreach (Camera c in World.cameras)
+                {
+                    if (c.IsLive) list.Add(c);
+                }
+                return list.ToArray();
+            }
+        }
+
+        // Viewport: (0,0) bottom-left to (1,1) top-right; z is the distance in front of the camera.
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Transform t = transform;
+            Vector3 v = Quaternion.Inverse(t.rotation) * (position - t.position);
+            float halfHeight, halfWidth;
+            if (_orthographic)
+            {
+                halfHeight = _orthographicSize;
+            }
+            else
+            {
+                halfHeight = (float)Math.Tan(_fieldOfView * 0.5f * Mathf.Deg2Rad) * v.z;
+            }
+            halfWidth = halfHeight * aspect;
+            float x = halfWidth == 0f ? 0.5f : (v.x / halfWidth + 1f) * 0.5f;
+            float y = halfHeight == 0f ? 0.5f : (v.y / halfHeight + 1f) * 0.5f;
+            return new Vector3(x, y, v.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 v = WorldToViewportPoint(position);
+            return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
+        }
+
+        // Nothing is drawn: the target is cleared to the background colour.
+        public void Render()
+        {
+            if (_targetTexture != null) _targetTexture.Clear(_backgroundColor);
+        }
+    }
+
+    public sealed class Light : Behaviour
+    {
+        int _cullingMask = -1;
+
+        public int cullingMask { get { return _cullingMask; } set { _cullingMask = value; } }
+    }
+
+    public sealed class Canvas : Behaviour
+    {
+        int _sortingOrder;
+
+        public int sortingOrder { get { return _sortingOrder; } set { _sortingOrder = value; } }
+    }
+
+    public sealed class ParticleSystem : Component
+    {
+        float _time;
+
+        public void Simulate(float t, bool withChildren, bool restart)
+        {
+            _time = restart ? t : _time + t;
+            if (!withChildren) return;
+            foreach (Transform child in transform._children)
+            {
+                ParticleSystem ps = child.GetComponent<ParticleSystem>();
+                if (ps != null) ps.Simulate(t, true, restart);
+            }
+        }
+    }
+
+    public enum FontStyle
+    {
+        Normal = 0,
+        Bold = 1,
+        Italic = 2,
+        BoldAndItalic = 3,
+    }
+
+    public struct CharacterInfo
+    {
+        public Rect uv;
+    }
+
+    // Glyphs requested with RequestCharactersInTexture get cells (size x size pixels) in the font texture.
+    public sealed class Font : Object
+    {
+        const int TextureSize = 1024;
+        Material _material;
+        readonly Dictionary<(char, int, FontStyle), int> _glyphs = new Dictionary<(char, int, FontStyle), int>();
+        int _nextX, _nextY, _rowHeight;
+
+        public Font() : this("") { }
+
+        public Font(string name)
+        {
+            this.name = name;
+            _material = new Material(Shader.Find("GUI/Text Shader"));
+            _material.mainTexture = new Texture2D(TextureSize, TextureSize, TextureFormat.Alpha8, false);
+        }
+
+        public Material material { get { return _material; } set { _material = value; } }
+
+        public void RequestCharactersInTexture(string characters, int size) { RequestCharactersInTexture(characters, size, FontStyle.Normal); }
+
+        public void RequestCharactersInTexture(string characters, int size, FontStyle style)
+        {
+            if (characters == null) return;
+            int cell = Math.Max(1, size == 0 ? 16 : size);
+            foreach (char ch in characters)
+            {
+                var key = (ch, size, style);
+                if (_glyphs.ContainsKey(key)) continue;
+                if (_nextX + cell > TextureSize)
+                {
+                    _nextX = 0;
+                    _nextY += _rowHeight;
+                    _rowHeight = 0;
+                }
+                _glyphs[key] = (_nextY << 16) | _nextX;
+                _nextX += cell;
+                _rowHeight = Math.Max(_rowHeight, cell);
+            }
+        }
+
+        public bool GetCharacterInfo(char ch, out CharacterInfo info, int size, FontStyle style)
+        {
+            info = new CharacterInfo();
+            int packed;
+            if (!_glyphs.TryGetValue((ch, size, style), out packed)) return false;
+            int cell = Math.Max(1, size == 0 ? 16 : size);
+            int x = packed & 0xFFFF, y = packed >> 16;
+            Texture tex = _material != null ? _material.mainTexture : null;
+            float tw = tex != null ? tex.width : TextureSize, th = tex != null ? tex.height : TextureSize;
+            info.uv = new Rect(x / tw, y / th, cell / tw, cell / th);
+            return true;
+        }
+    }
+
+    // PNG writer/reader (8-bit RGBA) used by Texture2D's encode/decode.
+    internal static class ImageCodec
+    {
+        static readonly byte[] s_signature = { 137, 80, 78, 71, 13, 10, 26, 10 };
+
+        internal static byte[] Encode(Texture2D texture)
+        {
+            int w = texture.width, h = texture.height;
+            Color[] pixels = texture.GetPixels(0);
+            byte[] raw = new byte[h * (1 + 4 * w)];
+            int k = 0;
+            for (int row = 0; row < h; row++)
+            {
+                int y = h - 1 - row;
+                raw[k++] = 0;
+                for (int x = 0; x < w; x++)
+                {
+                    Color32 c = pixels[y * w + x];
+                    raw[k++] = c.r; raw[k++] = c.g; raw[k++] = c.b; raw[k++] = c.a;
+                }
+            }
+            MemoryStream png = new MemoryStream();
+            png.Write(s_signature, 0, s_signature.Length);
+            byte[] ihdr = new byte[13];
+            WriteInt(ihdr, 0, w);
+            WriteInt(ihdr, 4, h);
+            ihdr[8] = 8; ihdr[9] = 6; ihdr[10] = 0; ihdr[11] = 0; ihdr[12] = 0;
+            WriteChunk(png, "IHDR", ihdr);
+            MemoryStream z = new MemoryStream();
+            using (ZLibStream zs = new ZLibStream(z, CompressionLevel.Fastest, true)) zs.Write(raw, 0, raw.Length);
+            WriteChunk(png, "IDAT", z.ToArray());
+            WriteChunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        internal static bool Decode(byte[] data, out int width, out int height, out Color[] pixels)
+        {
+            width = height = 0;
+            pixels = null;
+            try
+            {
+                return TryDecode(data, out width, out height, out pixels);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        static bool TryDecode(byte[] data, out int width, out int height, out Color[] pixels)
+        {
+            width = height = 0;
+            pixels = null;
+            if (data == null || data.Length < 8) return false;
+            for (int i = 0; i < 8; i++) if (data[i] != s_signature[i]) return false;
+            int pos = 8, bitDepth = 0, colorType = 0, interlace = 0;
+            MemoryStream idat = new MemoryStream();
+            while (pos + 8 <= data.Length)
+            {
+                int len = ReadInt(data, pos);
+                string type = System.Text.Encoding.ASCII.GetString(data, pos + 4, 4);
+                int body = pos + 8;
+                if (len < 0 || body + len > data.Length) return false;
+                if (type == "IHDR")
+                {
+                    width = ReadInt(data, body);
+                    height = ReadInt(data, body + 4);
+                    bitDepth = data[body + 8];
+                    colorType = data[body + 9];
+                    interlace = data[body + 12];
+                }
+                else if (type == "IDAT") idat.Write(data, body, len);
+                else if (type == "IEND") break;
+                pos = body + len + 4;
+            }
+            int channels = colorType == 6 ? 4 : colorType == 2 ? 3 : colorType == 0 ? 1 : colorType == 4 ? 2 : 0;
+            if (width <= 0 || height <= 0 || bitDepth != 8 || channels == 0 || interlace != 0) return false;
+            idat.Position = 0;
+            MemoryStream rawStream = new MemoryStream();
+            using (ZLibStream zs = new ZLibStream(idat, CompressionMode.Decompress)) zs.CopyTo(rawStream);
+            byte[] raw = rawStream.ToArray();
+            int stride = width * channels;
+            if (raw.Length < height * (stride + 1)) return false;
+            byte[] prev = new byte[stride];
+            byte[] cur = new byte[stride];
+            pixels = new Color[width * height];
+            for (int row = 0; row < height; row++)
+            {
+                int filter = raw[row * (stride + 1)];
+                Array.Copy(raw, row * (stride + 1) + 1, cur, 0, stride);
+                for (int i = 0; i < stride; i++)
+                {
+                    int a = i >= channels ? cur[i - channels] : 0;
+                    int b = prev[i];
+                    int c = i >= channels ? prev[i - channels] : 0;
+                    int add;
+                    switch (filter)
+                    {
+                        case 0: add = 0; break;
+                        case 1: add = a; break;
+                        case 2: add = b; break;
+                        case 3: add = (a + b) / 2; break;
+                        case 4:
+                            int p = a + b - c, pa = Math.Abs(p - a), pb = Math.Abs(p - b), pc = Math.Abs(p - c);
+                            add = pa <= pb && pa <= pc ? a : (pb <= pc ? b : c);
+                            break;
+                        default: return false;
+                    }
+                    cur[i] = (byte)(cur[i] + add);
+                }
+                int y = height - 1 - row;
+                for (int x = 0; x < width; x++)
+                {
+                    int o = x * channels;
+                    byte r, g, bl, al = 255;
+                    if (channels >= 3) { r = cur[o]; g = cur[o + 1]; bl = cur[o + 2]; if (channels == 4) al = cur[o + 3]; }
+                    else { r = g = bl = cur[o]; if (channels == 2) al = cur[o + 1]; }
+                    pixels[y * width + x] = new Color32(r, g, bl, al);
+                }
+                byte[] swap = prev; prev = cur; cur = swap;
+            }
+            return true;
+        }
+
+        static void WriteChunk(Stream s, string type, byte[] body)
+        {
+            byte[] head = new byte[8];
+            WriteInt(head, 0, body.Length);
+            byte[] typeBytes = System.Text.Encoding.ASCII.GetBytes(type);
+            Array.Copy(typeBytes, 0, head, 4, 4);
+            s.Write(head, 0, 8);
+            s.Write(body, 0, body.Length);
+            uint crc = Crc32.Compute(Crc32.Compute(0xFFFFFFFFu, typeBytes), body) ^ 0xFFFFFFFFu;
+            byte[] tail = new byte[4];
+            WriteInt(tail, 0, (int)crc);
+            s.Write(tail, 0, 4);
+        }
+
+        static void WriteInt(byte[] b, int o, int v)
+        {
+            b[o] = (byte)(v >> 24); b[o + 1] = (byte)(v >> 16); b[o + 2] = (byte)(v >> 8); b[o + 3] = (byte)v;
+        }
+
+        static int ReadInt(byte[] b, int o)
+        {
+            return (b[o] << 24) | (b[o + 1] << 16) | (b[o + 2] << 8) | b[o + 3];
+        }
+    }
+
+    // CRC-32 (IEEE), used by Animator.StringToHash and the PNG chunks.
+    internal static class Crc32
+    {
+        static readonly uint[] s_table = BuildTable();
+
+        static uint[] BuildTable()
+        {
+            uint[] table = new uint[256];
+            for (uint n = 0; n < 256; n++)
+            {
+                uint c = n;
+                for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
+                table[n] = c;
+            }
+            return table;
+        }
+
+        // Running value: start with 0xFFFFFFFF, finish with ^ 0xFFFFFFFF.
+        internal static uint Compute(uint crc, byte[] data)
+        {
+            foreach (byte b in data) crc = s_table[(crc ^ b) & 0xFF] ^ (crc >> 8);
+            return crc;
+        }
+    }
+}
