@@ -30,6 +30,7 @@ public class LevelMenuItem : MonoBehaviour {
 	private int lastIsFocus = -1;
 	void Awake(){
 		_unityAI =  GetComponent<UnityAI>();
+		createSceneInfoLine();
 	}
 	void Start () {
 		UpdateFocus();

@@ -92,9 +92,9 @@ public class OnFloorManagerRight : MonoBehaviour
                             var unityAi = otherBox.GetUnityAI();
                             if (unityAi != null)
                             {
-                                // The offset is taken from the trigger's max x as in the left
-                                // manager. Example: AI x 5.0, max x 5.5 and hit x 7.0 give 6.5.
-                                float width = unityAi.transform.position.x - otherCollider.bounds.max.x;
+                                // Keeps the AI's offset from the trigger's left edge. Example: AI
+                                // x 5.0, min x 4.5 and hit x 7.0 give 7.5.
+                                float width = unityAi.transform.position.x - otherCollider.bounds.min.x;
                                 var newWidth = hitInfo.point.x + width;
                                 // Only moves the AI rightwards; a smaller result is ignored.
                                 if (newWidth > unityAi.transform.position.x)

@@ -39,7 +39,7 @@ public class SelectMenu : MonoBehaviourInput
 	/// Awake places the focus frame and camera on _root without firing events; last is null, so the
 	/// camera jumps instead of gliding.
 	/// </summary>
-	void Awake()
+	public void Awake()
 	{
 		if(_root != null){
 			FocusChange(null, _root, true, false);

@@ -213,7 +213,7 @@ public class ViewFightSystem : SelectMenu {
     public MethodInfo GetBaseMethodInfo(string methodName)
     {
         Type t = typeof(SelectMenu);
-        MethodInfo method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic);
+        MethodInfo method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
         return method;
     }
 

@@ -4,7 +4,7 @@ using System;
 
 /// <summary>
 /// Settings menu: loads saved choices into the menu widgets on Start, and on SaveAndExit writes
-/// them back, applies them and saves them under the "setting" file.
+/// them back, applies them and saves them under the "set" file that Logo applies at boot.
 /// </summary>
 public class Setting : MonoBehaviourInput
 {
@@ -59,7 +59,7 @@ public class Setting : MonoBehaviourInput
     void Start()
     {
         // A null result means no save was loaded, so defaults are used in its place.
-        _settingData = SaveData.Load<SettingData>(GameDataSave.LocalSaveHeadPath() + "setting");
+        _settingData = SaveData.Load<SettingData>(GameDataSave.LocalSaveHeadPath() + "set");
         if (_settingData == null)
         {
             _settingData = CreateSettingData(true);
@@ -218,7 +218,7 @@ public class Setting : MonoBehaviourInput
         // Applies the settings before writing them, so they take effect even if the save fails.
         Apply(_settingData);
 
-        SaveData.Save<SettingData>(GameDataSave.LocalSaveHeadPath() + "setting", _settingData);
+        SaveData.Save<SettingData>(GameDataSave.LocalSaveHeadPath() + "set", _settingData);
     }
     /// <summary>
     /// Static so the same data can be applied outside this menu. A resolution that no longer

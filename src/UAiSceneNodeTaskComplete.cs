@@ -7,9 +7,14 @@ public class UAiSceneNodeTaskComplete : UnityAIEvent
         FightLevelItem fightLevelItem = FightLevel.currentFightLevelItem;
         if (fightLevelItem != null)
         {
-            // The task is marked complete on both the level item and the scene controller, and
-            // each is set only if it exists.
+            // The task is marked complete on the level item, the grid map's current cell and the
+            // scene controller, and each is set only if it exists.
             fightLevelItem._taskState = GameEnum.NodeTaskState.Complete;
+        }
+
+        if (FightScene.currentNodeMesh != null)
+        {
+            FightScene.currentNodeMesh._taskState = GameEnum.NodeTaskState.Complete;
         }
 
         if (unityAI.sceneNodeManage.mapNodeSceneCtrl != null)

@@ -217,7 +217,7 @@ public class UnityAI : SceneNodeMonoBehaviour {
     void Awake() {
         _previousFramePos = this.transform.position;
 
-        _faceOrgY = this.transform.position.y;
+        _faceOrgY = this.transform.localRotation.y;
         AiAwake();
     }
     public void AiAwake() {

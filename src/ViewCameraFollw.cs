@@ -312,7 +312,7 @@ public class ViewCameraFollw : MonoBehaviour
 
                     transform.position = _newPos;
 
-                    if (val >= 1.0f)
+                    if (val >= System.Math.PI / 2)
                     {
                         _runState = RunState.End;
                     }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Job 1 (boot) and job 2 (scene changes, quitting).</summary>
@@ -72,5 +73,30 @@ public class BootTests
         TestWorld.Ai(new GameObject("quit"), true, TestWorld.Group(1, TestWorld.Event("UAiExitGame")));
         EngineHost.Frame();
         Assert.True(EngineHost.quitRequested);
+    }
+
+    [Fact]
+    public void AsyncLoadShowsProgressHoldsAtNinetyForTheMinimumWaitThenSwitches()
+    {
+        EngineHost.RegisterScene("map", () => { });
+        GameObject bar = EngineHost.CreatePrefab("progress");
+        Slider prefabSlider = bar.AddComponent<Slider>();
+        bar.AddComponent<LoadingProgress>()._slider = prefabSlider;
+        TestWorld.Ai(new GameObject("menu"), true, TestWorld.Group(1, TestWorld.Event("UAiLoadScene", "map", true, bar, 6f)));
+        EngineHost.Frame();
+        Slider slider = GameObject.Find("progress(Clone)").GetComponent<Slider>();
+        Assert.True(InputAi.disable);
+
+        EngineHost.RunSeconds(2f);
+        float early = slider.value;
+        Assert.InRange(early, 0.0001f, 0.89f);
+        EngineHost.RunSeconds(3f);
+        Assert.Equal(0.9f, slider.value, 3);
+        Assert.NotEqual("map", EngineHost.loadedScene);
+
+        EngineHost.RunSeconds(1.5f);
+        Assert.Equal("map", EngineHost.loadedScene);
+        Assert.Equal(1f, slider.value);
+        Assert.False(InputAi.disable);
     }
 }

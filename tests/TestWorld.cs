@@ -14,6 +14,7 @@ using UnityEngine;
 /// </summary>
 public static class TestWorld
 {
+    static readonly MethodInfo s_memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
     static readonly List<KeyValuePair<FieldInfo, object>> s_statics = Snapshot();
 
     /// <summary>The game's statics as they stand before any test ran.</summary>
@@ -32,12 +33,19 @@ public static class TestWorld
         return list;
     }
 
+
+    /// <summary>
+    /// A copy that a test may change without reaching the next test: collections are copied, and
+    /// so are the game's own objects (e.g. the shared fallback unit that DataList hands out).
+    /// </summary>
     static object Copy(object value)
     {
         if (value is IList list && !(value is Array) && value.GetType().IsGenericType)
             return Activator.CreateInstance(value.GetType(), list);
         if (value is IDictionary dict && value.GetType().IsGenericType)
             return Activator.CreateInstance(value.GetType(), dict);
+        if (value != null && value.GetType().Assembly == typeof(GameDataSave).Assembly && !value.GetType().IsValueType && !(value is Delegate))
+            return s_memberwiseClone.Invoke(value, null);
         return value;
     }
 

@@ -2,12 +2,14 @@
 // sets it keeps up to date, and the game's own switch DisalbeInput of its copy of the library.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace InControl
 {
 	public static class InputManager
 	{
-		static readonly InputDevice s_activeDevice = new InputDevice();
+		static InputDevice s_activeDevice;
+		static int s_tick;
 		static readonly List<WeakReference<PlayerActionSet>> s_playerActionSets = new List<WeakReference<PlayerActionSet>>();
 
 		/// <summary>
@@ -29,7 +31,28 @@ namespace InControl
 		/// </summary>
 		public static InputDevice ActiveDevice
 		{
-			get { return s_activeDevice; }
+			get
+			{
+				if (s_activeDevice == null)
+					s_activeDevice = new InputDevice();
+				return s_activeDevice;
+			}
+		}
+
+		/// <summary>
+		/// The update the action sets are to show. While the InControlManager runs, that is its last Update,
+		/// as in the library: fixed steps see the state of the frame before, and the scripts that update
+		/// after the manager see this frame's. Without a running manager: the current frame, from its first read.
+		/// </summary>
+		internal static long UpdateTick
+		{
+			get
+			{
+				InControlManager manager = InControlManager.Instance;
+				if (manager != null && manager.enabled && manager.gameObject.activeSelf)
+					return s_tick;
+				return -1L - Time.frameCount;
+			}
 		}
 
 		/// <summary>
@@ -52,10 +75,11 @@ namespace InControl
 		}
 
 		/// <summary>
-		/// Brings every live action set up to the current frame (each at most once a frame).
+		/// The manager's Update: a new update, which every live action set takes at once.
 		/// </summary>
 		internal static void UpdatePlayerActionSets()
 		{
+			s_tick++;
 			for (int i = s_playerActionSets.Count - 1; i >= 0; i--)
 			{
 				PlayerActionSet set;

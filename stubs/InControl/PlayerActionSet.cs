@@ -15,7 +15,7 @@ namespace InControl
 		readonly List<PlayerTwoAxisAction> _twoAxisActions = new List<PlayerTwoAxisAction>();
 		readonly BindingListenOptions _listenOptions = new BindingListenOptions();
 		BindingSourceType _lastInputType = BindingSourceType.None;
-		int _updatedFrame = -1;
+		long _updatedTick = long.MinValue;
 		internal PlayerAction _listeningAction;
 
 		protected PlayerActionSet()
@@ -60,15 +60,14 @@ namespace InControl
 		}
 
 		/// <summary>
-		/// Updates the set the first time it is asked for in a frame (Time.frameCount), so it is updated exactly
-		/// once a frame, before anything of it is read in that frame.
+		/// Brings the set up to InputManager.UpdateTick, once for each update, before anything of it is read.
 		/// </summary>
 		internal void UpdateOnce()
 		{
-			int frame = Time.frameCount;
-			if (frame == _updatedFrame)
+			long tick = InputManager.UpdateTick;
+			if (tick == _updatedTick)
 				return;
-			_updatedFrame = frame;
+			_updatedTick = tick;
 			Update();
 		}
 

@@ -11,7 +11,15 @@ namespace UnityEngine
     {
         internal bool _enabled = true;
 
-        public bool enabled { get { return _enabled; } set { _enabled = value; } }
+        public bool enabled
+        {
+            get { return _enabled; }
+            set
+            {
+                _enabled = value;
+                if (!IsLive) Physics.Forget(this);
+            }
+        }
 
         internal override bool IsLive { get { return _enabled && base.IsLive; } }
 
@@ -122,6 +130,13 @@ namespace UnityEngine
         static (Collider, Collider) Key(Collider a, Collider b)
         {
             return a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
+        }
+
+        // A collider that stops being live loses its contacts at once (no Exit): live again, even
+        // before the next step, it meets what it overlaps with a new Enter.
+        internal static void Forget(Collider c)
+        {
+            s_contacts.RemoveWhere(p => p.Item1 == c || p.Item2 == c);
         }
 
         internal static void RunTriggers()

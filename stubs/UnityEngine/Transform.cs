@@ -25,7 +25,7 @@ namespace UnityEngine
         public Quaternion localRotation
         {
             get { return _localRotation; }
-            set { _localRotation = value; }
+            set { _localRotation = Normalized(value); }
         }
 
         public Vector3 localScale
@@ -51,7 +51,14 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return _parent == null ? _localRotation : _parent.rotation * _localRotation; }
-            set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
+            set { _localRotation = Normalized(_parent == null ? value : Quaternion.Inverse(_parent.rotation) * value); }
+        }
+
+        // Like Unity, a rotation given to a transform is normalized (a zero one becomes identity).
+        static Quaternion Normalized(Quaternion q)
+        {
+            float n = (float)System.Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+            return n > 1e-6f ? new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n) : Quaternion.identity;
         }
 
         public Vector3 eulerAngles

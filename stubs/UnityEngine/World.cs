@@ -96,6 +96,8 @@ namespace UnityEngine
             }
             Animator a = c as Animator;
             if (a != null) a.RefreshLive();
+            Collider col = c as Collider;
+            if (col != null && !col.IsLive) Physics.Forget(col);
         }
 
         static bool ObjectLive(Component c)
