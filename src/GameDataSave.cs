@@ -535,18 +535,11 @@ public class GameDataSave
         }
 
         /// <summary>
-        /// Each full nextExp raises the level by one while the hero has a next level.
+        /// Kill experience fills the exp bar; levels are bought with caps.
         /// </summary>
         public void AddExp(int exp)
         {
             attLevel.currExp += exp;
-            PlayerHeroData.HeroDefine heroDefine = PlayerHeroData.single.GetHeroDefineForNameSid(sid);
-            while (heroDefine != null && level + 1 < heroDefine.levels.Length && attLevel.currExp >= attLevel.nextExp)
-            {
-                attLevel.currExp -= attLevel.nextExp;
-                attLevel.startExp += attLevel.nextExp;
-                level += 1;
-            }
         }
 
         public bool haveAllAction()

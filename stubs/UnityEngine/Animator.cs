@@ -341,8 +341,6 @@ namespace UnityEngine
         public void SetInteger(int id, int value) { _parameters[id] = value; }
         public void SetFloat(int id, float value) { _parameters[id] = value; }
 
-        public bool GetBool(int id) { float v; return _parameters.TryGetValue(id, out v) && v != 0f; }
-        public int GetInteger(int id) { float v; _parameters.TryGetValue(id, out v); return (int)v; }
         public float GetFloat(int id) { float v; _parameters.TryGetValue(id, out v); return v; }
 
         // ---- stand-in only: what a controller asset would declare ----

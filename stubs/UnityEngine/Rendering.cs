@@ -4,8 +4,6 @@
 // and report world bounds.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 
 namespace UnityEngine
 {
@@ -353,7 +351,7 @@ namespace UnityEngine
             }
         }
 
-        // Encodes the image as a PNG (lossless; any byte form that LoadImage reads back will do).
+        // Encodes the pixels losslessly in the form LoadImage reads back (ImageCodec).
         public byte[] EncodeToJPG() { return ImageCodec.Encode(this); }
 
         // Replaces size and pixels with the decoded image; false (texture untouched) when unreadable.
@@ -424,8 +422,6 @@ namespace UnityEngine
         public int cullingMask { get { return _cullingMask; } set { _cullingMask = value; } }
         public bool orthographic { get { return _orthographic; } set { _orthographic = value; } }
         public float orthographicSize { get { return _orthographicSize; } set { _orthographicSize = value; } }
-        public float fieldOfView { get { return _fieldOfView; } set { _fieldOfView = value; } }
-        public Color backgroundColor { get { return _backgroundColor; } set { _backgroundColor = value; } }
 
         public int pixelWidth { get { return _targetTexture != null ? _targetTexture.width : Screen.width; } }
         public int pixelHeight { get { return _targetTexture != null ? _targetTexture.height : Screen.height; } }
@@ -588,156 +584,41 @@ namespace UnityEngine
         }
     }
 
-    // PNG writer/reader (8-bit RGBA) used by Texture2D's encode/decode.
+    // Image bytes for Texture2D's encode/decode: "RGBA", width, height, then 4 bytes a pixel.
+    // Nothing reads them but LoadImage, so the plainest form that round-trips will do.
     internal static class ImageCodec
     {
-        static readonly byte[] s_signature = { 137, 80, 78, 71, 13, 10, 26, 10 };
-
         internal static byte[] Encode(Texture2D texture)
         {
-            int w = texture.width, h = texture.height;
             Color[] pixels = texture.GetPixels(0);
-            byte[] raw = new byte[h * (1 + 4 * w)];
-            int k = 0;
-            for (int row = 0; row < h; row++)
+            byte[] data = new byte[12 + 4 * pixels.Length];
+            System.Text.Encoding.ASCII.GetBytes("RGBA", 0, 4, data, 0);
+            BitConverter.GetBytes(texture.width).CopyTo(data, 4);
+            BitConverter.GetBytes(texture.height).CopyTo(data, 8);
+            for (int i = 0; i < pixels.Length; i++)
             {
-                int y = h - 1 - row;
-                raw[k++] = 0;
-                for (int x = 0; x < w; x++)
-                {
-                    Color32 c = pixels[y * w + x];
-                    raw[k++] = c.r; raw[k++] = c.g; raw[k++] = c.b; raw[k++] = c.a;
-                }
+                Color32 c = pixels[i];
+                data[12 + 4 * i] = c.r; data[13 + 4 * i] = c.g; data[14 + 4 * i] = c.b; data[15 + 4 * i] = c.a;
             }
-            MemoryStream png = new MemoryStream();
-            png.Write(s_signature, 0, s_signature.Length);
-            byte[] ihdr = new byte[13];
-            WriteInt(ihdr, 0, w);
-            WriteInt(ihdr, 4, h);
-            ihdr[8] = 8; ihdr[9] = 6; ihdr[10] = 0; ihdr[11] = 0; ihdr[12] = 0;
-            WriteChunk(png, "IHDR", ihdr);
-            MemoryStream z = new MemoryStream();
-            using (ZLibStream zs = new ZLibStream(z, CompressionLevel.Fastest, true)) zs.Write(raw, 0, raw.Length);
-            WriteChunk(png, "IDAT", z.ToArray());
-            WriteChunk(png, "IEND", new byte[0]);
-            return png.ToArray();
+            return data;
         }
 
         internal static bool Decode(byte[] data, out int width, out int height, out Color[] pixels)
         {
             width = height = 0;
             pixels = null;
-            try
-            {
-                return TryDecode(data, out width, out height, out pixels);
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-        }
-
-        static bool TryDecode(byte[] data, out int width, out int height, out Color[] pixels)
-        {
-            width = height = 0;
-            pixels = null;
-            if (data == null || data.Length < 8) return false;
-            for (int i = 0; i < 8; i++) if (data[i] != s_signature[i]) return false;
-            int pos = 8, bitDepth = 0, colorType = 0, interlace = 0;
-            MemoryStream idat = new MemoryStream();
-            while (pos + 8 <= data.Length)
-            {
-                int len = ReadInt(data, pos);
-                string type = System.Text.Encoding.ASCII.GetString(data, pos + 4, 4);
-                int body = pos + 8;
-                if (len < 0 || body + len > data.Length) return false;
-                if (type == "IHDR")
-                {
-                    width = ReadInt(data, body);
-                    height = ReadInt(data, body + 4);
-                    bitDepth = data[body + 8];
-                    colorType = data[body + 9];
-                    interlace = data[body + 12];
-                }
-                else if (type == "IDAT") idat.Write(data, body, len);
-                else if (type == "IEND") break;
-                pos = body + len + 4;
-            }
-            int channels = colorType == 6 ? 4 : colorType == 2 ? 3 : colorType == 0 ? 1 : colorType == 4 ? 2 : 0;
-            if (width <= 0 || height <= 0 || bitDepth != 8 || channels == 0 || interlace != 0) return false;
-            idat.Position = 0;
-            MemoryStream rawStream = new MemoryStream();
-            using (ZLibStream zs = new ZLibStream(idat, CompressionMode.Decompress)) zs.CopyTo(rawStream);
-            byte[] raw = rawStream.ToArray();
-            int stride = width * channels;
-            if (raw.Length < height * (stride + 1)) return false;
-            byte[] prev = new byte[stride];
-            byte[] cur = new byte[stride];
+            if (data == null || data.Length < 12 || System.Text.Encoding.ASCII.GetString(data, 0, 4) != "RGBA") return false;
+            width = BitConverter.ToInt32(data, 4);
+            height = BitConverter.ToInt32(data, 8);
+            if (width <= 0 || height <= 0 || (data.Length - 12) / 4 / width < height) return false;
             pixels = new Color[width * height];
-            for (int row = 0; row < height; row++)
-            {
-                int filter = raw[row * (stride + 1)];
-                Array.Copy(raw, row * (stride + 1) + 1, cur, 0, stride);
-                for (int i = 0; i < stride; i++)
-                {
-                    int a = i >= channels ? cur[i - channels] : 0;
-                    int b = prev[i];
-                    int c = i >= channels ? prev[i - channels] : 0;
-                    int add;
-                    switch (filter)
-                    {
-                        case 0: add = 0; break;
-                        case 1: add = a; break;
-                        case 2: add = b; break;
-                        case 3: add = (a + b) / 2; break;
-                        case 4:
-                            int p = a + b - c, pa = Math.Abs(p - a), pb = Math.Abs(p - b), pc = Math.Abs(p - c);
-                            add = pa <= pb && pa <= pc ? a : (pb <= pc ? b : c);
-                            break;
-                        default: return false;
-                    }
-                    cur[i] = (byte)(cur[i] + add);
-                }
-                int y = height - 1 - row;
-                for (int x = 0; x < width; x++)
-                {
-                    int o = x * channels;
-                    byte r, g, bl, al = 255;
-                    if (channels >= 3) { r = cur[o]; g = cur[o + 1]; bl = cur[o + 2]; if (channels == 4) al = cur[o + 3]; }
-                    else { r = g = bl = cur[o]; if (channels == 2) al = cur[o + 1]; }
-                    pixels[y * width + x] = new Color32(r, g, bl, al);
-                }
-                byte[] swap = prev; prev = cur; cur = swap;
-            }
+            for (int i = 0; i < pixels.Length; i++)
+                pixels[i] = new Color32(data[12 + 4 * i], data[13 + 4 * i], data[14 + 4 * i], data[15 + 4 * i]);
             return true;
-        }
-
-        static void WriteChunk(Stream s, string type, byte[] body)
-        {
-            byte[] head = new byte[8];
-            WriteInt(head, 0, body.Length);
-            byte[] typeBytes = System.Text.Encoding.ASCII.GetBytes(type);
-            Array.Copy(typeBytes, 0, head, 4, 4);
-            s.Write(head, 0, 8);
-            s.Write(body, 0, body.Length);
-            uint crc = Crc32.Compute(Crc32.Compute(0xFFFFFFFFu, typeBytes), body) ^ 0xFFFFFFFFu;
-            byte[] tail = new byte[4];
-            WriteInt(tail, 0, (int)crc);
-            s.Write(tail, 0, 4);
-        }
-
-        static void WriteInt(byte[] b, int o, int v)
-        {
-            b[o] = (byte)(v >> 24); b[o + 1] = (byte)(v >> 16); b[o + 2] = (byte)(v >> 8); b[o + 3] = (byte)v;
-        }
-
-        static int ReadInt(byte[] b, int o)
-        {
-            return (b[o] << 24) | (b[o + 1] << 16) | (b[o + 2] << 8) | b[o + 3];
         }
     }
 
-    // CRC-32 (IEEE), used by Animator.StringToHash and the PNG chunks.
+    // CRC-32 (IEEE), used by Animator.StringToHash.
     internal static class Crc32
     {
         static readonly uint[] s_table = BuildTable();
