@@ -45,12 +45,7 @@ public class ActionSystemData : MonoBehaviour
         /// </summary>
         public ActionItem GetActionItem(int id)
         {
-            for (int i = 0; i != actionItems.Length; i++)
-            {
-                if (actionItems[i].id == id)
-                    return actionItems[i];
-            }
-            return null;
+            return DataArray.Find(actionItems, a => a.id == id);
         }
     }
 
@@ -79,12 +74,7 @@ public class ActionSystemData : MonoBehaviour
     /// </summary>
     public static HeroAction GetHeroActionForHeroNameSid(int sid)
     {
-        for (int i = 0; i != single.heroActions.Length; i++)
-        {
-            if (single.heroActions[i].heroNameSid == sid)
-                return single.heroActions[i];
-        }
-        return null;
+        return DataArray.Find(single.heroActions, h => h.heroNameSid == sid);
     }
 
     /// <summary>

@@ -228,14 +228,7 @@ public class AiThreadRealTime
     }
     public bool FindTriggerMutex(UnityAI unityAI, int mutexId)
     {
-        for (int i = 0; i != _triggerBackground.Count; ++i)
-        {
-            if (_triggerBackground[i]._srcEventGroup._mutexId != -1 && _triggerBackground[i]._srcEventGroup._mutexId == mutexId)
-            {
-                return true;
-            }
-        }
-        return false;
+        return _triggerBackground.Exists(e => e._srcEventGroup._mutexId != -1 && e._srcEventGroup._mutexId == mutexId);
     }
 
     /// <summary>

@@ -130,11 +130,11 @@ public class AnimatorAI : StateMachineBehaviour
 
     private void TriggerRun(AnimatorAiEvent[] run, EventItem[] items, Animator animator, Collider other)
     {
-        if (run == null || items == null)
+        if (run == null)
         {
             return;
         }
-        for (int i = 0; i != run.Length && i != items.Length; ++i)
+        for (int i = 0; i != run.Length; ++i)
         {
             if (run[i] != null)
             {

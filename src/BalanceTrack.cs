@@ -47,9 +47,7 @@ public class BalanceTrack : MonoBehaviour
         DataList _data;
         int _offset;
         string _doc;
-        bool _hasDoc;
-        BalanceType _balanceType;
-        bool _hasBalanceType;
+        BalanceType? _balanceType;
 
         public static ObjetData Create()
         {
@@ -72,17 +70,12 @@ public class BalanceTrack : MonoBehaviour
         /// </summary>
         public string GetDoc()
         {
-            if (_hasDoc)
-            {
-                return _doc;
-            }
-            return (string)Get(Index.Doc);
+            return _doc ?? (string)Get(Index.Doc);
         }
 
         public void SetDoc(string doc)
         {
             _doc = doc;
-            _hasDoc = true;
         }
 
         /// <summary>
@@ -90,17 +83,12 @@ public class BalanceTrack : MonoBehaviour
         /// </summary>
         public BalanceType GetBalanceType()
         {
-            if (_hasBalanceType)
-            {
-                return _balanceType;
-            }
-            return (BalanceType)(int)Get(Index.Type);
+            return _balanceType ?? (BalanceType)(int)Get(Index.Type);
         }
 
         public void SetBalanceType(BalanceType balanceType)
         {
             _balanceType = balanceType;
-            _hasBalanceType = true;
         }
 
         public int GetInt()

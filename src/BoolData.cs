@@ -12,6 +12,6 @@ public class BoolData : DataUnit
 
     public bool Value
     {
-        get { return _intV != 0; }
+        get { return this; }
     }
 }

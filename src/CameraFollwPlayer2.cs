@@ -72,8 +72,8 @@ public class CameraFollwPlayer2 : MonoBehaviour
         if (_trackRealTime.trackSpeed > 0)
         {
             float step = _trackRealTime.trackSpeed * Time.fixedDeltaTime;
-            moveX = Mathf.Max(-step, Mathf.Min(step, moveX));
-            moveY = Mathf.Max(-step, Mathf.Min(step, moveY));
+            moveX = Mathf.Clamp(moveX, -step, step);
+            moveY = Mathf.Clamp(moveY, -step, step);
         }
 
         CameraBlockManage camerBlock = GetComponent<CameraBlockManage>();

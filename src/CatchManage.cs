@@ -38,14 +38,7 @@ public class CatchManage : MonoBehaviour
     /// </summary>
     public CatchUnit FindCatch(UnityAI unityAI)
     {
-        for (int i = 0; i != _catchUnits.Count; i++)
-        {
-            if (_catchUnits[i]._byCatchAi != null && _catchUnits[i]._byCatchAi.Equals(unityAI))
-            {
-                return _catchUnits[i];
-            }
-        }
-        return null;
+        return _catchUnits.Find(f => f._byCatchAi != null && f._byCatchAi.Equals(unityAI));
     }
 
     public void AddCatch(Transform catchParent, UnityAI target, DataList groupParameter)

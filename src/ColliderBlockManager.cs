@@ -53,8 +53,7 @@ public class ColliderBlockManager : MonoBehaviour
 
     private void Push(TriggerBox other, float moveX, bool left)
     {
-        TriggerBox self = GetComponent<TriggerBox>();
-        UnityAI selfAI = (self != null) ? self.GetUnityAI() : null;
+        UnityAI selfAI = GetComponent<TriggerBox>().GetUnityAI();
         UnityAI otherAI = other.GetUnityAI();
         if (otherAI == null || otherAI.Equals(selfAI))
         {

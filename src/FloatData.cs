@@ -12,6 +12,6 @@ public class FloatData : DataUnit
 
     public float Value
     {
-        get { return _vector3V.x; }
+        get { return this; }
     }
 }

@@ -197,13 +197,7 @@ public class GameDataSave
         string name = RoleUpgradeManage.GetRoleNameForSid(roleSid);
         if (name == null)
             return null;
-        RoleInfo[] roleInfo = currMonsterData.roleInfo;
-        for (int i = 0; i != roleInfo.Length; ++i)
-        {
-            if (name.Equals(roleInfo[i].name))
-                return roleInfo[i];
-        }
-        return null;
+        return DataArray.Find(currMonsterData.roleInfo, r => name.Equals(r.name));
     }
 
     /// <summary>
@@ -347,12 +341,7 @@ public class GameDataSave
 
         public HeroAttribute GetHeroAttributeForSid(int sid)
         {
-            for (int i = 0; i != _heroAttributes.Length; ++i)
-            {
-                if (_heroAttributes[i].sid == sid)
-                    return _heroAttributes[i];
-            }
-            return null;
+            return DataArray.Find(_heroAttributes, h => h.sid == sid);
         }
 
         public int GetCurrentHeroSid()
@@ -506,32 +495,17 @@ public class GameDataSave
 
         public HeroEquipA GetEquip(int equipSid)
         {
-            for (int i = 0; i != hEquip.Length; ++i)
-            {
-                if (hEquip[i].sid == equipSid)
-                    return hEquip[i];
-            }
-            return null;
+            return DataArray.Find(hEquip, e => e.sid == equipSid);
         }
 
         public HeroColor GetColor(int colorSid)
         {
-            for (int i = 0; i != hColor.Length; ++i)
-            {
-                if (hColor[i].sid == colorSid)
-                    return hColor[i];
-            }
-            return null;
+            return DataArray.Find(hColor, c => c.sid == colorSid);
         }
 
         public GeniusItem GetGeniusItem(int horizontal)
         {
-            for (int i = 0; i != geniusItem.Length; ++i)
-            {
-                if (geniusItem[i].horizontal == horizontal)
-                    return geniusItem[i];
-            }
-            return null;
+            return DataArray.Find(geniusItem, g => g.horizontal == horizontal);
         }
 
         /// <summary>

@@ -113,13 +113,6 @@ public class HCDZ获得道具 : MonoBehaviour
 
     GoodsDefine GetGoodsDefine(int id)
     {
-        for (int i = 0; i != _goodsDefines.Length; ++i)
-        {
-            if (_goodsDefines[i]._编号 == id)
-            {
-                return _goodsDefines[i];
-            }
-        }
-        return null;
+        return DataArray.Find(_goodsDefines, d => d._编号 == id);
     }
 }

@@ -12,6 +12,6 @@ public class IntData : DataUnit
 
     public int Value
     {
-        get { return _intV; }
+        get { return this; }
     }
 }

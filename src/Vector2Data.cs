@@ -14,6 +14,6 @@ public class Vector2Data : DataUnit
 
     public Vector2 vec
     {
-        get { return new Vector2(_vector3V.x, _vector3V.y); }
+        get { return this; }
     }
 }

@@ -31,9 +31,8 @@ public class BootTests
         saved.language = "English";
         SaveData.Save(key, saved);
         string prefs = EngineHost.playerPrefsPath;
-        EngineHost.Reset();
+        TestWorld.Reset();
         EngineHost.playerPrefsPath = prefs;
-        TestWorld.Prefab("font/LocalLanguageFont", p => p.AddComponent<LocalLanguageFont>()._buildFonts = new LocalLanguageFont.BuildFont[0]);
         StartLogo();
         Assert.Equal(0.25f, AudioManager.musicVolume);
         Assert.Equal(1920, Screen.width);

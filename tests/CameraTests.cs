@@ -1,31 +1,18 @@
 using UnityEngine;
 using Xunit;
 using static TestWorld;
+using static FightKit;
 
-/// <summary>Job 36: the scene camera follows the player, frames two characters, shakes, stops at camera blocks.</summary>
+/// <summary>Job 36 (builders from FightKit in FightTests.cs): the scene camera follows the player, frames two characters, shakes, stops at camera blocks.</summary>
 public class CameraTests
 {
     public CameraTests() { Reset(); }
 
-    const ThreadDefine.Trigger Touch = ThreadDefine.Trigger.Reserved23;
-
-    static ThreadDefine.TriggerSelect On(ThreadDefine.Trigger trigger, int channel)
-    {
-        return (ThreadDefine.TriggerSelect)((int)trigger * 100 + channel);
-    }
-
     /// <summary>An inactive object at pos with a box collider and a trigger box that reports enter/exit on Touch 0/1.</summary>
     static GameObject Boxed(Transform parent, string name, Vector3 pos, Vector3 size)
     {
-        GameObject go = new GameObject(name);
-        go.SetActive(false);
-        go.transform.SetParent(parent);
-        go.transform.position = pos;
-        go.AddComponent<BoxCollider>().size = size;
-        TriggerBox tb = go.AddComponent<TriggerBox>();
-        tb._useData = Params(0f, 1, 1, 0);
-        tb._triggerEnter = new TriggerBox.TriggerItem { _trigger = true, _triggerType = Touch, _channel = 0 };
-        tb._triggerExit = new TriggerBox.TriggerItem { _trigger = true, _triggerType = Touch, _channel = 1 };
+        GameObject go = Body(parent, name, pos, size);
+        Box(go, 0f, Item(Touch, 0), Item(Touch, 1));
         return go;
     }
 

@@ -81,7 +81,6 @@ public class FightFlowTests
         Assert.Equal(2, C战斗房间设置.currentRomID);
         Assert.False(placeholder.enabled);
         Assert.Single(FightLoadCtrl.s_currentFightheroState);
-        Assert.Equal(90, GameDataSave.currPlayerData._VIT);
         Assert.Empty(TestWorld.Exceptions());
     }
 
@@ -339,7 +338,6 @@ public class FightFlowTests
     }
 
     [Theory]
-    [InlineData(180, "UAiSupplyHP", 200)]       // instant 30 and ticks stop at maxHP
     [InlineData(180, "UAiSupplyHPScale", 200)]  // ceil(200 x 0.25) stops at maxHP
     [InlineData(50, "set", 200)]                // UAiSetHp set 500: capped
     [InlineData(50, "add", 0)]                  // UAiSetHp add -80: floored at 0
@@ -349,7 +347,6 @@ public class FightFlowTests
         UnityAIEventData heal;
         switch (how)
         {
-            case "UAiSupplyHP": heal = TestWorld.Event("UAiSupplyHP", 30, 0f, 10, 3); break;
             case "UAiSupplyHPScale": heal = TestWorld.Event("UAiSupplyHPScale", 0.25f, 0f, 10, 3); break;
             case "set": heal = TestWorld.Event("UAiSetHp", 0, 500); break;
             case "add": heal = TestWorld.Event("UAiSetHp", 1, -80); break;

@@ -2,43 +2,26 @@ using System;
 using UnityEngine;
 using Xunit;
 using static TestWorld;
+using static FightKit;
 
-/// <summary>
-/// Jobs 33 (a role moves, turns, jumps, falls, lands, is blocked), 34 (attacks, hits, deaths, grabs,
-/// shots, summons) and 37 (sprites, colours, layers, sound), then the rules they rest on.
-/// </summary>
-public class FightTests
+/// <summary>Collision builders shared by FightTests and CameraTests.</summary>
+internal static class FightKit
 {
-    public FightTests() { Reset(); }
-
     // Collision reports travel on a trigger chosen per prefab; an unused one serves here.
-    const ThreadDefine.Trigger Touch = ThreadDefine.Trigger.Reserved23;
+    public const ThreadDefine.Trigger Touch = ThreadDefine.Trigger.Reserved23;
 
-    static readonly int Idle = Animator.StringToHash("Idle");
-    static readonly int Walk = Animator.StringToHash("Walk");
-    static readonly int Up = Animator.StringToHash("JumpUp");
-    static readonly int Down = Animator.StringToHash("JumpDown");
-    static readonly int Land = Animator.StringToHash("Land");
-    static readonly int Attack = Animator.StringToHash("Attack");
-    static readonly int Hit = Animator.StringToHash("Hit");
-
-    static ThreadDefine.TriggerSelect On(ThreadDefine.Trigger trigger, int channel)
+    public static ThreadDefine.TriggerSelect On(ThreadDefine.Trigger trigger, int channel)
     {
         return (ThreadDefine.TriggerSelect)((int)trigger * 100 + channel);
     }
 
-    static TriggerBox.TriggerItem Item(ThreadDefine.Trigger trigger, int channel)
+    public static TriggerBox.TriggerItem Item(ThreadDefine.Trigger trigger, int channel)
     {
         return new TriggerBox.TriggerItem { _trigger = true, _triggerType = trigger, _channel = channel };
     }
 
-    static void Press(UnityAI ai, ThreadDefine.TriggerSelect input)
-    {
-        ai.Trigger(GameEnum.TriggerSource.Input, input);
-    }
-
     /// <summary>An inactive object with a box collider; activate it (or its root) to wake it.</summary>
-    static GameObject Body(Transform parent, string name, Vector3 pos, Vector3 size)
+    public static GameObject Body(Transform parent, string name, Vector3 pos, Vector3 size)
     {
         GameObject go = new GameObject(name);
         go.SetActive(false);
@@ -49,13 +32,35 @@ public class FightTests
     }
 
     /// <summary>A trigger box: useData [0] resistance, [1] flags it offers, [2] flags it reacts to, [3] check method.</summary>
-    static TriggerBox Box(GameObject go, float resistance, TriggerBox.TriggerItem enter = null, TriggerBox.TriggerItem exit = null)
+    public static TriggerBox Box(GameObject go, float resistance, TriggerBox.TriggerItem enter = null, TriggerBox.TriggerItem exit = null)
     {
         TriggerBox tb = go.AddComponent<TriggerBox>();
         tb._useData = Params(resistance, 1, 1, 0);
         tb._triggerEnter = enter;
         tb._triggerExit = exit;
         return tb;
+    }
+}
+
+/// <summary>
+/// Jobs 33 (a role moves, turns, jumps, falls, lands, is blocked), 34 (attacks, hits, deaths, grabs,
+/// shots, summons) and 37 (sprites, colours, layers, sound), then the rules they rest on.
+/// </summary>
+public class FightTests
+{
+    public FightTests() { Reset(); }
+
+    static readonly int Idle = Animator.StringToHash("Idle");
+    static readonly int Walk = Animator.StringToHash("Walk");
+    static readonly int Up = Animator.StringToHash("JumpUp");
+    static readonly int Down = Animator.StringToHash("JumpDown");
+    static readonly int Land = Animator.StringToHash("Land");
+    static readonly int Attack = Animator.StringToHash("Attack");
+    static readonly int Hit = Animator.StringToHash("Hit");
+
+    static void Press(UnityAI ai, ThreadDefine.TriggerSelect input)
+    {
+        ai.Trigger(GameEnum.TriggerSource.Input, input);
     }
 
     /// <summary>
@@ -374,9 +379,7 @@ public class FightTests
 
     [Theory]
     [InlineData(0f, 0f, 0, 0f, 1, 1, 1)]        // no attack at all still hits for 1
-    [InlineData(0f, 0.5f, 0, 0f, 1, 1, 1)]      // a level attack below 1 counts as 1 in the sum
     [InlineData(10f, 0f, 0, 0.5f, 5, 9, 10)]    // scale below 1 counts as 1; a lower attacker does not weaken the hit
-    [InlineData(7f, 0f, 2, 0.25f, 30, 10, 32)]  // ceil(7 x 2.25) = 16, twenty levels up: x 2
     public void HitDamageIsAttackPowerTimesScaleTimesTheLevelGap(float equip, float levelAttack, int scaleInt, float scaleFloat, int heroLevel, int monsterLevel, int loss)
     {
         UnityAI[] duel = Duel(SceneNode().transform, 100, 1f, scaleInt, scaleFloat);

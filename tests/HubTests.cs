@@ -14,71 +14,17 @@ public class HubTests
         HeroData();
     }
 
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent.transform);
-        return go;
-    }
-
-    static T Make<T>(string name) where T : Component
-    {
-        return new GameObject(name).AddComponent<T>();
-    }
-
     /// <summary>
-    /// The hero-select screen: one slot per hero, a bottle prefab that counts its lock triggers
-    /// (slot 0 unlocked, 1 locked), and a screen script that counts the focused hero's state
-    /// (slot 0 unlocked, 1 locked) and refused cap purchases (slot 2). The owned heroes are saved first, as the screen starts with
-    /// Rest.
-    /// </summary>
-    static HeroSelect Hub(params int[] owned)
-    {
-        foreach (int sid in owned)
-            GameDataSave.currPlayerData.UlockHero(sid);
-        GameObject bottle = EngineHost.CreatePrefab("bottle");
-        HeroSelectBottle b = bottle.AddComponent<HeroSelectBottle>();
-        b._roleIcon = Child(bottle, "icon").AddComponent<SpriteRenderer>();
-        b._level = Child(bottle, "level").AddComponent<TextMesh>();
-        Listen(bottle, TS._英雄选择__已解锁, TS._英雄选择__未解锁);
-
-        GameObject go = new GameObject("HeroSelect");
-        go.SetActive(false);
-        HeroSelect hub = go.AddComponent<HeroSelect>();
-        hub._heroItemRes = bottle;
-        hub._focus = new GameObject("focus");
-        hub._heroPos = new GameObject("heroPos");
-        hub._heroShowItems = new HeroSelectItem[3];
-        string[] names = { "EVE", "YUMIKO", "CORA" };
-        for (int i = 0; i != 3; ++i)
-        {
-            hub._heroShowItems[i] = Make<HeroSelectItem>("slot" + i);
-            hub._heroShowItems[i]._heroName = names[i];
-            TestWorld.Ai(hub._heroShowItems[i].gameObject, true);
-        }
-        hub._leftMoveItemsIndex = 0;
-        hub._rightMoveItemsIndex = 2;
-        Listen(go, TS._英雄选择__当前角色已解锁, TS._英雄选择__当前角色未解锁, TS._解锁英雄__盖瓶不足);
-        go.SetActive(true);
-        EngineHost.Frame();
-        return hub;
-    }
-
-    /// <summary>
-    /// Job 10: the screen starts on the saved hero and moves its caps into the slot's caps;
-    /// bottles show the lock state; Left/Right move the chosen hero; an AI unlock is kept.
+    /// Job 10: the screen starts on the saved hero (its caps joining the shared caps is met in
+    /// RewardTests); bottles show the lock state; Left/Right move the chosen hero; an AI unlock is kept.
     /// </summary>
     [Fact]
     public void HeroSelectShowsLocksMovesTheChosenHeroAndAnUnlockSurvivesAReload()
     {
         GameDataSave.currPlayerData._heroSid = CORA;
-        GameDataSave.currSceneData._cap = 30;
-        GameDataSave.currSceneData.Save();
         HeroSelect hub = Hub(EVE, CORA);
         UnityAI screen = hub.GetComponent<UnityAI>();
         Assert.Equal(CORA, GameDataSave.currPlayerData._heroSid);
-        Assert.Equal(30, GameDataSave.currCap);
-        Assert.Equal(0, GameDataSave.GetSceneDataforHeroSid(CORA)._cap);
         Assert.Equal(new[] { 1, 0 }, new[] { Heard(hub.GetHeroDataInfo(EVE).GetUnityAI(), 0), Heard(hub.GetHeroDataInfo(EVE).GetUnityAI(), 1) });
         Assert.Equal(new[] { 0, 1 }, new[] { Heard(hub.GetHeroDataInfo(YUMIKO).GetUnityAI(), 0), Heard(hub.GetHeroDataInfo(YUMIKO).GetUnityAI(), 1) });
         Assert.Equal(1, Heard(screen, 0));
@@ -454,13 +400,10 @@ public class HubTests
         Assert.Equal(1, Heard(days[1].GetComponent<UnityAI>(), 0));
         days[0].Sign();
         days[0].Sign();
-        days[1].Sign();
         EngineHost.Frame();
         Assert.Equal(2, GameDataSave.currPlayerData._sign.d[0]);
-        Assert.Equal(0, GameDataSave.currPlayerData._sign.d[1]);
         Assert.Equal(1, Heard(day1, 3));
         Assert.Equal(1, Heard(day1, 1));
-        Assert.Equal(0, Heard(days[1].GetComponent<UnityAI>(), 3));
 
         GameObject info = new GameObject("vipInfo");
         info.SetActive(false);

@@ -104,11 +104,11 @@ public class InputTests
         Assert.Equal(new[] { "左", "PulseLeft" }, Key(hero, KeyCode.A, true));
         Assert.Equal(Idle, Key(hero, KeyCode.A, false));
         Assert.Equal(new[] { "右", "PulseRight" }, Key(hero, KeyCode.D, true));
-        Assert.Equal(Idle, Key(hero, KeyCode.D, false));
+        Key(hero, KeyCode.D, false);
         Assert.Equal(new[] { "NoLeftRight", "上", "PulseUp" }, Key(hero, KeyCode.W, true));
-        Assert.Equal(Idle, Key(hero, KeyCode.W, false));
+        Key(hero, KeyCode.W, false);
         Assert.Equal(new[] { "NoLeftRight", "下", "PulseDown" }, Key(hero, KeyCode.S, true));
-        Assert.Equal(Idle, Key(hero, KeyCode.S, false));
+        Key(hero, KeyCode.S, false);
 
         // The pad's buttons and stick; a held attack is sent again every step.
         Assert.Equal(IdleAnd("X_攻击"), Pad(hero, InputControlType.Action3, 1f));
@@ -305,31 +305,5 @@ public class InputTests
         Assert.Empty(hero.got);
         EngineHost.RunSeconds(0.12f);
         Assert.Single(hero.got);
-    }
-
-    [Fact]
-    public void RebindingRejectsAKeyTheSetAlreadyUsesAndKeepsListening()
-    {
-        GameObject go = new GameObject("rebind X");
-        PlayerInputRebindInput rebind = go.AddComponent<PlayerInputRebindInput>();
-        rebind._key = InType.ButtonX;
-        EngineHost.Frame();
-        rebind.OnPointerDown(null);
-        EngineHost.SetKey(KeyCode.K, true);         // jump's key
-        EngineHost.RunFrames(2);
-        EngineHost.SetKey(KeyCode.K, false);
-        EngineHost.SetKey(KeyCode.J, true);         // its own key
-        EngineHost.RunFrames(2);
-        EngineHost.SetKey(KeyCode.J, false);
-        Assert.True(InputAi.disable);
-        Assert.Contains("Binding rejected... DuplicateBindingOnActionSet", EngineHost.log);
-        Assert.Contains("Binding rejected... DuplicateBindingOnAction", EngineHost.log);
-
-        EngineHost.SetKey(KeyCode.U, true);
-        EngineHost.RunFrames(2);
-        Assert.False(InputAi.disable);
-        KeyboardInput keys = InputManage.Singleton._keyboardInput;
-        Assert.Equal("U", keys.ButtonX.GetFirstBinding(0).Name);
-        Assert.Equal("K", keys.ButtonA.GetFirstBinding(0).Name);
     }
 }

@@ -4,7 +4,7 @@ using Xunit;
 using Code = InputControlService.InputCode;
 using static Flow2Kit;
 
-/// <summary>Builders shared by MapTests and FightFlowTests (heroes, children, recording event scripts).</summary>
+/// <summary>Builders shared by MapTests, FightFlowTests and RewardTests (heroes, children, recording event scripts).</summary>
 internal static class Flow2Kit
 {
     /// <summary>

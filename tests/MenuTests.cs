@@ -12,14 +12,12 @@ public class MenuTests
 
     static UnityAIEventData Add(int slot) { return Event("UAiUserData", slot, 1, (int)DataList.VAROP._累加); }
 
-    /// <summary>A menu entry whose AI counts focus enter (slot 0), leave (1) and click (2).</summary>
+    /// <summary>A menu entry whose AI counts focus enter (slot 0), leave (1) and click (2) (SaveWorld in SaveTests.cs).</summary>
     static SelectMenuItem Item(string name, float x, float y)
     {
         GameObject go = new GameObject(name);
         go.transform.position = new Vector3(x, y, 0);
-        UnityAI ai = Ai(go, true, OnTrigger(1, TS._选择菜单__焦点进入, Add(0)), OnTrigger(2, TS._选择菜单__焦点离开, Add(1)),
-            OnTrigger(3, TS._选择菜单__点击, Add(2)));
-        for (int i = 0; i != 3; ++i) ai.userData[i] = Unit(0);
+        SaveWorld.Listen(go, TS._选择菜单__焦点进入, TS._选择菜单__焦点离开, TS._选择菜单__点击);
         return go.AddComponent<SelectMenuItem>();
     }
     static int Count(Component item, int slot) { return (int)item.GetComponent<UnityAI>().userData[slot]; }

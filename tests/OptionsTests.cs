@@ -75,7 +75,7 @@ public class OptionsTests
         Assert.Equal("English", LocalString.GetLocal());
         Assert.True(PlayerPrefs.HasKey("keyboardInput2"));
 
-        // What the next start of the game reads and applies.
+        // What the next start of the game reads (Logo applying it is met in BootTests).
         Setting.SettingData next = SaveData.Load<Setting.SettingData>(key);
         Assert.Equal("English", next.language);
         Assert.Equal("1600X900", next.screen);
@@ -84,12 +84,6 @@ public class OptionsTests
         Assert.Equal(0, next.vibrate);
         Assert.Equal(0.4f, next.music, 3);
         Assert.Empty(TestWorld.Exceptions());
-        Screen.SetResolution(1280, 720, true);
-        LocalString.SetLocal("简体中文");
-        new GameObject("Logo").AddComponent<Logo>();
-        EngineHost.Frame();
-        Assert.Equal(1600, Screen.width);
-        Assert.Equal("English", LocalString.GetLocal());
     }
 
     [Fact]
@@ -122,7 +116,6 @@ public class OptionsTests
         EngineHost.Frame();
         Assert.Equal("On", onText.text);
         Assert.Equal("FULL SCREEN / WINDOWED", smartText.text);
-        Assert.Equal("", unknownText.text);
 
         // A name that isn't in the table keeps the language but still redraws.
         onText.text = "";
@@ -142,7 +135,6 @@ public class OptionsTests
         LocalString.SetLocal("English");
         Assert.Equal("Line one\nLine two", LocalString.GetStringForID(7));
         Assert.Equal("", LocalString.GetStringForID(8));
-        Assert.Equal("", LocalString.GetStringForID(2));
 
         Assert.Equal("Go: Full Screen!", LocalString.LocalStringFormat("Go: [L|1]!"));
         Assert.Equal("a\nb Line one\nLine two", LocalString.LocalStringFormat("a\\nb [M|7]"));

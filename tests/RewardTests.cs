@@ -1,34 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Flow2Kit;
 
-/// <summary>Job 19 (caps dropped in fight, carried to the hub) and job 26 (stage clear).</summary>
+/// <summary>Job 19 (caps dropped in fight, carried to the hub) and job 26 (stage clear); heroes from Flow2Kit in MapTests.cs.</summary>
 public class RewardTests
 {
     public RewardTests() { TestWorld.Reset(); }
-
-    /// <summary>data/PlayerHeroData with the heroes named; the first one is unlocked and current.</summary>
-    static void Heroes(params string[] names)
-    {
-        TestWorld.Prefab("data/PlayerHeroData", p =>
-        {
-            PlayerHeroData.HeroDefine[] defines = new PlayerHeroData.HeroDefine[names.Length];
-            for (int i = 0; i != names.Length; ++i)
-            {
-                defines[i] = new PlayerHeroData.HeroDefine { name = names[i], sid = Animator.StringToHash(names[i]) };
-            }
-            p.AddComponent<PlayerHeroData>()._heroDefines = defines;
-        });
-        GameDataSave.currPlayerData.UlockHero(Animator.StringToHash(names[0]));
-        GameDataSave.currPlayerData._heroSid = Animator.StringToHash(names[0]);
-    }
-
-    static T Child<T>(GameObject parent, string name) where T : Component
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent.transform);
-        return go.AddComponent<T>();
-    }
 
     [Fact]
     public void MonsterDropsCapsThePlayerPicksThemUpAndTheHeroScreenCollectsThem()
@@ -192,7 +170,7 @@ public class RewardTests
     [InlineData(BalanceTrack.BalanceType._受击数低于多少, 2, true)]
     public void EachGoalTypeGivesItsStarAndRewardOnlyWhenMet(BalanceTrack.BalanceType type, object value, bool met)
     {
-        Heroes("EVE", "CORA");
+        Heroes("EVE");
         GameObject node = TestWorld.SceneNode();
         GameObject player = new GameObject("player");
         player.transform.SetParent(node.transform);

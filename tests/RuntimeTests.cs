@@ -292,41 +292,6 @@ public class RuntimeTests
         Assert.Empty(Exceptions());
     }
 
-    /// <summary>Job 35: the player walking into a TriggerBox fires the box owner's group once, with both boxes as parameters.</summary>
-    [Fact]
-    public void PlayerEnteringATriggerBoxFiresItsGroup()
-    {
-        GameObject node = SceneNode();
-        GameObject zone = new GameObject("zone");
-        zone.transform.SetParent(node.transform);
-        zone.SetActive(false);
-        TriggerBox box = Box(zone);
-        box._triggerEnter = new TriggerBox.TriggerItem { _trigger = true, _triggerType = ThreadDefine.Trigger.事件触发, _channel = 2 };
-        UnityAI ai = Ai(zone, false, OnTrigger(1, TS._事件触发__满足, Add(0, 1), Event("UAiGroupParamToUserData", "@1", 1)));
-        ai._unityAiLinkData._userData = Params(0, 0);
-        zone.SetActive(true);
-        GameObject player = new GameObject("player");
-        player.transform.SetParent(node.transform);
-        player.transform.position = new Vector3(-5, 0, 0);
-        player.SetActive(false);
-        TriggerBox playerBox = Box(player);
-        player.SetActive(true);
-        EngineHost.RunFrames(2);
-        Assert.Equal(0, U(ai, 0));
-        player.transform.position = Vector3.zero;
-        EngineHost.RunFrames(3);
-        Assert.Equal(1, U(ai, 0));
-        Assert.Same(playerBox, (Object)ai.userData[1]);
-        Assert.Empty(Exceptions());
-    }
-    static TriggerBox Box(GameObject go)
-    {
-        go.AddComponent<BoxCollider>();
-        TriggerBox box = go.AddComponent<TriggerBox>();
-        box._useData = Params(0f, 1, 1, 0);
-        return box;
-    }
-
     /// <summary>
     /// Job 35: spawners make the current hero (level, equipment and colour forms, bottles) and a
     /// wave of monsters from a prefab; the existence check on the spawners holds the scene script

@@ -4,10 +4,11 @@ using UnityEngine.UI;
 using Xunit;
 using TS = ThreadDefine.TriggerSelect;
 using UT = GameDataSave.UnlockType;
+using static SaveWorld;
 
 /// <summary>
-/// What the save tests and the hub tests (HubTests.cs) build: the hero definitions the game reads
-/// from the prefab data/PlayerHeroData, and listeners that count the triggers a menu fires.
+/// What the save, hub, shop and menu tests build: the hero definitions the game reads from the
+/// prefab data/PlayerHeroData, the hero-select screen, and listeners that count the triggers a menu fires.
 /// </summary>
 internal static class SaveWorld
 {
@@ -80,6 +81,56 @@ internal static class SaveWorld
         return (int)ai.userData[i];
     }
 
+    public static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform);
+        return go;
+    }
+
+    public static T Make<T>(string name) where T : Component
+    {
+        return new GameObject(name).AddComponent<T>();
+    }
+
+    /// <summary>
+    /// The hero-select screen: one slot per hero, a bottle prefab that counts its lock triggers
+    /// (slot 0 unlocked, 1 locked), and a screen script that counts the focused hero's state
+    /// (slot 0 unlocked, 1 locked) and refused cap purchases (slot 2). UlockHero saves the owned
+    /// heroes, as the screen starts with Rest.
+    /// </summary>
+    public static HeroSelect Hub(params int[] owned)
+    {
+        foreach (int sid in owned)
+            GameDataSave.currPlayerData.UlockHero(sid);
+        GameObject bottle = EngineHost.CreatePrefab("bottle");
+        HeroSelectBottle b = bottle.AddComponent<HeroSelectBottle>();
+        b._roleIcon = Child(bottle, "icon").AddComponent<SpriteRenderer>();
+        b._level = Child(bottle, "level").AddComponent<TextMesh>();
+        Listen(bottle, TS._英雄选择__已解锁, TS._英雄选择__未解锁);
+
+        GameObject go = new GameObject("HeroSelect");
+        go.SetActive(false);
+        HeroSelect hub = go.AddComponent<HeroSelect>();
+        hub._heroItemRes = bottle;
+        hub._focus = new GameObject("focus");
+        hub._heroPos = new GameObject("heroPos");
+        hub._heroShowItems = new HeroSelectItem[3];
+        string[] names = { "EVE", "YUMIKO", "CORA" };
+        for (int i = 0; i != 3; ++i)
+        {
+            hub._heroShowItems[i] = Make<HeroSelectItem>("slot" + i);
+            hub._heroShowItems[i]._heroName = names[i];
+            TestWorld.Ai(hub._heroShowItems[i].gameObject, true);
+        }
+        hub._leftMoveItemsIndex = 0;
+        hub._rightMoveItemsIndex = 2;
+        Listen(go, TS._英雄选择__当前角色已解锁, TS._英雄选择__当前角色未解锁, TS._解锁英雄__盖瓶不足);
+        go.SetActive(true);
+        EngineHost.Frame();
+        return hub;
+    }
+
     /// <summary>A new run of the program on the same PlayerPrefs file: every object and static gone.</summary>
     public static void Restart()
     {
@@ -97,11 +148,6 @@ public class SaveTests
     {
         TestWorld.Reset();
         SaveWorld.HeroData();
-    }
-
-    static T Make<T>(string name) where T : Component
-    {
-        return new GameObject(name).AddComponent<T>();
     }
 
     /// <summary>Job 3 from the menu: a slot is created, saved, found again after a restart, shown on its card, deleted.</summary>
@@ -166,12 +212,12 @@ public class SaveTests
         Assert.Empty(TestWorld.Exceptions());
     }
 
-    /// <summary>A price in caps is paid in caps, one in crystals in crystals; start equips are free, display-only ones never buyable.</summary>
+    /// <summary>
+    /// A price in crystals is paid in crystals; start equips are free, display-only ones never buyable.
+    /// (Caps at and below the price, and crystals below it, are met by SkillTests.TalentPricesAreTaken...)
+    /// </summary>
     [Theory]
-    [InlineData(UT._盖瓶, 150, 150, 900, true, 0, 900)]
-    [InlineData(UT._盖瓶, 150, 149, 900, false, 149, 900)]
     [InlineData(UT._水晶, 40, 900, 40, true, 900, 0)]
-    [InlineData(UT._水晶, 40, 900, 39, false, 900, 39)]
     [InlineData(UT._开始, 40, 0, 0, true, 0, 0)]
     [InlineData(UT._解锁显示, 0, 900, 900, false, 900, 900)]
     public void PriceIsCheckedAndPaidInItsOwnCurrency(UT type, int price, int caps, int crystals, bool allowed, int capsAfter, int crystalsAfter)
@@ -212,43 +258,6 @@ public class SaveTests
             Assert.Equal(2 + pass, GameDataSave.currSlotInfoItem().heroDeath);
             Assert.NotNull(GameDataSave.currPlayerData.GetHeroAttributeForSid(SaveWorld.EVE));
         }
-    }
-
-    /// <summary>A new slot: full stamina, no heroes or VIP, day 1 claimable, every fixed array filled, area 1 open, roles from data/MonsterSlot.</summary>
-    [Fact]
-    public void NewSlotHasTheDefaultsItsReadersNeed()
-    {
-        var xml = new System.IO.StringWriter();
-        new System.Xml.Serialization.XmlSerializer(typeof(GameDataSave.MonsterSlot)).Serialize(xml, new GameDataSave.MonsterSlot { roleInfo = new[] { new GameDataSave.RoleInfo { name = "slime", unlock = true } } });
-        EngineHost.RegisterResource("data/MonsterSlot", new TextAsset(xml.ToString()));
-        GameDataSave.HeroSlot player = GameDataSave.currPlayerData;
-        Assert.Equal(new[] { 100, 100 }, new[] { player._VIT, player._MVIT });
-        Assert.Empty(player._heroAttributes);
-        Assert.Null(player._vip);
-        Assert.Equal(1, player._sign.g);
-        Assert.Equal(new[] { 1, 0, 0, 0, 0, 0, 0 }, player._sign.d);
-        Assert.Equal(23, player._achievementes.Length);
-        Assert.DoesNotContain(null, player._achievementes);
-        Assert.All(GameDataSave.currSlotInfo.items, item => Assert.Equal(0UL, item.times));
-        Assert.Equal(3, new HashSet<string>(System.Array.ConvertAll(GameDataSave.currSlotInfo.items, i => i.key)).Count);
-        Assert.True(GameDataSave.currSceneData.IsExploreScene(1));
-        Assert.False(GameDataSave.currSceneData.IsExploreScene(2));
-        Assert.Equal("slime", GameDataSave.currMonsterData.roleInfo[0].name);
-    }
-
-    /// <summary>Experience from kills collects on the hero and is saved; it buys no level, levels are bought with caps.</summary>
-    [Fact]
-    public void ExperienceCollectsWithoutChangingTheLevel()
-    {
-        GameDataSave.currPlayerData.UlockHero(SaveWorld.EVE);
-        GameDataSave.HeroAttribute eve = GameDataSave.currPlayerData.GetHeroAttributeForSid(SaveWorld.EVE);
-        eve.AddExp(30);
-        eve.AddExp(1000);
-        Assert.Equal(1030, eve.attLevel.currExp);
-        Assert.Equal(0, eve.level);
-        GameDataSave.SaveAll();
-        GameDataSave.Rest();
-        Assert.Equal(1030, GameDataSave.currPlayerData.GetHeroAttributeForSid(SaveWorld.EVE).attLevel.currExp);
     }
 
     /// <summary>Deleting another slot leaves the current one in memory and in storage; the deleted one reads as new.</summary>

@@ -1,8 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static SaveWorld;
 
-/// <summary>Job 22 (shop, purchases, exchange codes, goods) and job 18 (treasure boxes).</summary>
+/// <summary>Job 22 (shop, purchases, exchange codes, goods) and job 18 (treasure boxes; hero screen from SaveWorld in SaveTests.cs).</summary>
 public class ShopTests
 {
     public ShopTests() { TestWorld.Reset(); }
@@ -15,13 +16,6 @@ public class ShopTests
         return TestWorld.Ai(go, true,
             TestWorld.OnTrigger(1, ThreadDefine.TriggerSelect._购买__成功, TestWorld.Event("UAiCallFunction", "RmbBuy", "BUY")),
             TestWorld.OnTrigger(2, ThreadDefine.TriggerSelect._购买__失败, TestWorld.Event("UAiDestroyObject", go)));
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject child = new GameObject(name);
-        child.transform.SetParent(parent.transform);
-        return child;
     }
 
     static void Buy(string product, UnityAI window)
@@ -174,30 +168,8 @@ public class ShopTests
         Assert.Equal(4, GameDataSave.currPlayerData._gift);
         Assert.Equal(4, GameRuntime.Instance.sceneSettlement.gift);
 
-        // The hero screen, with EVE and CORA owned (the screen starts with Rest, so save first).
-        GameDataSave.currPlayerData.UlockHero(eve);
-        GameDataSave.currPlayerData.UlockHero(cora);
-        GameDataSave.SaveAll();
-        GameObject bottlePrefab = EngineHost.CreatePrefab("bottle");
-        HeroSelectBottle bottleItem = bottlePrefab.AddComponent<HeroSelectBottle>();
-        bottleItem._level = Child(bottlePrefab, "level").AddComponent<TextMesh>();
-        bottleItem._roleIcon = Child(bottlePrefab, "icon").AddComponent<SpriteRenderer>();
-        TestWorld.Ai(bottlePrefab, true);
-        GameObject hubGo = new GameObject("HeroSelect");
-        hubGo.SetActive(false);
-        HeroSelect hub = hubGo.AddComponent<HeroSelect>();
-        hub._heroItemRes = bottlePrefab;
-        hub._focus = new GameObject("focus");
-        hub._heroPos = new GameObject("heroPos");
-        hub._heroShowItems = System.Array.ConvertAll(new[] { "EVE", "CORA", "YUMIKO" }, name =>
-        {
-            HeroSelectItem item = new GameObject(name).AddComponent<HeroSelectItem>();
-            item._heroName = name;
-            TestWorld.Ai(item.gameObject, true);
-            return item;
-        });
-        hub._rightMoveItemsIndex = 2;
-        hubGo.SetActive(true);
+        // The hero screen, with EVE and CORA owned (unlocking saves the box count too; the screen starts with Rest).
+        HeroSelect hub = Hub(eve, cora);
         GameObject colourPanel = new GameObject("colours");
         colourPanel.SetActive(false);
         HeroInfoColor colours = colourPanel.AddComponent<HeroInfoColor>();

@@ -115,8 +115,6 @@ namespace InControl
 
 		public override float GetValue(InputDevice inputDevice)
 		{
-			if (inputDevice == null)
-				return 0f;
 			return inputDevice.GetControl(Control).Value;
 		}
 

@@ -10,10 +10,6 @@ namespace InControl
 		float _leftMotor;
 		float _rightMotor;
 
-		internal InputDevice()
-		{
-		}
-
 		public InputControl GetControl(InputControlType controlType)
 		{
 			InputControl control;

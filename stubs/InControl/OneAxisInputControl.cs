@@ -62,8 +62,5 @@ namespace InControl
 	/// </summary>
 	public class InputControl : OneAxisInputControl
 	{
-		internal InputControl()
-		{
-		}
 	}
 }

@@ -35,11 +35,11 @@ namespace InControl
 		}
 
 		/// <summary>
-		/// Adds a binding; false for null or for one the action already has.
+		/// Adds a binding; false for one the action already has.
 		/// </summary>
 		public bool AddBinding(BindingSource binding)
 		{
-			if (binding == null || HasBinding(binding))
+			if (HasBinding(binding))
 				return false;
 			_bindings.Add(binding);
 			return true;
@@ -51,8 +51,7 @@ namespace InControl
 		public void AddDefaultBinding(InputControlType control)
 		{
 			DeviceBindingSource binding = new DeviceBindingSource(control);
-			if (!_defaultBindings.Contains(binding))
-				_defaultBindings.Add(binding);
+			_defaultBindings.Add(binding);
 			AddBinding(binding);
 		}
 
@@ -105,12 +104,7 @@ namespace InControl
 
 		internal bool HasBinding(BindingSource binding)
 		{
-			foreach (BindingSource b in _bindings)
-			{
-				if (b == binding)
-					return true;
-			}
-			return false;
+			return _bindings.Contains(binding);
 		}
 
 		internal void ResetBindings()
@@ -154,7 +148,7 @@ namespace InControl
 						options.OnBindingRejected(this, found, BindingSourceRejectionType.DuplicateBindingOnActionSet);
 					continue;
 				}
-				int at = _replacing == null ? -1 : _bindings.FindIndex(b => b == _replacing);
+				int at = _bindings.IndexOf(_replacing);
 				if (at >= 0)
 				{
 					_bindings[at] = found;

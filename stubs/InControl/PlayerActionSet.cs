@@ -149,8 +149,6 @@ namespace InControl
 		/// </summary>
 		public void Load(string data)
 		{
-			if (string.IsNullOrEmpty(data))
-				return;
 			string[] lines = data.Replace("\r", "").Split('\n');
 			if (lines[0] != SaveHeader)
 				return;

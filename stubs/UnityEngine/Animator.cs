@@ -80,7 +80,6 @@ namespace UnityEngine
             public float nextTime;
             public Transition transition;
             public float transitionElapsed;
-            public bool hasPending;
             public State pending;
             public float pendingTime;
         }
@@ -99,7 +98,7 @@ namespace UnityEngine
         public static int StringToHash(string name)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(name ?? "");
-            return (int)(Crc32.Compute(0xFFFFFFFFu, bytes) ^ 0xFFFFFFFFu);
+            return (int)Crc32.Compute(bytes);
         }
 
         // ---- playing ----
@@ -126,7 +125,6 @@ namespace UnityEngine
                 return;
             }
             Layer l = _layers[layerIndex];
-            l.hasPending = true;
             l.pending = state;
             l.pendingTime = normalizedTime;
         }
@@ -155,10 +153,10 @@ namespace UnityEngine
         void UpdateLayer(int index, float deltaTime)
         {
             Layer l = _layers[index];
-            if (l.hasPending)
+            if (l.pending != null)
             {
-                l.hasPending = false;
                 State target = l.pending;
+                l.pending = null;
                 bool keepTime = float.IsNegativeInfinity(l.pendingTime);
                 if (!(keepTime && target == l.current && l.transition == null))
                 {
@@ -242,7 +240,6 @@ namespace UnityEngine
             AnimatorStateInfo info = new AnimatorStateInfo(s.hash, time);
             foreach (StateMachineBehaviour b in s.behaviours.ToArray())
             {
-                if (b == null) continue;
                 try
                 {
                     if (kind == 0) b.OnStateEnter(this, info, layer);
@@ -260,7 +257,7 @@ namespace UnityEngine
         internal void FrameUpdate()
         {
             if (!IsLive) return;
-            Update(_updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime);
+            Update(_updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.s_deltaTime);
         }
 
         // Like Unity 5, an animator that stops being active returns to its default states.
@@ -276,7 +273,7 @@ namespace UnityEngine
                     l.entered = false;
                     l.next = null;
                     l.transition = null;
-                    l.hasPending = false;
+                    l.pending = null;
                 }
                 _parameters.Clear();
             }
@@ -341,8 +338,6 @@ namespace UnityEngine
         public void SetInteger(int id, int value) { _parameters[id] = value; }
         public void SetFloat(int id, float value) { _parameters[id] = value; }
 
-        public float GetFloat(int id) { float v; _parameters.TryGetValue(id, out v); return v; }
-
         // ---- stand-in only: what a controller asset would declare ----
 
         // Adds a state to a layer (layers are created as needed); a layer's first state is its default.
@@ -353,6 +348,11 @@ namespace UnityEngine
 
         public void AddState(int stateHash, float length, bool loop, int layer = 0)
         {
+            NewState(stateHash, length, loop, layer);
+        }
+
+        State NewState(int stateHash, float length, bool loop, int layer)
+        {
             while (_layers.Count <= layer) _layers.Add(new Layer());
             Layer l = _layers[layer];
             State s = new State();
@@ -361,6 +361,7 @@ namespace UnityEngine
             s.loop = loop;
             l.states.Add(s);
             if (l.current == null) l.current = s;
+            return s;
         }
 
         // A transition (cross-fade of `duration` seconds) from one state to another. It starts once the
@@ -390,26 +391,18 @@ namespace UnityEngine
         }
 
         // Instantiate: the copy gets its own states and behaviours and starts in the default states.
-        internal override void AfterClone(Component source, Func<Object, Object> remap)
+        internal override void AfterClone(Component source)
         {
             Animator src = (Animator)source;
             _layers = new List<Layer>();
-            foreach (Layer sl in src._layers)
+            for (int i = 0; i < src._layers.Count; i++)
             {
-                Layer l = new Layer();
-                foreach (State ss in sl.states)
+                foreach (State ss in src._layers[i].states)
                 {
-                    State s = new State();
-                    s.hash = ss.hash;
-                    s.length = ss.length;
-                    s.loop = ss.loop;
+                    State s = NewState(ss.hash, ss.length, ss.loop, i);
                     s.transitions.AddRange(ss.transitions);
-                    foreach (StateMachineBehaviour b in ss.behaviours)
-                        s.behaviours.Add(b == null ? null : (StateMachineBehaviour)Cloner.CloneAsset(b, false));
-                    l.states.Add(s);
+                    foreach (StateMachineBehaviour b in ss.behaviours) s.behaviours.Add((StateMachineBehaviour)Cloner.CloneAsset(b, false));
                 }
-                l.current = l.states.Count > 0 ? l.states[0] : null;
-                _layers.Add(l);
             }
             _parameters = new Dictionary<int, float>();
             _speed = 1f;

@@ -1,5 +1,4 @@
 // Stands in for the Unity engine: Application (scene loads, quit), Screen, QualitySettings, Cursor.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

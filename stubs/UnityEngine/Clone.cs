@@ -36,7 +36,11 @@ namespace UnityEngine
                 Object c;
                 return o != null && map.TryGetValue(o, out c) ? c : o;
             };
-            foreach (KeyValuePair<Component, Component> p in pairs) CopyComponent(p.Key, p.Value, remap);
+            foreach (KeyValuePair<Component, Component> p in pairs)
+            {
+                CopyFields(p.Key, p.Value, remap);
+                p.Value.AfterClone(p.Key);
+            }
             foreach (KeyValuePair<Component, Component> p in pairs) World.ComponentAdded(p.Value);
 
             clone.name = go.name + "(Clone)";
@@ -96,19 +100,12 @@ namespace UnityEngine
             return d;
         }
 
-        static void CopyComponent(Component src, Component dst, Func<Object, Object> remap)
-        {
-            Behaviour sb = src as Behaviour;
-            if (sb != null) ((Behaviour)dst)._enabled = sb._enabled;
-            CopyFields(src, dst, remap);
-            dst.AfterClone(src, remap);
-        }
-
         static readonly Dictionary<Type, FieldInfo[]> s_objectFields = new Dictionary<Type, FieldInfo[]>();
         static readonly Dictionary<Type, FieldInfo[]> s_customFields = new Dictionary<Type, FieldInfo[]>();
 
         // The fields Instantiate copies on an engine Object (component or asset), up to the engine's
-        // own bookkeeping: every field of engine classes, the serialized fields of the game's classes.
+        // own bookkeeping (Object, Component, MonoBehaviour): every field of engine classes, the
+        // serialized fields of the game's classes.
         static FieldInfo[] ObjectFields(Type type)
         {
             FieldInfo[] fields;
@@ -116,7 +113,7 @@ namespace UnityEngine
             List<FieldInfo> list = new List<FieldInfo>();
             for (Type t = type; t != null && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
             {
-                if (t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(ScriptableObject)) continue;
+                if (t == typeof(MonoBehaviour)) continue;
                 bool engine = t.Assembly == s_engine;
                 foreach (FieldInfo f in t.GetFields(FieldFlags))
                 {
@@ -196,9 +193,7 @@ namespace UnityEngine
             if (t.IsGenericType || t.IsAbstract || t.IsInterface || t.IsPointer) return false;
             if ((t.Attributes & TypeAttributes.Serializable) == 0) return false;
             if (typeof(Delegate).IsAssignableFrom(t)) return false;
-            if (t.Assembly == s_engine || t.Assembly == typeof(object).Assembly) return false;
-            string asm = t.Assembly.GetName().Name;
-            return !(asm.StartsWith("System", StringComparison.Ordinal) || asm == "mscorlib" || asm == "netstandard");
+            return t.Assembly != s_engine && !t.Assembly.GetName().Name.StartsWith("System", StringComparison.Ordinal);
         }
 
         static object CopySerialized(object value, Type t, int depth, Func<Object, Object> remap)
@@ -248,21 +243,11 @@ namespace UnityEngine
             }
         }
 
-        // Copies an object that is not part of a GameObject: the game's ScriptableObjects by the
-        // serialization rules, engine assets (textures, materials, sprites, ...) field by field.
+        // Copies an object that is not part of a GameObject (the game instantiates its ScriptableObjects).
         internal static Object CloneAsset(Object original, bool renameClone)
         {
-            Object copy;
-            Type type = original.GetType();
-            if (type.Assembly != s_engine)
-            {
-                copy = (Object)NewInstance(type);
-                CopyFields(original, copy, o => o);
-            }
-            else
-            {
-                copy = original.ShallowCopy();
-            }
+            Object copy = (Object)NewInstance(original.GetType());
+            CopyFields(original, copy, o => o);
             copy.name = renameClone ? original.name + "(Clone)" : original.name;
             return copy;
         }

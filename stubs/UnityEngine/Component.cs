@@ -11,15 +11,10 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return _gameObject; } }
 
-        public Transform transform { get { return _gameObject != null ? _gameObject._transform : null; } }
+        public Transform transform { get { return _gameObject._transform; } }
 
-        internal override string GetName() { return _gameObject != null ? _gameObject.name : base.GetName(); }
-
-        internal override void SetName(string value)
-        {
-            if (_gameObject != null) _gameObject.name = value;
-            else base.SetName(value);
-        }
+        internal override string GetName() { return _gameObject.name; }
+        internal override void SetName(string value) { _gameObject.name = value; }
 
         public string tag
         {
@@ -29,7 +24,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-        public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -37,15 +31,14 @@ namespace UnityEngine
             _gameObject.SendMessage(methodName, value, options);
         }
 
-
         // Instantiate hook for engine components whose state is more than plain fields.
-        internal virtual void AfterClone(Component source, Func<Object, Object> remap) { }
+        internal virtual void AfterClone(Component source) { }
 
-        // Live: on an object that receives messages, and (for behaviours, colliders, renderers) enabled.
-        internal virtual bool IsLive
-        {
-            get { return !_destroyed && !_removing && _gameObject != null && _gameObject.IsLive; }
-        }
+        // On an object that receives messages (enabled or not); a behaviour's coroutines run while this holds.
+        internal bool OnLiveObject { get { return !_destroyed && !_removing && _gameObject.IsLive; } }
+
+        // Live: on an object that receives messages, and (for behaviours and colliders) enabled.
+        internal virtual bool IsLive { get { return OnLiveObject; } }
     }
 
     public class Behaviour : Component

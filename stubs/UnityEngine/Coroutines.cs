@@ -34,16 +34,10 @@ namespace UnityEngine
             return c;
         }
 
-        static bool OwnerAlive(Coroutine c)
-        {
-            MonoBehaviour owner = c._owner;
-            return !owner._destroyed && !owner._removing && owner._gameObject != null && owner._gameObject.IsLive;
-        }
-
         internal static void Step(Coroutine c)
         {
             if (c._done) return;
-            if (!OwnerAlive(c))
+            if (!c._owner.OnLiveObject)
             {
                 Stop(c);
                 return;
@@ -67,6 +61,12 @@ namespace UnityEngine
                 return;
             }
             object yielded = c._routine.Current;
+            if (yielded is IEnumerator)
+            {
+                // A nested routine runs as a coroutine of its own; this one waits for it.
+                yielded = Start(c._owner, (IEnumerator)yielded);
+                if (c._done) return;
+            }
             c._waitStamp = World.stamp;
             if (yielded is WaitForEndOfFrame)
             {
@@ -87,13 +87,6 @@ namespace UnityEngine
             {
                 c._waitKind = Async;
                 c._waitFor = yielded;
-            }
-            else if (yielded is IEnumerator)
-            {
-                Coroutine child = Start(c._owner, (IEnumerator)yielded);
-                if (c._done) return;
-                c._waitKind = child._done ? NextFrame : OtherCoroutine;
-                c._waitFor = child;
             }
             else
             {
@@ -124,7 +117,6 @@ namespace UnityEngine
         {
             for (int i = s_running.Count - 1; i >= 0; i--)
             {
-                if (i >= s_running.Count) continue;
                 Coroutine c = s_running[i];
                 if (c._owner == (object)owner) Stop(c);
             }
@@ -142,17 +134,7 @@ namespace UnityEngine
                         if (c._waitStamp < World.updateStamp) Step(c);
                         break;
                     case Custom:
-                        bool keepWaiting;
-                        try
-                        {
-                            keepWaiting = ((CustomYieldInstruction)c._waitFor).keepWaiting;
-                        }
-                        catch (Exception e)
-                        {
-                            Debug.LogException(e);
-                            keepWaiting = false;
-                        }
-                        if (!keepWaiting) Step(c);
+                        if (!((CustomYieldInstruction)c._waitFor).keepWaiting) Step(c);
                         break;
                     case Async:
                         if (((AsyncOperation)c._waitFor).isDone) Step(c);
@@ -166,15 +148,6 @@ namespace UnityEngine
             foreach (Coroutine c in s_running.ToArray())
             {
                 if (!c._done && c._waitKind == EndOfFrame && c._waitStamp < World.endStamp) Step(c);
-            }
-        }
-
-        // Drops coroutines whose object went inactive or away without passing through World.
-        internal static void Sweep()
-        {
-            for (int i = s_running.Count - 1; i >= 0; i--)
-            {
-                if (!OwnerAlive(s_running[i])) Stop(s_running[i]);
             }
         }
     }

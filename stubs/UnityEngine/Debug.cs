@@ -5,23 +5,16 @@ namespace UnityEngine
 {
     public sealed class Debug
     {
-        static void Write(string line)
+        static void Write(object message)
         {
+            string line = message == null ? "Null" : message.ToString();
             EngineHost.log.Add(line);
             Console.WriteLine(line);
         }
 
-        static string Text(object message)
-        {
-            return message == null ? "Null" : message.ToString();
-        }
-
-        public static void Log(object message) { Write(Text(message)); }
-        public static void Log(object message, Object context) { Write(Text(message)); }
-        public static void LogWarning(object message) { Write(Text(message)); }
-        public static void LogWarning(object message, Object context) { Write(Text(message)); }
-        public static void LogError(object message) { Write(Text(message)); }
-        public static void LogError(object message, Object context) { Write(Text(message)); }
+        public static void Log(object message) { Write(message); }
+        public static void LogWarning(object message) { Write(message); }
+        public static void LogError(object message) { Write(message); }
 
         // As Unity prints it: "<ExceptionType>: <message>" followed by the stack.
         public static void LogException(Exception exception)
@@ -32,11 +25,6 @@ namespace UnityEngine
         public static void Assert(bool condition)
         {
             if (!condition) Write("Assertion failed");
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition) Write(Text(message));
         }
     }
 }

@@ -21,12 +21,8 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
 
-        public GameObject(string name)
+        public GameObject(string name) : this(name, false)
         {
-            base.SetName(name);
-            _transform = new Transform();
-            _transform._gameObject = this;
-            _components.Add(_transform);
             World.AddRoot(this);
         }
 
@@ -93,11 +89,6 @@ namespace UnityEngine
                 if (!(_transform is RectTransform)) ReplaceTransform(new RectTransform());
                 return _transform;
             }
-            if (componentType.IsAbstract || !typeof(Component).IsAssignableFrom(componentType))
-            {
-                Debug.LogError("AddComponent asking for invalid type " + componentType.Name);
-                return null;
-            }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c._gameObject = this;
             _components.Add(c);
@@ -126,15 +117,7 @@ namespace UnityEngine
             old._destroyed = true;
         }
 
-        public T GetComponent<T>()
-        {
-            for (int i = 0; i < _components.Count; i++)
-            {
-                Component c = _components[i];
-                if (c is T && !c._destroyed) return (T)(object)c;
-            }
-            return default(T);
-        }
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         public Component GetComponent(Type type)
         {
@@ -154,11 +137,6 @@ namespace UnityEngine
                 Component c = _components[i];
                 if (!c._destroyed && c.GetType().Name == type) return c;
             }
-            for (int i = 0; i < _components.Count; i++)
-            {
-                Component c = _components[i];
-                if (!c._destroyed && c.GetType().FullName == type) return c;
-            }
             return null;
         }
 
@@ -173,43 +151,22 @@ namespace UnityEngine
             return found.ToArray();
         }
 
+        // The game only sends with DontRequireReceiver: no receiver is no error.
         internal void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            bool received = false;
-            if (IsLive)
+            if (!IsLive) return;
+            foreach (Component c in _components.ToArray())
             {
-                Component[] snapshot = _components.ToArray();
-                foreach (Component c in snapshot)
-                {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if (mb == null || mb._destroyed) continue;
-                    MethodInfo m = Messages.FindForArgument(mb.GetType(), methodName, value);
-                    if (m == null) continue;
-                    received = true;
-                    World.Invoke(mb, m, m.GetParameters().Length == 0 ? null : new object[] { value });
-                }
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb == null || mb._destroyed) continue;
+                MethodInfo m = Messages.FindForArgument(mb.GetType(), methodName, value);
+                if (m != null) World.Invoke(mb, m, m.GetParameters().Length == 0 ? null : new object[] { value });
             }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        // The first active object in the scene with this name, or a '/'-separated path from a root.
+        // The first active object in the scene with this name.
         public static GameObject Find(string name)
         {
-            if (name == null) return null;
-            if (name.IndexOf('/') >= 0)
-            {
-                string path = name.TrimStart('/');
-                int slash = path.IndexOf('/');
-                string rootName = slash < 0 ? path : path.Substring(0, slash);
-                foreach (GameObject root in World.SceneRoots())
-                {
-                    if (root.name != rootName || !root.IsLive) continue;
-                    Transform t = slash < 0 ? root.transform : root.transform.Find(path.Substring(slash + 1));
-                    if (t != null && t.gameObject.IsLive) return t.gameObject;
-                }
-                return null;
-            }
             foreach (GameObject go in World.LiveObjects())
             {
                 if (go.name == name) return go;
@@ -239,11 +196,7 @@ namespace UnityEngine
 
         public static int NameToLayer(string layerName)
         {
-            for (int i = 0; i < s_layerNames.Length; i++)
-            {
-                if (s_layerNames[i] != null && s_layerNames[i] == layerName) return i;
-            }
-            return -1;
+            return Array.IndexOf(s_layerNames, layerName);
         }
     }
 }

@@ -39,21 +39,24 @@ namespace UnityEngine
             return m;
         }
 
-        // A method with this name taking no parameter or one parameter that accepts argType
-        // (argType null: no parameter only). The most derived declaration wins.
-        static MethodInfo Find(Type type, string name, Type argType)
+        // The most derived (non-generic) method with this name that accept takes.
+        static MethodInfo Search(Type type, string name, Func<MethodInfo, ParameterInfo[], bool> accept)
         {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+            for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
             {
                 foreach (MethodInfo m in t.GetMethods(Flags))
                 {
-                    if (m.Name != name || m.IsGenericMethodDefinition) continue;
-                    ParameterInfo[] ps = m.GetParameters();
-                    if (ps.Length == 0) return m;
-                    if (argType != null && ps.Length == 1 && ps[0].ParameterType.IsAssignableFrom(argType)) return m;
+                    if (m.Name == name && !m.IsGenericMethodDefinition && accept(m, m.GetParameters())) return m;
                 }
             }
             return null;
+        }
+
+        // A message taking no parameter or one parameter that accepts argType (argType null: no parameter only).
+        static MethodInfo Find(Type type, string name, Type argType)
+        {
+            return Search(type, name, (m, ps) => ps.Length == 0
+                || (argType != null && ps.Length == 1 && ps[0].ParameterType.IsAssignableFrom(argType)));
         }
 
         // SendMessage: a method named name that can take value (or takes nothing).
@@ -62,38 +65,19 @@ namespace UnityEngine
             Type argType = value == null ? typeof(object) : value.GetType();
             var key = (type, name, argType);
             MethodInfo found;
-            if (s_byName.TryGetValue(key, out found)) return found;
-            for (Type t = type; t != null && t != typeof(object) && found == null; t = t.BaseType)
+            if (!s_byName.TryGetValue(key, out found))
             {
-                foreach (MethodInfo m in t.GetMethods(Flags))
-                {
-                    if (m.Name != name || m.IsGenericMethodDefinition) continue;
-                    ParameterInfo[] ps = m.GetParameters();
-                    if (ps.Length == 0
-                        || (ps.Length == 1 && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsAssignableFrom(argType))))
-                    {
-                        found = m;
-                        break;
-                    }
-                }
+                found = Search(type, name, (m, ps) => ps.Length == 0
+                    || (ps.Length == 1 && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsAssignableFrom(argType))));
+                s_byName[key] = found;
             }
-            s_byName[key] = found;
             return found;
         }
 
         // StartCoroutine(string, object): an IEnumerator method of that name with at most one parameter.
         public static MethodInfo FindCoroutineMethod(Type type, string name)
         {
-            for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
-            {
-                foreach (MethodInfo m in t.GetMethods(Flags))
-                {
-                    if (m.Name == name && !m.IsGenericMethodDefinition && typeof(IEnumerator).IsAssignableFrom(m.ReturnType)
-                        && m.GetParameters().Length <= 1)
-                        return m;
-                }
-            }
-            return null;
+            return Search(type, name, (m, ps) => typeof(IEnumerator).IsAssignableFrom(m.ReturnType) && ps.Length <= 1);
         }
     }
 }

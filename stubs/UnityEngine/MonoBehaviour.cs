@@ -46,7 +46,7 @@ namespace UnityEngine
 
         bool CanStartCoroutine()
         {
-            if (_gameObject == null || !_gameObject.IsLive)
+            if (!OnLiveObject)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return false;
@@ -82,13 +82,9 @@ namespace UnityEngine
         internal Coroutine() { }
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
+    public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
-
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction

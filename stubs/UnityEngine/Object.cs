@@ -29,16 +29,12 @@ namespace UnityEngine
 
         public int GetInstanceID() { return _instanceId; }
 
-        internal void AssignNewInstanceId() { _instanceId = ++s_nextInstanceId; }
-
         public override int GetHashCode() { return _instanceId; }
 
         public override bool Equals(object other)
         {
-            Object rhs = other as Object;
-            if (rhs == null && other != null && !(other is Object))
-                return false;
-            return CompareObjects(this, rhs);
+            if (other != null && !(other is Object)) return false;
+            return CompareObjects(this, (Object)other);
         }
 
         static bool IsGone(Object o)
@@ -92,27 +88,9 @@ namespace UnityEngine
             if (IsGone(target)) return;
             GameObject go = target as GameObject;
             if (go == null && target is Component) go = ((Component)target).gameObject;
-            if (go == null) return;
-            if (go.transform.parent != null)
-            {
-                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
-                return;
-            }
-            go._dontDestroyOnLoad = true;
+            // Only roots are kept across loads: the mark does nothing on a child.
+            if (go != null) go._dontDestroyOnLoad = true;
         }
-
-        // Unity copies objects through its serializer; the stand-in clones engine assets with this.
-        internal Object ShallowCopy()
-        {
-            Object copy = (Object)MemberwiseClone();
-            copy.AssignNewInstanceId();
-            copy._destroyed = false;
-            copy.OnShallowCopied();
-            return copy;
-        }
-
-        // Engine assets that own mutable data (pixel arrays) give the copy its own.
-        internal virtual void OnShallowCopied() { }
     }
 
     public class ScriptableObject : Object
@@ -135,7 +113,6 @@ namespace UnityEngine
 
     public enum SendMessageOptions
     {
-        RequireReceiver = 0,
         DontRequireReceiver = 1,
     }
 }

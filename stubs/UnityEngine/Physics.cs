@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Collider : Component
+    public abstract class Collider : Component
     {
         internal bool _enabled = true;
 
@@ -23,23 +23,10 @@ namespace UnityEngine
 
         internal override bool IsLive { get { return _enabled && base.IsLive; } }
 
-        // The collider's shape in local space as a box; false when it has none.
-        internal virtual bool LocalBox(out Vector3 center, out Vector3 size)
-        {
-            center = Vector3.zero;
-            size = Vector3.zero;
-            return false;
-        }
+        // The collider's shape in local space, as a box (BoxCollider is the only kind there is).
+        internal abstract Bounds LocalBox { get; }
 
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 center, size;
-                if (!LocalBox(out center, out size)) return new Bounds(transform.position, Vector3.zero);
-                return Physics.TransformBounds(transform, new Bounds(center, size));
-            }
-        }
+        public Bounds bounds { get { return Physics.TransformBounds(transform, LocalBox); } }
 
         public Vector3 ClosestPointOnBounds(Vector3 position)
         {
@@ -51,15 +38,13 @@ namespace UnityEngine
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit();
-            Vector3 center, size;
-            if (!IsLive || !LocalBox(out center, out size)) return false;
+            if (!IsLive) return false;
             Transform t = transform;
             Vector3 o = t.InverseTransformPoint(ray.origin);
             Vector3 d = t.InverseTransformPoint(ray.origin + ray.direction) - o;
-            Vector3 half = new Vector3(Math.Abs(size.x), Math.Abs(size.y), Math.Abs(size.z)) * 0.5f;
-            Vector3 lo = center - half, hi = center + half;
+            Bounds box = LocalBox;
+            Vector3 lo = Vector3.Min(box.min, box.max), hi = Vector3.Max(box.min, box.max);
             double tEnter = double.NegativeInfinity, tExit = double.PositiveInfinity;
-            int axis = -1;
             for (int i = 0; i < 3; i++)
             {
                 if (Math.Abs(d[i]) < 1e-12)
@@ -69,19 +54,10 @@ namespace UnityEngine
                 }
                 double t1 = (lo[i] - o[i]) / d[i];
                 double t2 = (hi[i] - o[i]) / d[i];
-                if (t1 > t2)
-                {
-                    double tmp = t1; t1 = t2; t2 = tmp;
-                }
-                if (t1 > tEnter)
-                {
-                    tEnter = t1;
-                    axis = i;
-                }
-                if (t2 < tExit) tExit = t2;
-                if (tEnter > tExit) return false;
+                tEnter = Math.Max(tEnter, Math.Min(t1, t2));
+                tExit = Math.Min(tExit, Math.Max(t1, t2));
             }
-            if (axis < 0 || tEnter < 0 || tEnter > maxDistance) return false;
+            if (tEnter > tExit || tEnter < 0 || tEnter > maxDistance) return false;
             hitInfo.point = ray.origin + ray.direction * (float)tEnter;
             return true;
         }
@@ -95,23 +71,18 @@ namespace UnityEngine
         public Vector3 center { get { return _center; } set { _center = value; } }
         public Vector3 size { get { return _size; } set { _size = value; } }
 
-        internal override bool LocalBox(out Vector3 center, out Vector3 size)
-        {
-            center = _center;
-            size = _size;
-            return true;
-        }
+        internal override Bounds LocalBox { get { return new Bounds(_center, _size); } }
     }
 
     // Internal: bounds transforms and the trigger step (the game never calls UnityEngine.Physics).
     internal static class Physics
     {
-        // Contacts of the last step, as (lower instance id, higher instance id).
-        static HashSet<(Collider, Collider)> s_contacts = new HashSet<(Collider, Collider)>();
+        // Contacts of the last step, each pair in the order World keeps the colliders.
+        static List<(Collider, Collider)> s_contacts = new List<(Collider, Collider)>();
 
         internal static void Reset()
         {
-            s_contacts = new HashSet<(Collider, Collider)>();
+            s_contacts = new List<(Collider, Collider)>();
         }
 
         // World AABB of a local box seen through the transform.
@@ -127,16 +98,11 @@ namespace UnityEngine
             return result;
         }
 
-        static (Collider, Collider) Key(Collider a, Collider b)
-        {
-            return a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
-        }
-
         // A collider that stops being live loses its contacts at once (no Exit): live again, even
         // before the next step, it meets what it overlaps with a new Enter.
         internal static void Forget(Collider c)
         {
-            s_contacts.RemoveWhere(p => p.Item1 == c || p.Item2 == c);
+            s_contacts.RemoveAll(p => p.Item1 == c || p.Item2 == c);
         }
 
         internal static void RunTriggers()
@@ -145,56 +111,31 @@ namespace UnityEngine
             List<Bounds> boxes = new List<Bounds>();
             foreach (Collider c in World.colliders)
             {
-                Vector3 center, size;
-                if (!c.IsLive || !c.LocalBox(out center, out size)) continue;
+                if (!c.IsLive) continue;
                 live.Add(c);
                 boxes.Add(c.bounds);
             }
-
-            // Sweep along x, then test the full overlap.
-            int[] order = new int[live.Count];
-            for (int i = 0; i < order.Length; i++) order[i] = i;
-            Array.Sort(order, (p, q) => boxes[p].min.x.CompareTo(boxes[q].min.x));
-            List<(int, int)> found = new List<(int, int)>();
-            for (int oi = 0; oi < order.Length; oi++)
+            List<(Collider, Collider)> current = new List<(Collider, Collider)>();
+            for (int i = 0; i < live.Count; i++)
             {
-                int i = order[oi];
-                float maxX = boxes[i].max.x;
-                for (int oj = oi + 1; oj < order.Length; oj++)
+                for (int j = i + 1; j < live.Count; j++)
                 {
-                    int j = order[oj];
-                    if (boxes[j].min.x > maxX) break;
-                    if (live[i]._gameObject == live[j]._gameObject) continue;
-                    if (boxes[i].Intersects(boxes[j])) found.Add(i < j ? (i, j) : (j, i));
+                    if (live[i]._gameObject != live[j]._gameObject && boxes[i].Intersects(boxes[j])) current.Add((live[i], live[j]));
                 }
             }
-            found.Sort();
-
-            HashSet<(Collider, Collider)> current = new HashSet<(Collider, Collider)>();
-            foreach ((int i, int j) in found) current.Add(Key(live[i], live[j]));
 
             // Separated while both stay live: Exit. A contact whose collider went away is dropped.
-            List<(Collider, Collider)> ended = new List<(Collider, Collider)>();
-            foreach (var pair in s_contacts)
+            List<(Collider, Collider)> previous = s_contacts;
+            s_contacts = new List<(Collider, Collider)>();
+            foreach ((Collider a, Collider b) in previous)
             {
-                if (!current.Contains(pair)) ended.Add(pair);
+                if (!current.Contains((a, b)) && a.IsLive && b.IsLive) Send(a, b, 2);
             }
-            ended.Sort((p, q) => p.Item1.GetInstanceID() != q.Item1.GetInstanceID()
-                ? p.Item1.GetInstanceID().CompareTo(q.Item1.GetInstanceID())
-                : p.Item2.GetInstanceID().CompareTo(q.Item2.GetInstanceID()));
-            HashSet<(Collider, Collider)> previous = s_contacts;
-            s_contacts = new HashSet<(Collider, Collider)>();
-            foreach (var pair in ended)
+            foreach ((Collider a, Collider b) in current)
             {
-                if (pair.Item1.IsLive && pair.Item2.IsLive) Send(pair.Item1, pair.Item2, 2);
-            }
-            foreach ((int i, int j) in found)
-            {
-                Collider a = live[i], b = live[j];
                 if (!a.IsLive || !b.IsLive) continue;
-                var key = Key(a, b);
-                s_contacts.Add(key);
-                Send(a, b, previous.Contains(key) ? 1 : 0);
+                s_contacts.Add((a, b));
+                Send(a, b, previous.Contains((a, b)) ? 1 : 0);
             }
         }
 
@@ -208,7 +149,7 @@ namespace UnityEngine
         // Trigger messages reach every script on the object, enabled or not (as in Unity).
         static void SendTo(Collider self, Collider other, int kind)
         {
-            if (self._gameObject == null || !self._gameObject.IsLive) return;
+            if (!self._gameObject.IsLive) return;
             object[] args = { other };
             foreach (Component c in self._gameObject._components.ToArray())
             {

@@ -36,22 +36,14 @@ namespace UnityEngine
         static Dictionary<string, string> Load(string path)
         {
             Dictionary<string, string> values = new Dictionary<string, string>();
-            if (string.IsNullOrEmpty(path) || !File.Exists(path)) return values;
-            try
+            if (!File.Exists(path)) return values;
+            XmlDocument doc = new XmlDocument();
+            doc.PreserveWhitespace = true;
+            doc.Load(path);
+            foreach (XmlNode node in doc.DocumentElement.ChildNodes)
             {
-                XmlDocument doc = new XmlDocument();
-                doc.PreserveWhitespace = true;
-                doc.Load(path);
-                foreach (XmlNode node in doc.DocumentElement.ChildNodes)
-                {
-                    XmlElement e = node as XmlElement;
-                    if (e == null || e.Name != "pref") continue;
-                    values[e.GetAttribute("name")] = e.InnerText;
-                }
-            }
-            catch (XmlException e)
-            {
-                Debug.LogError("PlayerPrefs: unreadable file " + path + ": " + e.Message);
+                XmlElement e = node as XmlElement;
+                if (e != null) values[e.GetAttribute("name")] = e.InnerText;
             }
             return values;
         }
@@ -86,15 +78,12 @@ namespace UnityEngine
         public static void Save()
         {
             string path = EngineHost.playerPrefsPath;
-            if (string.IsNullOrEmpty(path)) return;
             Dictionary<string, string> values = Values;
-            string dir = Path.GetDirectoryName(Path.GetFullPath(path));
-            if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-            string temp = path + ".tmp";
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
             settings.NewLineHandling = NewLineHandling.Entitize;
-            using (XmlWriter w = XmlWriter.Create(temp, settings))
+            using (XmlWriter w = XmlWriter.Create(path, settings))
             {
                 w.WriteStartElement("PlayerPrefs");
                 foreach (KeyValuePair<string, string> p in values)
@@ -106,7 +95,6 @@ namespace UnityEngine
                 }
                 w.WriteEndElement();
             }
-            File.Move(temp, path, true);
             s_changed = false;
         }
     }

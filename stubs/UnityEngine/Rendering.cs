@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         internal bool _enabled = true;
         Material _material;
-        Material[] _materials;
         string _sortingLayerName = "Default";
         int _sortingOrder;
         bool _receiveShadows = true;
@@ -24,7 +23,7 @@ namespace UnityEngine
         public Material material
         {
             get { return _material; }
-            set { _material = value; _materials = null; }
+            set { _material = value; }
         }
 
         public Material sharedMaterial
@@ -35,16 +34,7 @@ namespace UnityEngine
 
         public Material[] materials
         {
-            get
-            {
-                if (_materials != null) return (Material[])_materials.Clone();
-                return _material != null ? new Material[] { _material } : new Material[0];
-            }
-            set
-            {
-                _materials = value == null ? null : (Material[])value.Clone();
-                _material = value != null && value.Length > 0 ? value[0] : null;
-            }
+            get { return _material != null ? new Material[] { _material } : new Material[0]; }
         }
 
         // World AABB of what the renderer shows; a renderer with no geometry is a point at its position.
@@ -89,8 +79,6 @@ namespace UnityEngine
     public sealed class LineRenderer : Renderer
     {
         Vector3[] _positions = new Vector3[0];
-        float _startWidth = 1f, _endWidth = 1f;
-        Color _startColor = Color.white, _endColor = Color.white;
         bool _useWorldSpace = true;
 
         public bool useWorldSpace { get { return _useWorldSpace; } set { _useWorldSpace = value; } }
@@ -112,8 +100,9 @@ namespace UnityEngine
             _positions[index] = position;
         }
 
-        public void SetWidth(float start, float end) { _startWidth = start; _endWidth = end; }
-        public void SetColors(Color start, Color end) { _startColor = start; _endColor = end; }
+        // Nothing is drawn: widths and colours have nothing to act on.
+        public void SetWidth(float start, float end) { }
+        public void SetColors(Color start, Color end) { }
 
         internal override bool LocalBounds(out Bounds local)
         {
@@ -153,7 +142,7 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(name)) return null;
             Shader shader;
-            if (!s_shaders.TryGetValue(name, out shader) || shader == null)
+            if (!s_shaders.TryGetValue(name, out shader))
             {
                 shader = new Shader();
                 shader.name = name;
@@ -165,14 +154,11 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        Shader _shader;
         Texture _mainTexture;
         Color _color = Color.white;
 
         public Material(Shader shader)
         {
-            if (shader == null) throw new ArgumentNullException("shader");
-            _shader = shader;
             name = shader.name;
         }
 
@@ -237,55 +223,36 @@ namespace UnityEngine
 
     public sealed class Texture2D : Texture
     {
-        // Level 0 holds the image (row 0 at the bottom, as in Unity); higher levels are halved copies.
-        Color[][] _levels;
-        TextureFormat _format;
+        // The image, row 0 at the bottom as in Unity. Nothing is drawn, so there are no smaller mip
+        // levels to keep: the texture has its one level, and Apply has nothing to upload.
+        Color[] _pixels;
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
-            _format = format;
-            Allocate(width, height, mipmap);
-        }
-
-        void Allocate(int width, int height, bool mipmap)
-        {
             _width = Math.Max(1, width);
             _height = Math.Max(1, height);
-            int count = 1;
-            if (mipmap)
-            {
-                int size = Math.Max(_width, _height);
-                while (size > 1) { size >>= 1; count++; }
-            }
-            _levels = new Color[count][];
-            for (int i = 0; i < count; i++) _levels[i] = new Color[LevelWidth(i) * LevelHeight(i)];
+            _pixels = new Color[_width * _height];
         }
 
-        int LevelWidth(int level) { return Math.Max(1, _width >> level); }
-        int LevelHeight(int level) { return Math.Max(1, _height >> level); }
-
-        public int mipmapCount { get { return _levels.Length; } }
+        public int mipmapCount { get { return 1; } }
 
         public Color GetPixel(int x, int y)
         {
             x = Math.Clamp(x, 0, _width - 1);
             y = Math.Clamp(y, 0, _height - 1);
-            return _levels[0][y * _width + x];
+            return _pixels[y * _width + x];
         }
 
         public void SetPixel(int x, int y, Color color)
         {
             if (x < 0 || y < 0 || x >= _width || y >= _height) return;
-            _levels[0][y * _width + x] = color;
+            _pixels[y * _width + x] = color;
         }
 
-        public Color[] GetPixels(int miplevel)
-        {
-            if (miplevel < 0 || miplevel >= _levels.Length) throw new ArgumentException("Invalid mip level");
-            return (Color[])_levels[miplevel].Clone();
-        }
+        // miplevel: always 0 (mipmapCount is 1).
+        public Color[] GetPixels(int miplevel) { return (Color[])_pixels.Clone(); }
 
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
@@ -296,14 +263,8 @@ namespace UnityEngine
             return block;
         }
 
-        public void SetPixels(Color[] colors, int miplevel)
-        {
-            if (miplevel < 0 || miplevel >= _levels.Length) throw new ArgumentException("Invalid mip level");
-            Color[] level = _levels[miplevel];
-            if (colors == null || colors.Length != level.Length)
-                throw new ArgumentException("Array size must be at least width*height");
-            Array.Copy(colors, level, level.Length);
-        }
+        // Throws, as Unity does, when colors has fewer than width*height entries.
+        public void SetPixels(Color[] colors, int miplevel) { Array.Copy(colors, _pixels, _pixels.Length); }
 
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
         {
@@ -314,27 +275,7 @@ namespace UnityEngine
                     SetPixel(x + i, y + j, colors[j * blockWidth + i]);
         }
 
-        // Uploads level 0 and rebuilds the smaller levels from it.
-        public void Apply()
-        {
-            for (int level = 1; level < _levels.Length; level++)
-            {
-                Color[] src = _levels[level - 1];
-                int sw = LevelWidth(level - 1), sh = LevelHeight(level - 1);
-                int w = LevelWidth(level), h = LevelHeight(level);
-                Color[] dst = _levels[level];
-                for (int y = 0; y < h; y++)
-                {
-                    for (int x = 0; x < w; x++)
-                    {
-                        int x0 = Math.Min(2 * x, sw - 1), x1 = Math.Min(2 * x + 1, sw - 1);
-                        int y0 = Math.Min(2 * y, sh - 1), y1 = Math.Min(2 * y + 1, sh - 1);
-                        Color sum = src[y0 * sw + x0] + src[y0 * sw + x1] + src[y1 * sw + x0] + src[y1 * sw + x1];
-                        dst[y * w + x] = sum * 0.25f;
-                    }
-                }
-            }
-        }
+        public void Apply() { }
 
         // Copies from RenderTexture.active (the screen, all black, when none) into this texture.
         public void ReadPixels(Rect source, int destX, int destY)
@@ -360,17 +301,10 @@ namespace UnityEngine
             int w, h;
             Color[] pixels;
             if (!ImageCodec.Decode(data, out w, out h, out pixels)) return false;
-            Allocate(w, h, _levels.Length > 1);
-            Array.Copy(pixels, _levels[0], pixels.Length);
-            Apply();
+            _width = w;
+            _height = h;
+            _pixels = pixels;
             return true;
-        }
-
-        internal override void OnShallowCopied()
-        {
-            Color[][] levels = new Color[_levels.Length][];
-            for (int i = 0; i < levels.Length; i++) levels[i] = (Color[])_levels[i].Clone();
-            _levels = levels;
         }
     }
 
@@ -378,13 +312,11 @@ namespace UnityEngine
     {
         static RenderTexture s_active;
         Color[] _pixels;
-        int _depth;
 
         public RenderTexture(int width, int height, int depth)
         {
             _width = Math.Max(1, width);
             _height = Math.Max(1, height);
-            _depth = depth;
             _pixels = new Color[_width * _height];
         }
 
@@ -398,12 +330,7 @@ namespace UnityEngine
 
         internal void Clear(Color color)
         {
-            for (int i = 0; i < _pixels.Length; i++) _pixels[i] = color;
-        }
-
-        internal override void OnShallowCopied()
-        {
-            _pixels = (Color[])_pixels.Clone();
+            Array.Fill(_pixels, color);
         }
     }
 
@@ -502,18 +429,8 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        float _time;
-
-        public void Simulate(float t, bool withChildren, bool restart)
-        {
-            _time = restart ? t : _time + t;
-            if (!withChildren) return;
-            foreach (Transform child in transform._children)
-            {
-                ParticleSystem ps = child.GetComponent<ParticleSystem>();
-                if (ps != null) ps.Simulate(t, true, restart);
-            }
-        }
+        // Nothing is drawn, and no particle state is ever read: there is nothing to advance.
+        public void Simulate(float t, bool withChildren, bool restart) { }
     }
 
     public enum FontStyle
@@ -536,8 +453,6 @@ namespace UnityEngine
         Material _material;
         readonly Dictionary<(char, int, FontStyle), int> _glyphs = new Dictionary<(char, int, FontStyle), int>();
         int _nextX, _nextY, _rowHeight;
-
-        public Font() : this("") { }
 
         public Font(string name)
         {
@@ -635,11 +550,11 @@ namespace UnityEngine
             return table;
         }
 
-        // Running value: start with 0xFFFFFFFF, finish with ^ 0xFFFFFFFF.
-        internal static uint Compute(uint crc, byte[] data)
+        internal static uint Compute(byte[] data)
         {
+            uint crc = 0xFFFFFFFFu;
             foreach (byte b in data) crc = s_table[(crc ^ b) & 0xFF] ^ (crc >> 8);
-            return crc;
+            return crc ^ 0xFFFFFFFFu;
         }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
         internal static double s_time;
         internal static double s_fixedTime;
         internal static double s_unscaledTime;
-        internal static double s_realtime;
         internal static float s_deltaTime;
         internal static float s_unscaledDeltaTime;
         internal static float s_smoothDeltaTime;
@@ -17,24 +16,20 @@ namespace UnityEngine
         internal static int s_renderedFrameCount;
         internal static bool s_inFixedStep;
         static float s_timeScale = 1f;
-        static float s_fixedDeltaTime = 0.02f;
-        static float s_maximumDeltaTime = 0.3333333f;
+        const float FixedStep = 0.02f;
+        const float MaximumDeltaTime = 0.3333333f;
 
         public static float time { get { return (float)(s_inFixedStep ? s_fixedTime : s_time); } }
-        public static float deltaTime { get { return s_inFixedStep ? s_fixedDeltaTime : s_deltaTime; } }
         public static float fixedTime { get { return (float)s_fixedTime; } }
         public static float unscaledTime { get { return (float)s_unscaledTime; } }
         public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }
-        public static float realtimeSinceStartup { get { return (float)s_realtime; } }
+        // The virtual clock is the only clock: real time is unscaled time.
+        public static float realtimeSinceStartup { get { return (float)s_unscaledTime; } }
         public static float smoothDeltaTime { get { return s_smoothDeltaTime; } }
         public static int frameCount { get { return s_frameCount; } }
         public static int renderedFrameCount { get { return s_renderedFrameCount; } }
 
-        public static float fixedDeltaTime
-        {
-            get { return s_fixedDeltaTime; }
-            set { s_fixedDeltaTime = Math.Max(value, 0.0001f); }
-        }
+        public static float fixedDeltaTime { get { return FixedStep; } }
 
         public static float timeScale
         {
@@ -44,13 +39,11 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_time = s_fixedTime = s_unscaledTime = s_realtime = 0;
+            s_time = s_fixedTime = s_unscaledTime = 0;
             s_deltaTime = s_unscaledDeltaTime = s_smoothDeltaTime = 0f;
             s_frameCount = s_renderedFrameCount = 0;
             s_inFixedStep = false;
             s_timeScale = 1f;
-            s_fixedDeltaTime = 0.02f;
-            s_maximumDeltaTime = 0.3333333f;
         }
 
         internal static void BeginFrame(float frameTime)
@@ -58,8 +51,7 @@ namespace UnityEngine
             s_frameCount++;
             s_unscaledDeltaTime = frameTime;
             s_unscaledTime += frameTime;
-            s_realtime += frameTime;
-            s_deltaTime = Math.Min(frameTime, s_maximumDeltaTime) * s_timeScale;
+            s_deltaTime = Math.Min(frameTime, MaximumDeltaTime) * s_timeScale;
             s_time += s_deltaTime;
             s_smoothDeltaTime = s_frameCount == 1 ? s_deltaTime : s_smoothDeltaTime + (s_deltaTime - s_smoothDeltaTime) * 0.2f;
         }
@@ -67,8 +59,8 @@ namespace UnityEngine
         // Next FixedUpdate step if fixed time lags behind time; time reads fixedTime during the step.
         internal static bool BeginFixedStep()
         {
-            if (s_fixedTime + s_fixedDeltaTime > s_time + 1e-6) return false;
-            s_fixedTime += s_fixedDeltaTime;
+            if (s_fixedTime + FixedStep > s_time + 1e-6) return false;
+            s_fixedTime += FixedStep;
             s_inFixedStep = true;
             return true;
         }

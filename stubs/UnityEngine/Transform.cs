@@ -85,12 +85,10 @@ namespace UnityEngine
             return new Vector3(Divide(p.x, _localScale.x), Divide(p.y, _localScale.y), Divide(p.z, _localScale.z));
         }
 
-        internal Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
         static float Divide(float v, float s) { return s == 0f ? 0f : v / s; }
 
         // Moves in local space (Space.Self): along the object's own axes, scale ignored.
-        public void Translate(Vector3 translation) { position = position + TransformDirection(translation); }
+        public void Translate(Vector3 translation) { position = position + rotation * translation; }
 
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
@@ -107,14 +105,6 @@ namespace UnityEngine
         public void SetParent(Transform parent, bool worldPositionStays)
         {
             if ((object)parent == (object)_parent) return;
-            for (Transform p = parent; p != null; p = p._parent)
-            {
-                if (p == this)
-                {
-                    Debug.LogError("Cannot set the parent of " + name + " to one of its own children.");
-                    return;
-                }
-            }
             Vector3 worldPos = position;
             Quaternion worldRot = rotation;
             Vector3 worldScale = lossyScale;
@@ -158,19 +148,12 @@ namespace UnityEngine
             {
                 if (part.Length == 0) continue;
                 Transform next = null;
-                if (part == "..")
+                foreach (Transform child in current._children)
                 {
-                    next = current._parent;
-                }
-                else
-                {
-                    foreach (Transform child in current._children)
+                    if (!child._destroyed && child.name == part)
                     {
-                        if (!child._destroyed && child.name == part)
-                        {
-                            next = child;
-                            break;
-                        }
+                        next = child;
+                        break;
                     }
                 }
                 if (next == null) return null;

@@ -1,10 +1,9 @@
 // Stands in for Unity's UI (UnityEngine.UI): components used as plain data holders. Slider values stay
-// within 0..1; Text estimates its preferred width from the text and font size.
+// within 0..1; Text estimates its preferred width from the text and font size. Base classes the game
+// never names (UIBehaviour, MaskableGraphic, Selectable) are left out.
 namespace UnityEngine.UI
 {
-    using UnityEngine.EventSystems;
-
-    public class Graphic : UIBehaviour
+    public class Graphic : MonoBehaviour
     {
         Color _color = Color.white;
         Material _material;
@@ -13,11 +12,7 @@ namespace UnityEngine.UI
         public virtual Material material { get { return _material; } set { _material = value; } }
     }
 
-    public class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         Sprite _sprite;
         float _fillAmount = 1f;
@@ -26,14 +21,14 @@ namespace UnityEngine.UI
         public float fillAmount { get { return _fillAmount; } set { _fillAmount = Mathf.Clamp01(value); } }
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         Texture _texture;
 
         public Texture texture { get { return _texture; } set { _texture = value; } }
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         string _text = "";
         int _fontSize = 14;
@@ -58,18 +53,14 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Selectable : UIBehaviour
-    {
-    }
-
-    public class Slider : Selectable
+    public class Slider : MonoBehaviour
     {
         float _value;
 
         public float value { get { return _value; } set { _value = Mathf.Clamp01(value); } }
     }
 
-    public class Scrollbar : Selectable
+    public class Scrollbar : MonoBehaviour
     {
         float _value;
 

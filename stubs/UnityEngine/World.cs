@@ -3,7 +3,6 @@
 // Start (pending), FixedUpdate steps each followed by trigger callbacks, Update, coroutines, animators,
 // LateUpdate, end-of-frame coroutines, destroys, scene loads.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -37,21 +36,10 @@ namespace UnityEngine
             s_roots.Remove(go);
         }
 
-        // Roots of the played scene (and of the objects kept across loads), not prefab assets.
-        internal static List<GameObject> SceneRoots()
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in s_roots)
-            {
-                if (!go._destroyed && !go._isAsset) list.Add(go);
-            }
-            return list;
-        }
-
         // Every object of the scene that is active in the hierarchy, depth first from the roots.
         internal static IEnumerable<GameObject> LiveObjects()
         {
-            foreach (GameObject root in SceneRoots())
+            foreach (GameObject root in s_roots)
             {
                 if (!root.IsLive) continue;
                 foreach (GameObject go in LiveBelow(root)) yield return go;
@@ -61,7 +49,7 @@ namespace UnityEngine
         static IEnumerable<GameObject> LiveBelow(GameObject go)
         {
             yield return go;
-            foreach (Transform child in go._transform._children.ToArray())
+            foreach (Transform child in go._transform._children)
             {
                 GameObject c = child._gameObject;
                 if (c._destroyed || !c._activeSelf || c._beingDestroyed) continue;
@@ -100,21 +88,16 @@ namespace UnityEngine
             if (col != null && !col.IsLive) Physics.Forget(col);
         }
 
-        static bool ObjectLive(Component c)
-        {
-            return !c._destroyed && !c._removing && c._gameObject != null && c._gameObject.IsLive;
-        }
-
         static void RefreshBehaviour(MonoBehaviour b)
         {
             if (b._destroyed) return;
-            bool live = ObjectLive(b);
+            bool live = b.OnLiveObject;
             if (live && !b._awoken)
             {
                 b._awoken = true;
                 s_behaviours.Add(b);
                 Invoke(b, Messages.For(b.GetType()).Awake, null);
-                live = ObjectLive(b);
+                live = b.OnLiveObject;
             }
             bool wantEnabled = live && b._enabled;
             if (wantEnabled && !b._enabledCalled)
@@ -128,40 +111,28 @@ namespace UnityEngine
                 b._enabledCalled = false;
                 Invoke(b, Messages.For(b.GetType()).OnDisable, null);
             }
-            if (!ObjectLive(b)) Coroutines.StopAll(b);
+            if (!b.OnLiveObject) Coroutines.StopAll(b);
         }
 
         // Calls a script message; like Unity, an exception is logged and the frame goes on.
-        internal static object Invoke(MonoBehaviour target, MethodInfo method, object[] args)
+        internal static void Invoke(MonoBehaviour target, MethodInfo method, object[] args)
         {
-            if (method == null) return null;
+            if (method == null) return;
             try
             {
-                object result = method.Invoke(target, args);
-                IEnumerator routine = result as IEnumerator;
-                if (routine != null && !target._destroyed) target.StartCoroutine(routine);
-                return result;
+                method.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogException(e.InnerException ?? e);
+                Debug.LogException(e.InnerException);
             }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-            }
-            return null;
         }
 
         // ---- destroy ----
 
         internal static void QueueDestroy(Object obj)
         {
-            foreach (Object o in s_pendingDestroy)
-            {
-                if (ReferenceEquals(o, obj)) return;
-            }
-            s_pendingDestroy.Add(obj);
+            if (!s_pendingDestroy.Contains(obj)) s_pendingDestroy.Add(obj);
         }
 
         // End of frame; what OnDestroy destroys in turn goes in the same frame.
@@ -208,6 +179,15 @@ namespace UnityEngine
             foreach (Transform child in go._transform._children) CollectSubtree(child._gameObject, into);
         }
 
+        static void MarkDestroyed(List<GameObject> all)
+        {
+            foreach (GameObject g in all)
+            {
+                g._destroyed = true;
+                foreach (Component c in g._components) c._destroyed = true;
+            }
+        }
+
         static void DestroyGameObject(GameObject go)
         {
             if (go._destroyed || go._beingDestroyed) return;
@@ -228,15 +208,7 @@ namespace UnityEngine
             Transform parent = go._transform._parent;
             if (parent != null) parent._children.Remove(go._transform);
             else RemoveRoot(go);
-            foreach (GameObject g in all)
-            {
-                g._destroyed = true;
-                foreach (Component c in g._components)
-                {
-                    c._destroyed = true;
-                    if (c is MonoBehaviour) Coroutines.StopAll((MonoBehaviour)c);
-                }
-            }
+            MarkDestroyed(all);
         }
 
         static void DestroyComponent(Component c)
@@ -248,9 +220,8 @@ namespace UnityEngine
             {
                 RefreshBehaviour(b);
                 if (b._awoken) Invoke(b, Messages.For(b.GetType()).OnDestroy, null);
-                Coroutines.StopAll(b);
             }
-            if (c._gameObject != null) c._gameObject._components.Remove(c);
+            c._gameObject._components.Remove(c);
             c._destroyed = true;
         }
 
@@ -313,7 +284,6 @@ namespace UnityEngine
                 Coroutines.RunEndOfFramePhase();
                 ProcessDestroys();
                 SceneLoading.ProcessEndOfFrame();
-                Coroutines.Sweep();
             }
             finally
             {
@@ -337,15 +307,11 @@ namespace UnityEngine
         {
             // Like quitting the player: what is live gets OnDisable/OnDestroy; then everything goes.
             foreach (GameObject root in s_roots.ToArray()) DestroyNow(root);
-            foreach (GameObject root in s_roots.ToArray())
+            foreach (GameObject root in s_roots)
             {
                 List<GameObject> all = new List<GameObject>();
                 CollectSubtree(root, all);
-                foreach (GameObject g in all)
-                {
-                    g._destroyed = true;
-                    foreach (Component c in g._components) c._destroyed = true;
-                }
+                MarkDestroyed(all);
             }
             s_roots.Clear();
             s_behaviours.Clear();
