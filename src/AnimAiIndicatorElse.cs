@@ -11,19 +11,9 @@ public class AnimAiIndicatorElse : AnimAiIndicator
 
     public void triggerElse(UnityAI unityAI, DataList eventData, DataList groupParameter)
     {
-        int off = 4;
-        UnityAiIndicator.IPtype type = (UnityAiIndicator.IPtype)(int)eventData[-off];
-        int id = (int)eventData[-off - 1];
-        switch (type)
-        {
-            case UnityAiIndicator.IPtype.Jmp:
-            case UnityAiIndicator.IPtype.ThreadJmp:
-                unityAI.JmpAiGroup(id, groupParameter);
-                break;
-            case UnityAiIndicator.IPtype.Call:
-            case UnityAiIndicator.IPtype.ThreadCall:
-                unityAI.CallAiGroup(id, groupParameter);
-                break;
-        }
+        DataList elseData = new DataList();
+        elseData[-1] = (int)eventData[-4];
+        elseData[-2] = (int)eventData[-5];
+        Indicator(unityAI, elseData, groupParameter);
     }
 }

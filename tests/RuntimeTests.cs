@@ -45,6 +45,27 @@ public class RuntimeTests
     static UnityAI Fighter(params AiThreadSrcData.EventGroup[] groups) { return Fighter(new AiThreadSrcData[0], groups); }
     static int U(UnityAI ai, int slot) { return (int)ai.userData[slot]; }
 
+    /// <summary>An animator state's AnimAiIfUserData sends the script to its then or its else group on entry.</summary>
+    [Theory]
+    [InlineData(1, 20)]
+    [InlineData(0, 30)]
+    public void AnimatorStateIfJumpsToTheThenOrTheElseGroup(int slot0, int expected)
+    {
+        int check = Animator.StringToHash("Check");
+        AnimatorAI stateAI = ScriptableObject.CreateInstance<AnimatorAI>();
+        UnityAIEventData cond = Ip("AnimAiIfUserData", IP.Jmp, 2, IP.Jmp, 3, 0, (int)ValueOperation.Operation.Equal, 1);
+        stateAI._enterEvents = new[] { new AnimatorAI.EventItem { _event = ScriptableObject.CreateInstance<AnimAiIfUserData>(), _eventData = cond._dataList } };
+        UnityAI ai = Fighter(Group(1, Event("UnityAiNop")), Group(2, Add(1, 20), Event("UnityAiNop")), Group(3, Add(1, 30), Event("UnityAiNop")));
+        Animator anim = ai.gameObject.AddComponent<Animator>();
+        anim.AddState("Idle", 1f, true);
+        anim.AddState(check, 1f, true);
+        anim.AddBehaviour(check, stateAI);
+        ai.userData[0] = Unit(slot0);
+        anim.Play(check, 0);
+        EngineHost.RunFrames(2);
+        Assert.Equal(expected, U(ai, 1));
+    }
+
     /// <summary>Job 32 from its start: a script counts, branches on user data, sets a game global and fires a timer.</summary>
     [Fact]
     public void ScriptCountsBranchesSetsAGlobalAndItsTimerFiresATrigger()
