@@ -98,4 +98,21 @@ public class BootTests
         Assert.Equal(1f, slider.value);
         Assert.False(InputAi.disable);
     }
+
+    [Fact]
+    public void PreloadedSceneWaitsForTheOpenEventThenSwitches()
+    {
+        EngineHost.RegisterScene("trialRoom", () => { });
+        UnityAI ai = TestWorld.Ai(new GameObject("menu"), true,
+            TestWorld.Group(1, TestWorld.Event("UAiPrefabSceneLoad", "trialRoom", true), TestWorld.Event("UnityAiNop")),
+            TestWorld.OnTrigger(2, ThreadDefine.TriggerSelect._事件触发__更新, TestWorld.Event("UAiPrefabSceneOpen")));
+        EngineHost.RunFrames(10);
+        Assert.NotEqual("trialRoom", EngineHost.loadedScene);
+        Assert.True(ai != null);
+
+        ai.Trigger(GameEnum.TriggerSource.Event, ThreadDefine.TriggerSelect._事件触发__更新);
+        EngineHost.Frame();
+        Assert.Equal("trialRoom", EngineHost.loadedScene);
+        Assert.Null(UAiPrefabSceneLoad.s_async);
+    }
 }
