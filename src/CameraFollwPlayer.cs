@@ -21,6 +21,11 @@ public class CameraFollwPlayer : ViewCameraFollw
         }
         UnityAI player = unityAI.sceneNodeManage.scenePlayer;
         _heroObject = (player != null) ? player.gameObject : null;
-        Update();
+        base.Update();
+    }
+
+    // The engine's per-frame call: only UpdateCamera steps the follow.
+    new void Update()
+    {
     }
 }

@@ -355,11 +355,15 @@ public class GameDataSave
         }
 
         /// <summary>
-        /// Adds the hero with its starting attributes and saves the player data.
+        /// Adds the hero with its starting attributes and saves the player data; an sid that no
+        /// hero has adds nothing.
         /// </summary>
         public void UlockHero(int sid)
         {
-            DataArray.Add(ref _heroAttributes, PlayerHeroData.CreateHeroAttribute(sid));
+            HeroAttribute attribute = PlayerHeroData.CreateHeroAttribute(sid);
+            if (attribute == null)
+                return;
+            DataArray.Add(ref _heroAttributes, attribute);
             Save();
         }
 

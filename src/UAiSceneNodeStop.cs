@@ -8,10 +8,9 @@ public class UAiSceneNodeStop : UnityAIEvent
 		{
 			Transform child = trans.GetChild(i);
 
-			if (child.GetComponent<Animator>() != null || child.GetComponent<UnityAI>() != null)
+			if ((child.GetComponent<Animator>() != null || child.GetComponent<UnityAI>() != null) && child.GetComponent<SceneNodeStopAnimator>() == null)
 			{
-				// Every stop adds a new component, so stopping twice adds duplicates on the same
-				// child.
+				// Added only where none is, so stopping twice adds no duplicates.
 				child.gameObject.AddComponent<SceneNodeStopAnimator>();
 			}
 

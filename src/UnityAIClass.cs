@@ -1216,6 +1216,70 @@ public class UnityAIClass
 				return s__UAiBuyUI;
 			s__UAiBuyUI = new UAiBuyUI();
 			return s__UAiBuyUI;			
+		case -1810529149: 
+			return new UAiBackViewSelect();
+		case 615814777: 
+			return new UAiPlayerTriggerEvent();
+		case 12074424: 
+			return new UAiScenePauseGame();
+		case -1950773409: 
+			return new UnityAiTga();
+		case -1964955107: 
+			return new AssignHeroSDi();
+		case 69551305: 
+			return new AssignMonsterSDi();
+		case -255386209: 
+			return new SceneDataSDi();
+		case -2025366913: 
+			return new WaitTimeSDi();
+		case 46430713: 
+			return new UserDataRoleAi();
+		case -1408949666: 
+			return new IfUserDataRoleAi();
+		case -335260239: 
+			return new HitRoleAi();
+		case 6422254: 
+			return new MoveRoleAi();
+		case 807125839: 
+			return new PlayerMove();
+		case -863888813: 
+			return new PlayerSeting();
+		case 1322560777: 
+			return new PlayerTouch();
+		case 422184946: 
+			return new RoleAiHit();
+		case -1911574782: 
+			return new RoleAiIdle();
+		case -541433790: 
+			return new RoleAiWalk();
+		case -2101025401: 
+			return new SetAnimStateRoleAi();
+		case 1599668215: 
+			return new SetFace();
+		case 545980028: 
+			return new SkillRoleAi();
+		case 630076163: 
+			return new TouchJmpRoleAi();
+		case 1589868310: 
+			return new TouchSkillRoleAi();
+		case -1315976631: 
+			return new MoveCard();
+		case 1614964625: 
+			return new UAiCollideBlockOld();
+		case -1871639092: 
+			return new UAiCollideOtherBoxToUserData();
+		case 1035386289: 
+			return new UAiDirectionTrack();
+		case 1399655235: 
+			return new UAiFightCheckpoint();
+		case 1626743655: 
+			return new UAiPlayerTiggerEvent();
+		case -1160083137: 
+			return new UAiSetAcetes();
+		case 1226831489: 
+			return new UnityAiGravity2();
+		case -1409043311: 
+			return new UnityAiIndicatorElse();
 		}
 		
 		// Reached only for an identifier with no case above. Callers receive null and must check

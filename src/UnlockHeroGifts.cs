@@ -23,9 +23,9 @@ public class UnlockHeroGifts : MonoBehaviour
 		}
 		GameDataSave.HeroAttribute play = (PlayerHeroData.CreateHeroAttribute (pSid));
 		if (play != null) {
-			// A newly granted hero starts at level 9.
-			play.level = 9;
 			GameDataSave.currPlayerData.UlockHero (pSid);
+			// A newly granted hero starts at level 9.
+			GameDataSave.currPlayerData.GetHeroAttributeForSid (pSid).level = 9;
 		}
 		// Saves even if the hero could not be created.
 		GameDataSave.SaveAll ();

@@ -47,6 +47,15 @@ public class CameraTests
         return cam;
     }
 
+    /// <summary>The camera script's jump away from its follow, to group 3.</summary>
+    static UnityAIEventData Leave()
+    {
+        UnityAIEventData leave = Event("UnityAiIndicator");
+        leave._dataList[-1] = Unit((int)UnityAiIndicator.IPtype.Jmp);
+        leave._dataList[-2] = Unit(3);
+        return leave;
+    }
+
     [Fact]
     public void CameraFollowsThePlayerStopsAtABlockAndShakes()
     {
@@ -55,7 +64,7 @@ public class CameraTests
         // Follow in 0.5 s; borders (inner, outer, side offset): leave the middle 0.3..0.7 and the camera catches up.
         GameObject cam = SceneCamera(node, new Vector3(0, 0, -10), Event("UAiCameraFollwPlayer", Vector3.zero, 0.5f,
             new Vector3(0.3f, 0.2f, -0.3f), new Vector3(0.7f, 0.8f, -0.7f), new Vector3(0.7f, 0.8f, -0.7f), new Vector3(0.3f, 0.2f, -0.3f),
-            false, false, false, false));
+            false, false, false, false), OnTrigger(2, ThreadDefine.TriggerSelect._事件顺序__0, Leave()), Group(3, Event("UnityAiNop")));
         GameObject block = Boxed(node, "block", new Vector3(9, 0, 0), new Vector3(2, 10, 2));
         block.SetActive(true);
         EngineHost.Frame();
@@ -89,6 +98,12 @@ public class CameraTests
         Assert.True(low < -0.5f && high > 0.5f);
         EngineHost.RunSeconds(0.3f);
         Assert.Equal(0f, cam.transform.position.y, 3);
+
+        // Once the camera's script has left the follow, the camera stays where it is.
+        cam.GetComponent<UnityAI>().Trigger(GameEnum.TriggerSource.Event, ThreadDefine.TriggerSelect._事件顺序__0);
+        player.transform.position = new Vector3(-8, 0, 0);
+        EngineHost.RunSeconds(1f);
+        Assert.Equal(0f, cam.transform.position.x, 2);
         Assert.Empty(Exceptions());
     }
 
@@ -125,12 +140,9 @@ public class CameraTests
         Transform node = TestWorld.SceneNode().transform;
         UnityAI player = Player(node, Vector3.zero);
         // Sides: top 1, right 2, bottom 1, left 2; 10 units a second.
-        UnityAIEventData leave = Event("UnityAiIndicator");
-        leave._dataList[-1] = Unit((int)UnityAiIndicator.IPtype.Jmp);
-        leave._dataList[-2] = Unit(3);
         GameObject cam = SceneCamera(node, new Vector3(0, 0, -10),
             Event("UAiCameraFollwPlayer2", Vector3.zero, 1f, 2f, 1f, 2f, 10f, false, false, false, false),
-            OnTrigger(2, ThreadDefine.TriggerSelect._事件顺序__0, leave), Group(3, Event("UnityAiNop")));
+            OnTrigger(2, ThreadDefine.TriggerSelect._事件顺序__0, Leave()), Group(3, Event("UnityAiNop")));
         player.transform.position = new Vector3(6, -3, 0);
         EngineHost.RunFrames(2);
         // Still easing at 0.2 a step.

@@ -41,7 +41,8 @@ public class HubTests
         Assert.Equal(YUMIKO, GameDataSave.currPlayerData._heroSid);
         Assert.NotNull(hub.currentHero);
 
-        TestWorld.Ai(new GameObject("unlock"), true, TestWorld.Group(1, TestWorld.Event("UAiUnlockHero", YUMIKO)));
+        // A name that no hero has unlocks nothing.
+        TestWorld.Ai(new GameObject("unlock"), true, TestWorld.Group(1, TestWorld.Event("UAiUnlockHero", YUMIKO), TestWorld.Event("UAiUnlockHero", 1)));
         EngineHost.Frame();
         Assert.True(GameDataSave.currPlayerData.IsUnLock(YUMIKO));
         Restart();

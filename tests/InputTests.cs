@@ -124,6 +124,10 @@ public class InputTests
         Assert.Empty(Pad(hero, InputControlType.Action2, 1f));
         InputAi.disable = false;
         Assert.Equal(Idle, Step(hero));
+
+        // After the pad, keys reach the character again while a hint bar is on screen.
+        HintBar(out _);
+        Assert.Equal(IdleAnd("X_攻击"), Key(hero, KeyCode.J, true));
         Assert.Empty(TestWorld.Exceptions());
     }
 
@@ -149,6 +153,8 @@ public class InputTests
     [Fact]
     public void ClickingAKeyLabelRebindsItsActionAndTheBindingsAreSavedAndReset()
     {
+        StartInputAi();
+        InputTestLog hero = Hero("hero", InputControlService.Level.High, AllCodes);
         GameObject go = new GameObject("rebind X");
         go.SetActive(false);
         Text label = go.AddComponent<Text>();
@@ -167,6 +173,8 @@ public class InputTests
         EngineHost.SetKey(KeyCode.U, false);
         Assert.Equal("U", label.text);
         Assert.False(InputAi.disable);
+        Assert.Equal(IdleAnd("X_攻击"), Key(hero, KeyCode.U, true));
+        Key(hero, KeyCode.U, false);
 
         // Escape cancels, and so does the wait running out.
         rebind.OnPointerDown(null);
@@ -214,10 +222,11 @@ public class InputTests
         return list;
     }
 
-    [Fact]
-    public void HintBarsShowKeyNamesOrPadIconsForTheLastUsedDevice()
+    static readonly Sprite x = Sprite.Create(null, new Rect(0, 0, 32, 32), Vector2.zero);
+
+    /// <summary>A hint bar (ToolbarUI) for the attack button on screen; smart: a SmartText beside it.</summary>
+    static ToolbarUI HintBar(out SmartText smart)
     {
-        Sprite x = Sprite.Create(null, new Rect(0, 0, 32, 32), Vector2.zero);
         RectTransform panel = UiPrefab("panel", p => { }).GetComponent<RectTransform>();
         RectTransform text = UiPrefab("text", p => p.AddComponent<TextUI>()._text = p.AddComponent<Text>()).GetComponent<RectTransform>();
         RectTransform key = UiPrefab("key", p => p.AddComponent<KeyboardUI>()._text = p.AddComponent<Text>()).GetComponent<RectTransform>();
@@ -236,10 +245,18 @@ public class InputTests
         go.SetActive(true);
         go = new GameObject("smart text");
         go.SetActive(false);
-        SmartText smart = go.AddComponent<SmartText>();
+        smart = go.AddComponent<SmartText>();
         smart._panelRes = panel; smart._textRes = text; smart._keyRes = key; smart._joystickRes = key;
         smart._stringFormat = "[I|Button X][攻击]";
         go.SetActive(true);
+        return toolbar;
+    }
+
+    [Fact]
+    public void HintBarsShowKeyNamesOrPadIconsForTheLastUsedDevice()
+    {
+        SmartText smart;
+        ToolbarUI toolbar = HintBar(out smart);
         EngineHost.Frame();
         Assert.Equal("J", Hints<KeyboardUI>(toolbar)[0].text);
         Assert.Equal("攻击", Hints<TextUI>(toolbar)[0].text);

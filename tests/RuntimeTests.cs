@@ -310,7 +310,29 @@ public class RuntimeTests
         EngineHost.RunFrames(3);
         Assert.Equal(1f, anim.speed);
         Assert.True(anim.GetCurrentAnimatorStateInfo(0).normalizedTime > frozen);
+
+        // A second stop and resume leave the animators at their speed too.
+        nodeAi.Trigger(GameEnum.TriggerSource.Event, TS._事件触发__关闭);
+        EngineHost.RunFrames(3);
+        Assert.Equal(0f, anim.speed);
+        nodeAi.Trigger(GameEnum.TriggerSource.Event, TS._事件触发__打开);
+        EngineHost.RunFrames(3);
+        Assert.Equal(1f, anim.speed);
         Assert.Empty(Exceptions());
+    }
+
+    /// <summary>Event data that names UAiScenePauseGame reaches it through the factory: 0 stops the node, 1 resumes it.</summary>
+    [Fact]
+    public void ScenePauseNamedByEventDataStopsAndResumesTheNode()
+    {
+        UnityAI fighter = Fighter(Group(1, Event("UAiScenePauseGame", 0), Event("UnityAiNop")),
+            OnTrigger(2, TS._事件触发__打开, Event("UAiScenePauseGame", 1)));
+        MapNodeSceneCtrl node = fighter.transform.parent.GetComponent<MapNodeSceneCtrl>();
+        EngineHost.Frame();
+        Assert.True(node.nodeStop);
+        fighter.Trigger(GameEnum.TriggerSource.Event, TS._事件触发__打开);
+        Assert.False(node.nodeStop);
+        Assert.DoesNotContain(EngineHost.log, l => l.Contains("no find classHash ID"));
     }
 
     /// <summary>

@@ -118,6 +118,17 @@ public class ShopTests
         Assert.Equal("500", shown.GetChild(1).GetComponent<HCDZ资源>()._值.text);
         Assert.Empty(TestWorld.Exceptions());
     }
+    /// <summary>The hero gift grants the three heroes at level 9, kept through a save and a reload.</summary>
+    [Fact]
+    public void HeroGiftGrantsTheThreeHeroesAtLevelNine()
+    {
+        HeroData();
+        new GameObject("gift").AddComponent<UnlockHeroGifts>().UnlockAllHero();
+        Restart();
+        foreach (int sid in new[] { EVE, YUMIKO, CORA })
+            Assert.Equal(9, GameDataSave.currPlayerData.GetHeroAttributeForSid(sid).level);
+    }
+
     static Sprite Pic()
     {
         return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);

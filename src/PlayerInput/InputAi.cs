@@ -71,7 +71,7 @@ public class InputAi : UnityAI
             var objab = Resources.Load("android/AndroidInControl", typeof(GameObject));
             var bbb = GameObject.Instantiate(objab);
         }
-        _inputManage = new PlayerInput.InputManage();
+        _inputManage = PlayerInput.InputManage.Singleton;
         AiAwake();
     }
     /// <summary>
@@ -81,7 +81,8 @@ public class InputAi : UnityAI
     {
         if (s_InputAi != null)
         {
-            s_InputAi._inputManage = new PlayerInput.InputManage();
+            PlayerInput.InputManage.RestSingleton();
+            s_InputAi._inputManage = PlayerInput.InputManage.Singleton;
         }
     }
     void Start()
