@@ -48,7 +48,8 @@ public class CD签到 : MonoBehaviour
                     GameDataSave.currPlayerData._VIT = GameDataSave.currPlayerData._MVIT;
                 }
             }
-            // Saved only when more than 90 seconds passed; vitTime is not updated here.
+            // Saved only when more than 90 seconds passed; vitTime moves forward, keeping the leftover seconds.
+            GameDataSave.currPlayerData.vitTime = dt.AddSeconds(-(ts3.TotalSeconds % 90));
             GameDataSave.SaveAll();
         }
     }

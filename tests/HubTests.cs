@@ -347,10 +347,12 @@ public class HubTests
         Assert.Equal(5, GameDataSave.currPlayerData._VIT);
         Assert.Equal(1, Heard(again.GetComponent<UnityAI>(), 0));
 
-        // 275 s away give 3 points; the sign-in saves them.
+        // 275 s away give 3 points; the sign-in saves them, and a second sign-in gives them no more.
         GameDataSave.currPlayerData._VIT = 50;
         GameDataSave.currPlayerData.vitTime = System.DateTime.Now.AddSeconds(-275);
         CD签到 signIn = Make<CD签到>("signIn");
+        signIn.Vip签到();
+        Assert.Equal(53, GameDataSave.currPlayerData._VIT);
         signIn.Vip签到();
         Assert.Equal(53, GameDataSave.currPlayerData._VIT);
         GameDataSave.Rest();
