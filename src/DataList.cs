@@ -312,8 +312,8 @@ public class DataList
                 }
                 break;
 
-            // The right unit holds a field index in its int value; the real value is fetched from
-            // the character's user data and the operation recurses with it. A null unityAI makes
+            // The left unit holds a field index in its int value; the referenced unit is fetched from
+            // the character's user data and the operation recurses on it. A null unityAI makes
             // this a no-op.
             case ValueType.UserField:
                 {
@@ -323,9 +323,9 @@ public class DataList
                         break;
                     }
                     // Relies on DataUnit's implicit conversion to int to read the field index.
-                    int N = dataUnitR;
+                    int N = dataUnitL;
                     DataUnit f = unityAI.userData.GetInputDataUnit(N);
-                    ValueOp(dataUnitL, varop, f, unityAI);
+                    ValueOp(f, varop, dataUnitR, unityAI);
                 }
 
                 break;
@@ -336,9 +336,9 @@ public class DataList
                     {
                         break;
                     }
-                    int N = dataUnitR;
+                    int N = dataUnitL;
                     DataUnit f = unityAI.baseData.GetInputDataUnit(N);
-                    ValueOp(dataUnitL, varop, f, unityAI);
+                    ValueOp(f, varop, dataUnitR, unityAI);
                 }
                 break;
         }
@@ -413,25 +413,25 @@ public class DataList
             case ValueType.UserField:
                 {
 
-                    int N = dataUnitR;
+                    int N = dataUnitL;
                     if (unityAI == null)
                     {
                         return CmpResult.None;
                     }
 
                     DataUnit f = unityAI.userData.GetInputDataUnit(N);
-                    return Cmp(dataUnitL, op, f, unityAI);
+                    return Cmp(f, op, dataUnitR, unityAI);
                 }
             case ValueType.BaseField:
                 {
-                    int N = dataUnitR;
+                    int N = dataUnitL;
                     if (unityAI == null)
                     {
                         return CmpResult.None;
                     }
 
                     DataUnit f = unityAI.baseData.GetInputDataUnit(N);
-                    return Cmp(dataUnitL, op, f, unityAI);
+                    return Cmp(f, op, dataUnitR, unityAI);
                 }
             case ValueType.Object:
 

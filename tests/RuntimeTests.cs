@@ -75,7 +75,8 @@ public class RuntimeTests
         UnityAI ai = Fighter(
             Group(1, Add(0, 1), Ip("UAiIfUserData", IP.Jmp, 2, IP.None, 0, 0, 3, (int)ValueOperation.Operation.NoLess), Sleep(0.04f), Event("UAiGroupLoop")),
             Group(2, Event("UAiSetGameGlobal", 5, 9, (int)DataList.VAROP._赋值), Event("UAiTimeTrigger", 0.1f, false, (int)ThreadDefine.Trigger.事件触发, 5), Event("UnityAiNop")),
-            OnTrigger(3, TS._事件触发__不足 + 5, Event("UAiUserData", 1, 7, (int)DataList.VAROP._赋值)));
+            OnTrigger(3, TS._事件触发__不足 + 5, Event("UAiUserData", 1, 7, (int)DataList.VAROP._赋值)),
+            Group(4, Add(3, 5), Event("UAiIfUserDataWait", 3, 8, (int)ValueOperation.Operation.Equal), Add(1, 1), Event("UnityAiNop")));
         EngineHost.RunFrames(9);
         Assert.Equal(3, U(ai, 0));
         Assert.Equal(9, (int)GameGlobal.Data[5]);
@@ -83,6 +84,13 @@ public class RuntimeTests
         EngineHost.RunFrames(6);
         Assert.Equal(7, U(ai, 1));
         Assert.Equal(3, U(ai, 0));
+
+        // A slot that refers to slot 0: adding to it adds to slot 0, and a wait on it reads slot 0.
+        ai.userData[3].valueType = DataList.ValueType.UserField;
+        ai.JmpAiGroup(4, null);
+        EngineHost.RunFrames(2);
+        Assert.Equal(8, U(ai, 0));
+        Assert.Equal(8, U(ai, 1));
         Assert.Empty(Exceptions());
     }
 
