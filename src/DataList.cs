@@ -873,7 +873,7 @@ public class DataList
 
                     break;
                 case DataList.ValueType.UserObject:
-                    objs[i] = du._userObjectManage.Clone();
+                    objs[i] = du._userObjectManage == null ? null : du._userObjectManage.Clone();
                     break;
                 case DataList.ValueType.UserField:
                     objs[i] = du._intV;

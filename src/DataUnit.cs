@@ -236,7 +236,7 @@ public class DataUnit
             case DataList.ValueType.ToggleHorizontalEnd: dst._intV = src._intV; break;
             case DataList.ValueType.EnumBit: dst._intV = src._intV; break;
             // Gives dst a fresh manager without a cache, so dst gets its own rebuilt object.
-            case DataList.ValueType.UserObject: dst._userObjectManage = src._userObjectManage.Clone(); break;
+            case DataList.ValueType.UserObject: dst._userObjectManage = src._userObjectManage == null ? null : src._userObjectManage.Clone(); break;
             case DataList.ValueType.UserField: dst._intV = src._intV; break;
             case DataList.ValueType.BaseField: dst._intV = src._intV; break;
         }
@@ -279,7 +279,7 @@ public class DataUnit
             case DataList.ValueType.ToggleHorizontalBegin: dst._intV = srcValue._intV; break;
             case DataList.ValueType.ToggleHorizontalEnd: dst._intV = srcValue._intV; break;
             case DataList.ValueType.EnumBit: dst._intV = srcValue._intV; break;
-            case DataList.ValueType.UserObject: dst._userObjectManage = srcValue._userObjectManage.Clone(); break;
+            case DataList.ValueType.UserObject: dst._userObjectManage = srcValue._userObjectManage == null ? null : srcValue._userObjectManage.Clone(); break;
             case DataList.ValueType.UserField: dst._intV = srcValue._intV; break;
             case DataList.ValueType.BaseField: dst._intV = srcValue._intV; break;
         }
@@ -461,7 +461,7 @@ public class DataUnit
                 switch (valueType)
                 {
                     case DataList.ValueType.Object: _objectV = null; break;
-                    case DataList.ValueType.UserObject: _objectV = null; break;
+                    case DataList.ValueType.UserObject: _userObjectManage = null; break;
                 }
                 return;
             }
@@ -606,7 +606,7 @@ public class DataUnit
     {
         // Any other type yields null. For UserObject this may trigger the XML rebuild.
         if (d._type == (int)DataList.ValueType.UserObject)
-            return (DataUnit.UserObject)d._userObjectManage;
+            return d._userObjectManage == null ? null : (DataUnit.UserObject)d._userObjectManage;
         return null;
     }
     /// <summary>
