@@ -114,11 +114,10 @@ public class EffectBase : MonoBehaviour
         pos.y = pos.y + _offset.y;
         pos.z = pos.z + _offset.z;
 
-        Quaternion qua = new Quaternion(
-            effectData._effectRes.transform.localRotation.x,
-            effectData._effectRes.transform.localRotation.y + (faceType == GameEnum.Face.FaceLeft ? 180 : 0),
-            effectData._effectRes.transform.localRotation.z,
-            effectData._effectRes.transform.localRotation.w
+        Quaternion qua = Quaternion.Euler(
+            effectData._effectRes.transform.localEulerAngles.x,
+            effectData._effectRes.transform.localEulerAngles.y + (faceType == GameEnum.Face.FaceLeft ? 180 : 0),
+            effectData._effectRes.transform.localEulerAngles.z
             );
 
 
