@@ -150,6 +150,7 @@ public class ExpUI : MonoBehaviour
             {
                 _isDecHP = true;
                 _gbStartTime = Time.fixedTime + _decStartTime;
+                _lastHpBg = Mathf.Max(_lastHpBg, _beforeHp);
                 _lastHp = exp;
                 _hpFillAmount.fillAmount = _lastHp / attribute.attLevel.nextExp;
             }
