@@ -42,6 +42,7 @@ public class FightLevel : MonoBehaviourInput
             public int levelScene;
     }
     private LeveNodeRealtime _leveNodeRealtimes;
+    private HashSet<FightLevelItem> _nodeFileVisited = new HashSet<FightLevelItem>();
 
     //配置子关卡的UI和内容
     private static FightLevelItem s_currentFightLevelItem;
@@ -164,6 +165,7 @@ public class FightLevel : MonoBehaviourInput
     private void SetAllSceneItemNodeFile()
     {
         FightLevelItem sceneLevelItem = _levelMenu.root.GetComponent<FightLevelItem>();
+        _nodeFileVisited.Clear();
         setAllSceneItemNodeFile(sceneLevelItem);
  
     }
@@ -184,6 +186,8 @@ public class FightLevel : MonoBehaviourInput
     }
     void setAllSceneItemNodeFile(FightLevelItem sceneLevelItem)
     {
+        if (!_nodeFileVisited.Add(sceneLevelItem))
+            return;
         // Only empty paths are filled in. A nodeFile already set on the item is never overwritten.
         if (sceneLevelItem.nodeFile.Equals(string.Empty)==true)
         {

@@ -142,7 +142,7 @@ public class MapTests
 
     /// <summary>
     /// The map screen: FightMap with its level menu; each level (one per scene index, linked left to right)
-    /// is a menu entry with its FightLevel of two nodes, the root opening the second.
+    /// is a menu entry with its FightLevel of two nodes, the root opening the second, which links back to it.
     /// </summary>
     static FightMap Map(params int[] scenes)
     {
@@ -160,6 +160,7 @@ public class MapTests
             level.transform.SetParent(fightMap._selectMenu.transform);
             FightLevelItem first = Node(level, scene, 0, 0), second = Node(level, scene, 1, 10);
             first._newOpenSceneLink = new[] { second };
+            second._newOpenSceneLink = new[] { first };
             first.GetComponent<LevelMenuItem>()._selectRight = second.GetComponent<LevelMenuItem>();
             LevelMenu menu = level.AddComponent<LevelMenu>();
             menu._root = first.GetComponent<LevelMenuItem>();
