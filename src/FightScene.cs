@@ -310,6 +310,7 @@ public class FightScene : MonoBehaviourInput {
 				break;
 			case InputControlService.InputCode.A:
 				if( _randomMapMesh.current._taskState != GameEnum.NodeTaskState.Complete && _randomMapMesh.current._mapNodeViewCtrl._camerEnterPos != null){ 
+					_onFight = true;
 					StartCoroutine(EnterCurrentScenePass());
 				}
 				break;
@@ -412,8 +413,8 @@ public class FightScene : MonoBehaviourInput {
 			}
 			yield return 0;
 		}
-		// The scene object is destroyed on exit but the view sprite keeps its last image.
-		if(_randomMapMesh.current._mapNodeSceneCtrl != null)
+		// The scene object is destroyed once its node is complete but the view sprite keeps its last image.
+		if(_randomMapMesh.current._mapNodeSceneCtrl != null && _randomMapMesh.current._taskState == GameEnum.NodeTaskState.Complete)
 			GameObject.DestroyObject(_randomMapMesh.current._mapNodeSceneCtrl.gameObject);
 		if( _randomMapMesh.current._branch && openNewNodePass ){
 			randomNewOpenNode();

@@ -276,6 +276,13 @@ public class MapTests
         grid.Input(Code.Start);
         EngineHost.RunSeconds(1.2f);
         Assert.False(center._mapNodeSceneCtrl.nodeStop);
+        // Left before the win, the node keeps its paused scene; A goes back in, and the win then leaves on its own.
+        grid.Input(Code.Start);
+        EngineHost.RunSeconds(1.5f);
+        Assert.True(center._mapNodeSceneCtrl.nodeStop);
+        grid.Input(Code.A);
+        EngineHost.RunSeconds(1.2f);
+        Assert.False(center._mapNodeSceneCtrl.nodeStop);
         center._mapNodeSceneCtrl.transform.Find("fighter").GetComponent<UnityAI>().Trigger(GameEnum.TriggerSource.Event, ThreadDefine.TriggerSelect._全局__怪物死亡);
         EngineHost.RunSeconds(1.5f);
 
