@@ -181,8 +181,11 @@ public class GeniusCard : MonoBehaviour {
                     if (lv >= vertical.level.Length - 1)     //最大等级
                     {
                         capText = "MAX";
-                        // heroGenius is used here before the null check below.
-                        heroGenius.GetComponent<UnityAI>().Trigger(TriggerSource.Event, ThreadDefine.TriggerSelect._事件触发__最大值, null);
+                        // heroGenius is null when no ancestor has one.
+                        if (heroGenius != null)
+                        {
+                            heroGenius.GetComponent<UnityAI>().Trigger(TriggerSource.Event, ThreadDefine.TriggerSelect._事件触发__最大值, null);
+                        }
                     }
                     else                                    //下一级需要消耗的经验
                     {
@@ -191,11 +194,17 @@ public class GeniusCard : MonoBehaviour {
 
                         if (GameDataSave.currCap >= nextUpgradeCap)
                         {
-                            heroGenius.GetComponent<UnityAI>().Trigger(TriggerSource.Event, ThreadDefine.TriggerSelect._事件触发__满足, null);
+                            if (heroGenius != null)
+                            {
+                                heroGenius.GetComponent<UnityAI>().Trigger(TriggerSource.Event, ThreadDefine.TriggerSelect._事件触发__满足, null);
+                            }
                         }
                         else
                         {
-                            heroGenius.GetComponent<UnityAI>().Trigger(TriggerSource.Event, ThreadDefine.TriggerSelect._事件触发__不足, null);
+                            if (heroGenius != null)
+                            {
+                                heroGenius.GetComponent<UnityAI>().Trigger(TriggerSource.Event, ThreadDefine.TriggerSelect._事件触发__不足, null);
+                            }
                         }
                     }
 
