@@ -16,7 +16,7 @@ public class HeroGenius : SelectMenu {
 	public Transform _升级面板;
 	public GeniusDescription _geniusDesc;
 
-	private GeniusHorizontal[] _geniusHorizontals;
+	private GeniusHorizontal[] _geniusHorizontals = new GeniusHorizontal[0];
 	
 	private static HeroGenius s_HeroGenius;
 	public static HeroGenius single{get{return s_HeroGenius;}}
@@ -35,9 +35,8 @@ public class HeroGenius : SelectMenu {
 		s_HeroGenius = this;
 
 		GameDataSave.HeroAttribute heroAttribute = GameDataSave.currPlayerData.GetPlayerHeroAttribute();
-		// heroAttribute.sid is read before the null check below, so a null hero record throws
-		// here.
-		HeroGeniusData.EditorHeroGenius editorHeroGenius = HeroGeniusData.GetHeroGeniusForHeroNameSid(heroAttribute.sid);
+		// heroAttribute.sid is read only when a hero record exists.
+		HeroGeniusData.EditorHeroGenius editorHeroGenius = heroAttribute != null ? HeroGeniusData.GetHeroGeniusForHeroNameSid(heroAttribute.sid) : null;
 		if(heroAttribute != null && editorHeroGenius != null)
 		{
 			CreateHeroGeniusUI(editorHeroGenius);
@@ -66,7 +65,7 @@ public class HeroGenius : SelectMenu {
 	void Update () {
 		if(_升级面板.gameObject.activeSelf == false)
 		{
-			if(_geniusHorizontals[0].isUnlock())
+			if(_geniusHorizontals.Length > 0 && _geniusHorizontals[0].isUnlock())
 			{
 				_升级面板.gameObject.SetActive(true);
 			}
