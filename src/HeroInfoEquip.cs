@@ -124,11 +124,12 @@ public class HeroInfoEquip : MonoBehaviourInput
 		// Scrolls to the saved equip. For example, with 5 items a match at index 2 gives a
 		// scrollbar value of 2/4 = 0.5. A single item would divide by zero.
 		if(heroAttribute != null && heroAttribute.hEquip != null){
-			bool isExist = true;
+			bool isExist = false;
 			for(int i = 0; i != _heroInfoEquipItem.Length;++i){
 				if(_heroInfoEquipItem[i]._heroEquip != null && _heroInfoEquipItem[i]._heroEquip.sid == heroAttribute.equipSid){
 					_selectMenu.current = _heroInfoEquipItem[i]._selectMenuItem;
 					_horizontal.value = (float)i/(float)(_heroInfoEquipItem.Length-1);
+					isExist = true;
 					break;
 				}
 			}
