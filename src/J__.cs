@@ -94,6 +94,9 @@ public class J结算 : MonoBehaviour
 	/// </summary>
 	private void OnceUpdateAddEvent(UnityAI selft , int start , UnityAI _starAi , BalanceTrack.ObjetData objetData , int sceneStar)
 	{
+		if (objetData.IsOnce () && (sceneStar & (1 << start)) != 0)
+			return;
+
 		//显示第一次完成的，或者没有完成过显示这个
 		selft.Trigger(GameEnum.TriggerSource.Event , (ThreadDefine.TriggerSelect)(3600 + start) , DataList.singleton);
 		_starAi.Trigger(GameEnum.TriggerSource.Event , ThreadDefine.TriggerSelect._事件触发__仅是一次_第一次完成, DataList.singleton);

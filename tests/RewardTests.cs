@@ -192,6 +192,9 @@ public class RewardTests
         Heroes("EVE");
         GameDataSave.currSceneData._sceneState[1].star[0] = 7;
         Tracker(BalanceTrack.BalanceType._无, null, 0, 0, 0);
+        // Goal 0 pays its 5 caps only the first time.
+        Block(BalanceTrack.single.balanceData, 0, "clear", BalanceTrack.BalanceType._无, null, 5, 0, 0);
+        BalanceTrack.single.balanceData[6] = TestWorld.Unit(true);
         Block(BalanceTrack.single.balanceData, 100, "first", BalanceTrack.BalanceType._无, null, 50, 0, 0);
         Block(BalanceTrack.single.balanceData, 200, "every", BalanceTrack.BalanceType._无, null, 9, 0, 3);
         J结算 panel = ResultPanel();
