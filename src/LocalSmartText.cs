@@ -58,14 +58,14 @@ public class LocalSmartText : MonoBehaviour
                 t2.text = str;
             }
         }
-        // Stores the hash so that Update only reformats after a language change.
+        // Stores the hash so that Update reformats after a language change.
         _currLanguagesHash = LocalString.currLanguagesHash;
     }
     void Update()
     {
-        // Input hints are resolved only when the language hash changes, not when the input device
-        // changes.
-        if (_currLanguagesHash != LocalString.currLanguagesHash)
+        // Texts with input hints are reformatted every frame so that they follow the current input
+        // device; other texts only when the language hash changes.
+        if (_currLanguagesHash != LocalString.currLanguagesHash || (_smartText != null && _smartText.Contains("[I|")))
         {
             updateString();
         }
