@@ -133,8 +133,11 @@ public class MapNodeSceneCtrl : MonoBehaviour
         _time += Time.fixedTime - _timeStart;
         _timeStart = Time.fixedTime;
 
-        // The shared settlement time still counts every fixed step, paused or not.
-        GameRuntime.Instance.sceneSettlement.time += Time.fixedDeltaTime;
+        // Only the root node advances the shared settlement time, once per fixed step, paused or not.
+        if (_isRootInput || gameObject.name == "__RootInput__")
+        {
+            GameRuntime.Instance.sceneSettlement.time += Time.fixedDeltaTime;
+        }
     }
 
     private void LateUpdate()
