@@ -117,9 +117,9 @@ public class MemoryCardData : MonoBehaviour
         // re-enabled later.
         for (int i = 0; i != cameras.Length; i++)
         {
-            // This reads _nodeSceneCtrl even when _nodeSceneRes is null, so the scene resource
-            // must be set before Enter runs.
-            if (cameras[i] != null && cameras[i].enabled && !cameras[i].Equals(_nodeSceneCtrl._nodeCamera))
+            // _nodeSceneCtrl is null when no scene resource is set; the node camera check is then
+            // skipped.
+            if (cameras[i] != null && cameras[i].enabled && (_nodeSceneCtrl == null || !cameras[i].Equals(_nodeSceneCtrl._nodeCamera)))
             {
                 cameras[i].enabled = false;
                 _disbaleCamera.Add(cameras[i]);
