@@ -151,8 +151,11 @@ public class MgsBuyRecommend : MessageBoxUI {
 			
 			GetComponent<UnityAI>().Trigger(TriggerSource.UI , ThreadDefine.TriggerSelect._窗口消息__确认,DataList.singleton);
 			
-			_skillRecommend.PlayerView();
-			_skillRecommend.Refurbish();
+			if(_skillRecommend)
+			{
+				_skillRecommend.PlayerView();
+				_skillRecommend.Refurbish();
+			}
 		}
 		else
 		{
