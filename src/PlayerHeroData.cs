@@ -100,10 +100,10 @@ public class PlayerHeroData : MonoBehaviour
 			return null;
 		}
 		public GameDataSave.HeroLevel GetHeroLevel(int level){
-			// Levels above the last one clamp to the last. An empty array gives -1, which passes
-			// the check below and indexes out of range.
+			// Levels above the last one clamp to the last. An empty array gives -1, which the
+			// check below turns into a default level.
 			int limitLevel = Mathf.Min(level,levels.Length - 1) ;
-			if(limitLevel < levels.Length)
+			if(limitLevel >= 0 && limitLevel < levels.Length)
 				return levels[limitLevel];
 			else
 				return new GameDataSave.HeroLevel();
