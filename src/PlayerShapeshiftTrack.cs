@@ -57,7 +57,8 @@ public class PlayerShapeshiftTrack : ShapeshiftTrack
             this.enabled = false;
             return;
         }
-        if (_resumeTimeEnd <= GetComponent<UnityAI>().sceneNodeTime)
+        UnityAI selfAi = GetComponent<UnityAI>();
+        if (_resumeTimeEnd <= (selfAi ? selfAi : _hostAi).sceneNodeTime)
         {
             UnityAI backHost = ResumeHost();
             backHost.unityAiAcetes = backHost.sceneNodeManage.scenePlayer.unityAiAcetes;
