@@ -105,7 +105,8 @@ public class RawImageSeal : MonoBehaviour, ICanvasRaycastFilter {
 			
 			if( left < 0 )  {
 				ww += left;
-				dtx += left;
+				dtx -= left;
+				left = 0;
 			}
 
 			if( right > targetWidth ){
@@ -160,7 +161,7 @@ public class RawImageSeal : MonoBehaviour, ICanvasRaycastFilter {
 				_rawTexture = rawTexture;
 				_range = new Range();
 				_range.W.x = Mathf.Max(cpRect.srcX,0);
-				_range.W.y = Mathf.Max(cpRect.srcX + _posText.width,0);
+				_range.W.y = Mathf.Max(cpRect.srcX - cpRect.dstX + _posText.width,0);
 				_range.W.y = Mathf.Min (_range.W.y,rawTexture.width);
 				_range.H.x = Mathf.Max(cpRect.srcY,0);	
 				_range.H.y = (cpRect.srcY + _posText.height);
