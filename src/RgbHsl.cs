@@ -29,13 +29,13 @@ public class RgbHsl : MonoBehaviour {
 	        sv = (v - m ) / v;
 	        // Hue is split into six sextants of 60 degrees; fract is the position within one
 	        // sextant.
-	        h *= 6.0;
+	        h = (h == 1.0 ? 0.0 : h) * 6.0;
 	        sextant = (int)h;
 	        fract = h - sextant;
 	        vsf = v * sv * fract;
 	        mid1 = m + vsf;
 	        mid2 = v - vsf;
-	        // An h of exactly 1 gives sextant 6, which no case handles, so the grey default stays.
+	        // An h of exactly 1 is treated as 0, so it falls in sextant 0 like red.
 	        switch (sextant) 
             {
 		        case 0:
