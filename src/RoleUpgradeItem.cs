@@ -67,9 +67,8 @@ public class RoleUpgradeItem : MonoBehaviour {
 			}
 		}
 
-		// _maxLevel is used as an index into _RUstartPosLists, so the list needs at least
-		// _maxLevel + 1 entries.
-		_maxLevel = Mathf.Min(_RUstartPosLists.Length, _roleInfo.maxLevel);
+		// _maxLevel is used as an index into _RUstartPosLists, so it stops at the last list.
+		_maxLevel = Mathf.Min(_RUstartPosLists.Length - 1, _roleInfo.maxLevel);
 		if(_nameLink!=null){
 			_nameLink.text = _name;
 		}
@@ -236,7 +235,7 @@ public class RoleUpgradeItem : MonoBehaviour {
 		t3 = new Vector3();
 		int indx = 0;
 		for(int i = 0; i!= start._branch.Length; ++i){
-			if(start._branch[i]._linkItem.Equals(end)){
+			if(end.Equals(start._branch[i]._linkItem)){
 				indx = i;
 				break;
 			}
