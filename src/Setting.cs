@@ -244,6 +244,8 @@ public class Setting : MonoBehaviourInput
         AudioManager.soundVolume = settingData.sound;
         AudioManager.musicVolume = settingData.music;
 
+        QualitySettings.SetQualityLevel(settingData.quality);
+
         // Writes the stored 0 or 1 straight into vSyncCount: 0 is off and 1 syncs every frame.
         QualitySettings.vSyncCount = settingData.vsync;
 

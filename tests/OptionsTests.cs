@@ -61,6 +61,7 @@ public class OptionsTests
         setting._screen.Input(InputControlService.InputCode.Left);
         setting._language.Input(InputControlService.InputCode.Right);
         setting._music.Input(InputControlService.InputCode.Right);
+        setting._quality.currentIndex = 2;
         EngineHost.Frame();
         Assert.Equal("窗口", setting._fullScreen._text.text);
         Assert.Equal(0.4f, AudioManager.musicVolume, 3);
@@ -71,6 +72,7 @@ public class OptionsTests
         Assert.Equal(1600, Screen.width);
         Assert.False(Screen.fullScreen);
         Assert.Equal(1, QualitySettings.vSyncCount);
+        Assert.Equal(2, QualitySettings.GetQualityLevel());
         Assert.False(InputAi.JoystickVibrate);
         Assert.Equal("English", LocalString.GetLocal());
         Assert.True(PlayerPrefs.HasKey("keyboardInput2"));

@@ -61,8 +61,13 @@ namespace UnityEngine
     public sealed class QualitySettings : Object
     {
         static int s_vSyncCount = 1;
+        static int s_qualityLevel;
 
         public static int vSyncCount { get { return s_vSyncCount; } set { s_vSyncCount = value; } }
+
+        public static int GetQualityLevel() { return s_qualityLevel; }
+
+        public static void SetQualityLevel(int index) { s_qualityLevel = index; }
     }
 
     public sealed class Cursor
