@@ -242,19 +242,18 @@ public class SkillRecommend : MonoBehaviour
     int GetUnlockValue()
     {
         GameDataSave.HeroAttribute heroAttribute = GameDataSave.currPlayerData.GetPlayerHeroAttribute();
-        // heroAttribute is dereferenced here, before its null check below.
-        ActionSystemData.HeroAction actionItems = ActionSystemData.GetHeroActionForHeroNameSid(heroAttribute.sid);
-        int[] actionIds = actionItems.recommendGroup[_viewRecommendIndex]._actionId;
         if (heroAttribute != null)
         {
+            ActionSystemData.HeroAction actionItems = ActionSystemData.GetHeroActionForHeroNameSid(heroAttribute.sid);
+            int[] actionIds = actionItems.recommendGroup[_viewRecommendIndex]._actionId;
             int cap = 0;
             for (int i = 0; i != actionIds.Length; i++)
             {
 
                 ActionSystemData.ActionItem item = actionItems.GetActionItem(actionIds[i]);
-                if (!heroAttribute.actionCard.IsUnlock(actionIds[i]))
+                if (item != null && !heroAttribute.actionCard.IsUnlock(actionIds[i]))
                 {
-                    // An id with no action item gives a null item here.
+                    // Ids with no action item add nothing to the price.
                     cap += item.cap;
                 }
             }
