@@ -27,6 +27,10 @@ public class SkillRecommendRow : MonoBehaviour, IPointerClickHandler
     {
         Refurbish();
     }
+    void OnEnable()
+    {
+        OnEnbable();
+    }
 
     public void Refurbish()
     {
