@@ -75,7 +75,10 @@ public class SkillSlotTable : MonoBehaviour
     }
     public void ReLoad()
     {
-        Init();
+        if (_items == null)
+            Init();
+        else
+            _heroAction = ActionSystemData.GetHeroActionForHeroNameSid(GameDataSave.currPlayerData.GetCurrentHeroSid());
         loadUserData();
     }
     public void SaveToViewPlayGroup()
