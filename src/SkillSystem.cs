@@ -98,13 +98,15 @@ public class SkillSystem : MonoBehaviour
         }
     }
     /// <summary>
-    /// Recommend runs after manual, so customAction holds the recommended group whenever that
-    /// branch runs. The data is then written out.
+    /// Recommend runs after manual only when manual mode is not selected, so customAction then holds
+    /// the recommended group whenever that branch runs. The data is then written out.
     /// </summary>
     public void Close()
     {
         ManualSaveToCustomAction();
-        RecommendSaveToCustomAction();
+        GameDataSave.HeroAttribute HeroAttribute = GameDataSave.currPlayerData.GetPlayerHeroAttribute();
+        if (HeroAttribute == null || HeroAttribute.actionCard._select != GameDataSave.UserSelect.manual)
+            RecommendSaveToCustomAction();
         GameDataSave.SaveAll();
     }
     /// <summary>
