@@ -211,18 +211,21 @@ public class TriggerBox : MonoBehaviour
                                     {
                                         if (other != null)
                                         {
-                                            this.OnTriggerHandle(_triggerExit, other, false);
+                                            if (!this._myDisableTirggerExitEvent && _triggerExit != null && _triggerExit._trigger)
+                                                this.OnTriggerHandle(_triggerExit, other, false);
                                             // Lets the other side close out its contact with this
                                             // box, since disabling raises no physics exit.
                                             other.SendMessage("OnTriggerExit", coi1, SendMessageOptions.DontRequireReceiver);
                                         }
                                     }
                                 }
+                                break;
                             }
                         }
 #endregion
                     }
                 }
+                this._disableChecks.Clear();
             }
         }
 
@@ -246,8 +249,8 @@ public class TriggerBox : MonoBehaviour
                         }
                     }
                 }
+                triggerBoxList.Clear();
             }
-            triggerBoxList.Clear();
         }
 
         OnFloorManagerLeft onFloorLeft = this.GetComponent<OnFloorManagerLeft>();
@@ -314,16 +317,17 @@ public class TriggerBox : MonoBehaviour
         }
         // Falls back to the parent only when the other collider does not share that parent, so
         // boxes on one character do not trigger each other.
-        if (this._unityAi == null && this.transform.parent != null && !this.transform.parent.Equals(other.transform.parent))
+        UnityAI unityAi = this._unityAi;
+        if (unityAi == null && this.transform.parent != null && !this.transform.parent.Equals(other.transform.parent))
         {
-            this._unityAi = this.transform.parent.GetComponent<UnityAI>();
+            unityAi = this.transform.parent.GetComponent<UnityAI>();
         }
-        if (this._unityAi == null)
+        if (unityAi == null)
         {
             return;
         }
         // Reports nothing while the character is not running.
-        if (this._unityAi.IsRun == false)
+        if (unityAi.IsRun == false)
         {
             return;
         }
@@ -332,7 +336,7 @@ public class TriggerBox : MonoBehaviour
         for (int i = 0; i != others.Length; ++i)
         {
             // Every enabled matching box on the other collider is reported, not just the first.
-            if (others[i].enabled && this.OnTirggerBox(this._unityAi, triggerItem, others[i]))
+            if (others[i].enabled && this.OnTirggerBox(unityAi, triggerItem, others[i]))
             {
                 isCollider = true;
             }
