@@ -109,7 +109,7 @@ public class TriggerPowerManager
                 break;
         }
 
-        return null;
+        return tUnit;
 
     }
 }

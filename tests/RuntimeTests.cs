@@ -191,6 +191,10 @@ public class RuntimeTests
         Assert.Equal(0, U(ai, 3));
         ai.Trigger(GameEnum.TriggerSource.Event, TS._事件触发__打开);
         Assert.Equal(1, U(ai, 3));
+        // A trigger given to thread 2 until it stops goes to it while it runs.
+        ai.SetTriggerPower(ThreadDefine.Trigger.事件触发, new TriggerPower.TPowerDataUnit
+            { tPowerType = TriggerPower.TPowerType.gain, tPowerFinish = TriggerPower.TPowerFinish.threadStopFilter, threadId = 2, channel = 9 });
+        Assert.Same(ai._subThread[0], ai.GetTriggerPower(ThreadDefine.Trigger.事件触发, 9));
 
         ai.Trigger(GameEnum.TriggerSource.Event, TS._事件触发__不足);
         int count = U(ai, 1);
@@ -204,6 +208,7 @@ public class RuntimeTests
         ai.Trigger(GameEnum.TriggerSource.Event, TS._事件触发__满足);
         Assert.Equal(State.stop, ai._subThread[0].GetThreadState());
         Assert.Null(ai._subThread[0].mainExecute.Front());
+        Assert.Null(ai.GetTriggerPower(ThreadDefine.Trigger.事件触发, 9));
         EngineHost.RunFrames(3);
         Assert.Equal(count + 3, U(ai, 1));
         ai.Trigger(GameEnum.TriggerSource.Event, TS._事件触发__更新);
