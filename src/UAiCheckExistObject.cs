@@ -42,6 +42,7 @@ public class UAiCheckExistObject : UnityAiIndicator
                 }
             }
         }
+        _num = _existObjectTracks.Count;
         return ReUpdate(unityAI, threadRealTime);
     }
 
@@ -79,8 +80,8 @@ public class UAiCheckExistObject : UnityAiIndicator
             if (removeObj)
             {
                 _existObjectTracks.RemoveAt(i);
-                // _num also counts slots that never resolved to a UnityAI, so it can stay above
-                // zero after the list is empty and keep blocking.
+                // _num counts only slots that resolved to a UnityAI, so it reaches zero once the
+                // list is empty.
                 --_num;
             }
         }

@@ -384,7 +384,9 @@ public class RuntimeTests
         UnityAI[] spawners = { Spawner(node, new Vector3(5, 0, 0), 2, monster), Spawner(node, new Vector3(7, 0, 0), 2, monster) };
         UnityAIEventData check = Ip("UAiCheckExistObject", IP.Jmp, 2, IP.None, 0,
             new UnityObjectData(spawners[0].gameObject), new UnityObjectData(spawners[1].gameObject));
-        check._dataList[1000] = new IntData(2);
+        // A third slot holds an object without a script, which the check does not wait for.
+        check._dataList[2] = new UnityObjectData(new GameObject("rock"));
+        check._dataList[1000] = new IntData(3);
         check._dataList[1001] = new BoolData(true);
         check._dataList[1002] = new BoolData(true);
         check._dataList[1003] = new BoolData(false);
