@@ -45,7 +45,7 @@ public class UAiCircularMove : UnityAIEvent
     private int _state;
     public override UAiEventState ReUpdate(UnityAI unityAI, AiThreadRealTime threadRealTime)
     {
-        if (_faceOther)
+        if (_faceOther && _trackTarget != null)
         {
             if (_trackTarget.transform.position.x > unityAI.transform.position.x)
             {
