@@ -82,6 +82,10 @@ public class UAiCollideBlockOld : UnityAIEvent
     {
         // Shifts the parent by the gap between the edges: max.x 5 against target 3 moves the
         // parent 2 left.
+        if (collider.transform.parent == null)
+        {
+            return;
+        }
         float skewX = x - collider.bounds.max.x;
         Vector3 posVec = new Vector3();
         posVec.x = collider.transform.parent.position.x + skewX;
@@ -95,6 +99,10 @@ public class UAiCollideBlockOld : UnityAIEvent
 
     private void SetParentPosForBoundsMin(BoxCollider collider, float x)
     {
+        if (collider.transform.parent == null)
+        {
+            return;
+        }
         float skewX = x - collider.bounds.min.x;
         Vector3 posVec = new Vector3();
         posVec.x = collider.transform.parent.position.x + skewX;
