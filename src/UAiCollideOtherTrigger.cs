@@ -22,6 +22,9 @@ public class UAiCollideOtherTrigger : UnityAIEvent {
 						submitUnityAIGroup = submit.GetUnityAI();
 					}
 				}
+				if( submitUnityAIGroup == null ) {
+					return UAiEventState.ExitEvent;
+				}
 				ThreadDefine.Trigger trigger = (ThreadDefine.Trigger)(int)parameter[0];
 				if( submitUnityAIGroup.Trigger( GameEnum.TriggerSource.Event,trigger,(int)parameter[1],parameter ) == false ) {
 					// The fallback trigger in parameter[3] with value parameter[4] runs only when
