@@ -65,6 +65,10 @@ public class UAiColliderMyFace : UnityAIEvent
 				// Case 4 turns toward the other party and case 5 away from it; with equal x, case
 				// 4 faces right and case 5 left.
 				case 4:
+					if (other == null)
+					{
+						break;
+					}
 					if (my.transform.position.x > other.transform.position.x)
 					{
 						my.face = GameEnum.Face.FaceLeft;
@@ -75,6 +79,10 @@ public class UAiColliderMyFace : UnityAIEvent
 					}
 					break;
 				case 5:
+					if (other == null)
+					{
+						break;
+					}
 					if (my.transform.position.x > other.transform.position.x)
 					{
 						my.face = GameEnum.Face.FaceRight;
