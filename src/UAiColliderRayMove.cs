@@ -18,8 +18,16 @@ public class UAiColliderRayMove : UnityAIEvent {
 	Vector3 moveAngle;
 
 	public override UAiEventState FirstUpdate( UnityAI unityAI,AiThreadRealTime threadRealTime,DataList parameter,DataList groupParameter ) {
+		if (groupParameter == null)
+		{
+			return UAiEventState.ExitEvent;
+		}
 		TriggerBox tb =(TriggerBox)groupParameter[(int)1];
-		UnityAI groupUnityAI = tb.GetUnityAI();
+		UnityAI groupUnityAI = tb != null ? tb.GetUnityAI() : null;
+		if (groupUnityAI == null)
+		{
+			return UAiEventState.ExitEvent;
+		}
 		Transform selfTransform = unityAI.transform;
 		Transform groupTransform = groupUnityAI.transform;
 
@@ -41,7 +49,7 @@ public class UAiColliderRayMove : UnityAIEvent {
 		// interrupted.
 		_localEulerAngles = unityAI.transform.localEulerAngles;
 
-		moveAngle = new Vector3(0, 0, angle);
+		moveAngle = new Vector3(0, 0, angle + 180);
 
 		if (unityAI.face == GameEnum.Face.FaceLeft)
 		{
