@@ -48,7 +48,7 @@ public class UAiCustom01 : UnityAIEvent
 
 	public override UAiEventState ReUpdate(UnityAI unityAI, AiThreadRealTime threadRealTime)
 	{
-		if (faceOther == true)
+		if (faceOther == true && m_trackTransform != null)
 		{
 			if (m_trackTransform.transform.position.x > unityAI.transform.position.x)
 			{
