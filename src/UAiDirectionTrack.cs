@@ -28,10 +28,10 @@ public class UAiDirectionTrack : UnityAIEvent {
 
 
 
-			// The y and z used are quaternion components, not Euler angles.
+			// The y and z used are Euler angles.
 			unityAI.transform.rotation = Quaternion.Euler(unityAI.transform.rotation.eulerAngles.x,
-							(unityAI.transform.rotation.y),
-							(unityAI.transform.rotation.z + angle));
+							(unityAI.transform.rotation.eulerAngles.y),
+							(unityAI.transform.rotation.eulerAngles.z + angle));
 		}
 		return UAiEventState.FrameRender;
 	}
