@@ -113,7 +113,7 @@ public class UAiLoadResource : UnityAIEvent {
 				}
 			}
 			if(isInteractionRoot) {
-				go.transform.SetParent(MapNodeSceneCtrl.FindRootInputSceneNode().transform);
+				go.transform.SetParent(MapNodeSceneCtrl.FindRootInputSceneNode().transform, false);
 			}
 			if(posFrom != null) {
 				go.transform.position = posFrom.transform.position;
