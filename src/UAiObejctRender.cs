@@ -12,10 +12,12 @@ public class UAiObejctRender : UnityAIEvent
 			Renderer renderer = tran.GetChild(i).GetComponent<Renderer>();
 			if(renderer!= null){
 				if(enabled==false){
+				if(renderer.enabled){
 				renderer.enabled = false;
-				// A renderer hidden twice gets a second marker, and a show call removes only one
-				// marker per pass.
+				// Only a renderer that was visible gets a marker, so a renderer hidden twice
+				// keeps a single marker.
 				tran.GetChild(i).gameObject.AddComponent<AutoChildrenRenderer>();
+				}
 				}else{
 					AutoChildrenRenderer auto = tran.GetChild(i).gameObject.GetComponent<AutoChildrenRenderer>();
 				    if(auto!=null)
