@@ -23,6 +23,14 @@ public class UAiPosBindObject : UnityAIEvent
 		GameObject obj = (GameObject)parameter[0];
 		bool localZero = (bool)parameter[1];
 		if(obj!= null){
+			Transform oldParent = unityAI.transform.parent;
+			if(oldParent!=null){
+				foreach(PosBindObject old in oldParent.GetComponents<PosBindObject>()){
+					if(old._child==unityAI.transform){
+						UnityEngine.Object.Destroy(old);
+					}
+				}
+			}
 			unityAI.transform.SetParent(obj.transform);
             if (localZero)
             {
