@@ -21,6 +21,8 @@ public class UAiSceneRoleGenerator : UnityAIEvent
         GameDataSave.HeroAttribute heroAttribute = GameDataSave.currPlayerData.GetHeroAttributeForSid(sid);
         PlayerHeroData.HeroDefine hd = PlayerHeroData.single.GetHeroDefineForNameSid(sid);
         UnityAI ai = loadLevelRole(mainAi, hd);
+        if (ai == null)
+            return null;
         ai.CalculateAttack(sid);
         ai.CalculateMaxHP(sid);
         //血瓶数量
@@ -215,6 +217,8 @@ public class UAiSceneRoleGenerator : UnityAIEvent
                 {
                     // Mode 1 always spawns the hero chosen in the current save.
                     UnityAI ai = CreateHero(unityAI, GameDataSave.currPlayerData._heroSid);
+                    if (ai == null)
+                        break;
                     //攻击触发
                     if (parameter[102].toggle)
                     {
