@@ -72,7 +72,9 @@ public class UAiShapeshiftUnite : UnityAIEvent {
 
                         // The event object is destroyed only after a new body was actually
                         // created.
-                        GameObject.Destroy(eventObj.gameObject);
+                        if(delFlag == (int)GameEnum.SelectObjFlag.Event && eventObj != null) {
+                            GameObject.Destroy(eventObj.gameObject);
+                        }
                     }
                 }
             }
