@@ -6,8 +6,8 @@ public class UAiUnlockChallenge : UnityAIEvent {
 	{
 		int id = (int)parameter[0];
 		// Challenge ids are one-based; 0 is rejected and valid ids map to rom[id-1]. Ids up to
-		// Length-1 are accepted.
-		if(id==0 || id>=GameDataSave.currSceneData._sceneState[0].rom.Length)
+		// Length are accepted.
+		if(id==0 || id>GameDataSave.currSceneData._sceneState[0].rom.Length)
 		{
 			return UAiEventState.ExitEvent;
 		}
