@@ -277,7 +277,7 @@ public class UnityAiGravity : UnityAiIndicator
                         else
                         {
                             _doGravityState = GravityState.Over;
-                                return true;
+                            continue;
                         }
                     }
                 case GravityState.Translation:
@@ -397,7 +397,7 @@ public class UnityAiGravity : UnityAiIndicator
                         else
                         {
                             _doGravityState = GravityState.Over;
-                                return true;
+                            continue;
                         }
                     }
                 case GravityState.Translation:
