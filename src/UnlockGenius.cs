@@ -44,9 +44,9 @@ public class UnlockGenius : MessageBoxUI
 		}
 
 		// The card layout is chosen by card count: with N cards layout N-1 is used, and with no
-		// cards layout 0. The chosen layout must not have more slots than there are cards.
+		// cards layout 0. Slots of the chosen layout beyond the number of cards stay hidden.
 		int index = Mathf.Max (0, _geniusCards.Length-1);
-		for (int i = 0; i!=_unitInfos[index]._card .Length; ++i) {
+		for (int i = 0; i!=_unitInfos[index]._card .Length && i < _geniusCards.Length; ++i) {
 			_unitInfos[index]._card[i]._plane.gameObject.SetActive (true);
 			_unitInfos[index]._card[i].icon.sprite = _geniusCards [i]._view.sprite;
 			_unitInfos[index]._card[i]._tex.text = LocalString.GetStringForID(_geniusCards[i]._docLid);
