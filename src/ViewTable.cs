@@ -68,7 +68,7 @@ public class ViewTable : MonoBehaviour {
         }
         Awake();
         Start();
-        
+        RefurbishState();
     }
 
     //加载用户数据
@@ -110,7 +110,7 @@ public class ViewTable : MonoBehaviour {
                     ActionSystemData.ActionItem ai = allActionItem[i];
                     if(ai != null) p._view.sprite = ai.view;
                     p._state = SkillCard.State.Have;
-                    p._skillId = ai.id;
+                    p._skillId = ai != null ? ai.id : -1;
                     p._dragMenu = _dragMenu;
                     p.GetComponent<UnityAI>().Trigger(
                         GameEnum.TriggerSource.Event,
