@@ -20,6 +20,9 @@ public class VipInfo : MonoBehaviour {
 			}
 						return;
 				}
+		if(!_node.gameObject.activeSelf){
+			_node.gameObject.SetActive(true);
+		}
 		// The text is refreshed only when the level changes.
 		if (_num != GameDataSave.currPlayerData._vip.ld) {
 			_num = GameDataSave.currPlayerData._vip.ld;

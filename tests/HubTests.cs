@@ -417,7 +417,6 @@ public class HubTests
         EngineHost.Frame();
         Assert.False(vipInfo._node.gameObject.activeSelf);
         Make<VipBuy>("vipBuy").Buy();
-        vipInfo._node.gameObject.SetActive(true);
         EngineHost.Frame();
         Assert.Equal("1", vipInfo._txt.text);
         Assert.True(vipInfo._node.gameObject.activeSelf);
