@@ -23,10 +23,11 @@ public class 伤血跟踪 : MonoBehaviour {
 
         if (_player != null)
         {
-            // The baseline HP is recorded only once, so the event fires every frame after any
+            // The baseline HP is refreshed after each change, so the event fires once per
             // change.
             if (_playerHp != _player.unityAiAcetes.unityAI.HP)
             {
+                _playerHp = _player.unityAiAcetes.unityAI.HP;
                 GetComponent<UnityAI>().Trigger(GameEnum.TriggerSource.Event, ThreadDefine.TriggerSelect._事件触发__扣血);
             }
         }
