@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 1 (boot) and job 2 (scene changes, quitting).</summary>
+/// <summary>Boot, scene changes and quitting.</summary>
 public class BootTests
 {
     public BootTests() { TestWorld.Reset(); }

@@ -3,7 +3,7 @@ using Xunit;
 using static TestWorld;
 using static FightKit;
 
-/// <summary>Job 36 (builders from FightKit in FightTests.cs): the scene camera follows the player, frames two characters, shakes, stops at camera blocks.</summary>
+/// <summary>Builders from FightKit in FightTests.cs: the scene camera follows the player, frames two characters, shakes, stops at camera blocks.</summary>
 public class CameraTests
 {
     public CameraTests() { Reset(); }

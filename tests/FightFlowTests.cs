@@ -4,7 +4,7 @@ using Xunit;
 using static Flow2Kit;
 using T = ThreadDefine.TriggerSelect;
 
-/// <summary>Jobs 25 (room select, fight load), 27 (defeat), 28 (HUD), 29 (heal), 31 (tutorial).</summary>
+/// <summary>Room select and fight load, defeat, the HUD, healing and the tutorial.</summary>
 public class FightFlowTests
 {
     public FightFlowTests() { TestWorld.Reset(); }

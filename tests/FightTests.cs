@@ -43,8 +43,8 @@ internal static class FightKit
 }
 
 /// <summary>
-/// Jobs 33 (a role moves, turns, jumps, falls, lands, is blocked), 34 (attacks, hits, deaths, grabs,
-/// shots, summons) and 37 (sprites, colours, layers, sound), then the rules they rest on.
+/// A role moves, turns, jumps, falls, lands, is blocked; attacks, hits, deaths, grabs, shots,
+/// summons; sprites, colours, layers, sound; then the rules they rest on.
 /// </summary>
 public class FightTests
 {

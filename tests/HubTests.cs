@@ -5,7 +5,7 @@ using static SaveWorld;
 using TS = ThreadDefine.TriggerSelect;
 using Code = InputControlService.InputCode;
 
-/// <summary>Jobs of the hero-select hub that rest on the save: 10, 11, 12, 13, 17, 20, 21.</summary>
+/// <summary>The screens of the hero-select hub that rest on the save.</summary>
 public class HubTests
 {
     public HubTests()
@@ -15,7 +15,7 @@ public class HubTests
     }
 
     /// <summary>
-    /// Job 10: the screen starts on the saved hero (its caps joining the shared caps is met in
+    /// The hero screen starts on the saved hero (its caps joining the shared caps is met in
     /// RewardTests); bottles show the lock state; Left/Right move the chosen hero; an AI unlock is kept.
     /// </summary>
     [Fact]
@@ -75,7 +75,7 @@ public class HubTests
         return new _购买等级窗口.Card { _等级 = Child(go, "lv").AddComponent<Text>(), _攻击力 = Child(go, "att").AddComponent<Text>(), _生命力 = Child(go, "hp").AddComponent<Text>() };
     }
 
-    /// <summary>Job 11: Buy opens the dialog; its Buy takes the price and raises the level, or refuses.</summary>
+    /// <summary>Buy opens the dialog; its Buy takes the price and raises the level, or refuses.</summary>
     [Fact]
     public void LevelUpTakesTheCapsAndRefusesWithTooFew()
     {
@@ -161,7 +161,7 @@ public class HubTests
         return GameObject.Find("weaponDialog(Clone)").GetComponent<MgsBuyWeapon>();
     }
 
-    /// <summary>Job 12: an equip bought with caps joins the hero, too few caps refuse; buy-all unlocks the rest for crystals.</summary>
+    /// <summary>An equip bought with caps joins the hero, too few caps refuse; buy-all unlocks the rest for crystals.</summary>
     [Fact]
     public void EquipIsBoughtWithCapsAndBuyAllUnlocksTheRestForCrystals()
     {
@@ -216,7 +216,7 @@ public class HubTests
         Assert.Empty(TestWorld.Exceptions());
     }
 
-    /// <summary>Job 13: the page focuses the saved colour; moving the focus sets the hero's colorSid.</summary>
+    /// <summary>The colour page focuses the saved colour; moving the focus sets the hero's colorSid.</summary>
     [Fact]
     public void FocusingAColourSwatchSetsTheHerosColour()
     {
@@ -290,7 +290,7 @@ public class HubTests
         return info;
     }
 
-    /// <summary>Job 17: Upgrade spends the caps, raises the role and opens the branch of level 1; too few caps refuse.</summary>
+    /// <summary>Upgrade spends the caps, raises the role and opens the branch of level 1; too few caps refuse.</summary>
     [Fact]
     public void RoleUpgradeTakesCapsRaisesTheLevelAndOpensTheBranch()
     {
@@ -328,7 +328,7 @@ public class HubTests
         Assert.Empty(TestWorld.Exceptions());
     }
 
-    /// <summary>Job 20: a fight takes 10 stamina or refuses; time away and time in game refill it; the labels follow.</summary>
+    /// <summary>A fight takes 10 stamina or refuses; time away and time in game refill it; the labels follow.</summary>
     [Fact]
     public void FightTakesStaminaAndTimeRefillsIt()
     {
@@ -383,7 +383,7 @@ public class HubTests
         Assert.Empty(TestWorld.Exceptions());
     }
 
-    /// <summary>Job 21: a claimable day is signed once; VipBuy creates the VIP, VipInfo shows it, its daily check drops it when it ends.</summary>
+    /// <summary>A claimable day is signed once; VipBuy creates the VIP, VipInfo shows it, its daily check drops it when it ends.</summary>
     [Fact]
     public void SignInClaimsADayOnceAndVipIsShownAndDroppedWhenItEnds()
     {

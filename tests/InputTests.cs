@@ -22,7 +22,7 @@ public class InputTestLog : MonoBehaviour
     }
 }
 
-/// <summary>Job 6 (input routing and pad vibration), job 7 (rebinding) and job 8 (button hints).</summary>
+/// <summary>Input routing and pad vibration, rebinding and button hints.</summary>
 public class InputTests
 {
     public InputTests()

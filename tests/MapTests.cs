@@ -80,7 +80,7 @@ public class Click : MonoBehaviour
     }
 }
 
-/// <summary>Job 23 (level map: FightMap, FightLevel nodes) and job 24 (grid map, thumbnail battles, memory card).</summary>
+/// <summary>The level map (FightMap, FightLevel nodes), the grid map, thumbnail battles and the memory card.</summary>
 public class MapTests
 {
     public MapTests() { TestWorld.Reset(); }

@@ -5,7 +5,7 @@ using static TestWorld;
 using TS = ThreadDefine.TriggerSelect;
 using Code = InputControlService.InputCode;
 
-/// <summary>Job 9: menus moved by input, and the confirm/cancel dialog.</summary>
+/// <summary>Menus moved by input, and the confirm/cancel dialog.</summary>
 public class MenuTests
 {
     public MenuTests() { Reset(); }

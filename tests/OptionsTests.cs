@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 4 (options menu) and job 5 (language and localised text).</summary>
+/// <summary>The options menu, the language and localised text.</summary>
 public class OptionsTests
 {
     public OptionsTests() { TestWorld.Reset(); }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Flow2Kit;
 
-/// <summary>Job 19 (caps dropped in fight, carried to the hub) and job 26 (stage clear); heroes from Flow2Kit in MapTests.cs.</summary>
+/// <summary>Caps dropped in fight and carried to the hub, and the stage clear; heroes from Flow2Kit in MapTests.cs.</summary>
 public class RewardTests
 {
     public RewardTests() { TestWorld.Reset(); }

@@ -6,7 +6,7 @@ using IP = UnityAiIndicator.IPtype;
 using TS = ThreadDefine.TriggerSelect;
 using State = AiThreadRealTime.ThreadState;
 
-/// <summary>Job 32 (the event-script runtime) and the rules of its walk.</summary>
+/// <summary>The event-script runtime and the rules of its walk.</summary>
 public class RuntimeTests
 {
     public RuntimeTests() { Reset(); }
@@ -66,7 +66,7 @@ public class RuntimeTests
         Assert.Equal(expected, U(ai, 1));
     }
 
-    /// <summary>Job 32 from its start: a script counts, branches on user data, sets a game global and fires a timer.</summary>
+    /// <summary>From its start: a script counts, branches on user data, sets a game global and fires a timer.</summary>
     [Fact]
     public void ScriptCountsBranchesSetsAGlobalAndItsTimerFiresATrigger()
     {
@@ -280,7 +280,7 @@ public class RuntimeTests
     }
 
     /// <summary>
-    /// Job 30: UAiPause stops the non-UI AIs (UI ones run on) until resumed; UAiSceneNodeStop
+    /// UAiPause stops the non-UI AIs (UI ones run on) until resumed; UAiSceneNodeStop
     /// freezes the node's animators and UAiSceneNodeResume lets them go on.
     /// </summary>
     [Fact]
@@ -349,7 +349,7 @@ public class RuntimeTests
     }
 
     /// <summary>
-    /// Job 35: spawners make the current hero (level, equipment and colour forms, bottles) and a
+    /// Spawners make the current hero (level, equipment and colour forms, bottles) and a
     /// wave of monsters from a prefab; the existence check on the spawners holds the scene script
     /// until every monster they made is dead or gone.
     /// </summary>

@@ -141,7 +141,7 @@ internal static class SaveWorld
     }
 }
 
-/// <summary>Job 3 (save slots) and the save rules the hub jobs rest on.</summary>
+/// <summary>Save slots and the save rules the hub screens rest on.</summary>
 public class SaveTests
 {
     public SaveTests()
@@ -150,7 +150,7 @@ public class SaveTests
         SaveWorld.HeroData();
     }
 
-    /// <summary>Job 3 from the menu: a slot is created, saved, found again after a restart, shown on its card, deleted.</summary>
+    /// <summary>From the menu: a slot is created, saved, found again after a restart, shown on its card, deleted.</summary>
     [Fact]
     public void SlotIsSavedReloadedShownOnItsCardAndDeleted()
     {

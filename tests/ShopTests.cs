@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 using static SaveWorld;
 
-/// <summary>Job 22 (shop, purchases, exchange codes, goods) and job 18 (treasure boxes; hero screen from SaveWorld in SaveTests.cs).</summary>
+/// <summary>The shop (purchases, exchange codes, goods) and treasure boxes (hero screen from SaveWorld in SaveTests.cs).</summary>
 public class ShopTests
 {
     public ShopTests() { TestWorld.Reset(); }
@@ -135,7 +135,7 @@ public class ShopTests
     }
 
     /// <summary>
-    /// Job 18: a monster's box drop goes by chance, the dropped box adds to the count, and each
+    /// A monster's box drop goes by chance, the dropped box adds to the count, and each
     /// opening on the hero screen grants the previewed gift of the owned hero and takes one box.
     /// </summary>
     [Fact]
