@@ -245,16 +245,14 @@ public class UAiAttackAtionChange : UnityAiIndicatorElse
     /// </summary>
     bool IsChange(UnityAI unityAI, DataList parameter)
     {
-        int i11 = (int)parameter[-11];
-        DataUnit d11 = unityAI.userData[i11];
+        int index = (int)parameter[(int)GameEnum.ParameterIndex.ParameSource];
+        DataUnit dataUnit = unityAI.userData[index];
 
-        DataUnit d13 = parameter[-13];
+        DataUnit other = parameter[(int)GameEnum.ParameterIndex.Value];
 
-        ValueOperation.Operation o12 = (ValueOperation.Operation)((int)parameter[-12]);
+        ValueOperation.Operation oper = (ValueOperation.Operation)(int)parameter[(int)GameEnum.ParameterIndex.Operator];
 
-        int r34 = (int)DataList.Cmp(d11, o12, d13, unityAI);
-
-        if (r34 == 0)
+        if ((int)DataList.Cmp(dataUnit, oper, other, unityAI) == 0)
         {
             return true;
         }

@@ -60,11 +60,11 @@ public class UnityAiGravity2 : UnityAiGravity
     /// </summary>
     bool IsChange(UnityAI unityAI, DataList parameter)
     {
-        int index = (int)parameter[-11];
+        int index = (int)parameter[(int)GameEnum.ParameterIndex.ParameSource];
 
         var arg = unityAI.userData[index];
-        var right = parameter[-13];
-        ValueOperation.Operation operation = (ValueOperation.Operation)(int)parameter[-12];
+        var right = parameter[(int)GameEnum.ParameterIndex.Value];
+        ValueOperation.Operation operation = (ValueOperation.Operation)(int)parameter[(int)GameEnum.ParameterIndex.Operator];
 
         int ret = (int)DataList.Cmp(arg, operation, right, unityAI);
         if (ret == 0)
