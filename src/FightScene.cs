@@ -419,7 +419,7 @@ public class FightScene : MonoBehaviourInput {
 		if( _randomMapMesh.current._branch && openNewNodePass ){
 			randomNewOpenNode();
 		}
-		UnityAI unityAI = (UnityAI)transform.GetComponent<UnityAI>();
+		UnityAI unityAI = transform.GetComponent<UnityAI>();
 		if( unityAI != null){
 			if(bossNodeCompleteEvent)
 				unityAI.Trigger(GameEnum.TriggerSource.UI,ThreadDefine.TriggerSelect._地图节点事件__Boss节点完成);

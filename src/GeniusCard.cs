@@ -29,7 +29,7 @@ public class GeniusCard : MonoBehaviour {
 
     public void Awake()
     {
-        ((MeshRenderer)_lv.GetComponent<MeshRenderer>()).sortingLayerName = "角色中";
+        _lv.GetComponent<MeshRenderer>().sortingLayerName = "角色中";
     }
 
     /// <summary>

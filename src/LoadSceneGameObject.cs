@@ -63,7 +63,7 @@ public class LoadSceneGameObject : MonoBehaviour
         while (_endTime > Time.realtimeSinceStartup)
         {
             if (_progressCallBack != null)
-                _progressCallBack.Progress((float)0.9f);
+                _progressCallBack.Progress(0.9f);
             yield return 1;
         }
         // Input state is reset before activation so the new scene starts with an empty chain.

@@ -22,7 +22,7 @@ public class UAiColliderRayMove : UnityAIEvent {
 		{
 			return UAiEventState.ExitEvent;
 		}
-		TriggerBox tb =(TriggerBox)groupParameter[(int)1];
+		TriggerBox tb =(TriggerBox)groupParameter[1];
 		UnityAI groupUnityAI = tb != null ? tb.GetUnityAI() : null;
 		if (groupUnityAI == null)
 		{
