@@ -207,14 +207,14 @@ using UnityEngine;
 			// Reorders the show items to follow heroDefines order; items whose _heroName matches
 			// no definition are dropped, leaving null slots at the end of the array.
 			HeroSelectItem[] array = new HeroSelectItem[this._heroShowItems.Length];
-			int num = 0;
+			int itemCount = 0;
 			for (int i = 0; i != PlayerHeroData.single.heroDefines.Length; i++)
 			{
 				for (int j = 0; j != this._heroShowItems.Length; j++)
 				{
 					if (this._heroShowItems[j]._heroName.Equals(PlayerHeroData.single.heroDefines[i].name))
 					{
-						array[num++] = this._heroShowItems[j];
+						array[itemCount++] = this._heroShowItems[j];
 						break;
 					}
 				}
@@ -225,7 +225,7 @@ using UnityEngine;
 			GameDataSave.Rest();
 			GameRuntime.Instance.startTime = Time.realtimeSinceStartup;
 			this._roleDataInfos = new HeroSelect.HeroDataInfo[PlayerHeroData.single.heroDefines.Length];
-			int num2 = 0;
+			int storedCap = 0;
 			for (int k = 0; k != PlayerHeroData.single.heroDefines.Length; k++)
 			{
 				PlayerHeroData.HeroDefine heroDefine = PlayerHeroData.single.heroDefines[k];
@@ -243,12 +243,12 @@ using UnityEngine;
 				// slot, so it is credited once: slots holding 3 and 5 add 8.
 				if (sceneDataforHeroSid != null && sceneDataforHeroSid._cap != 0)
 				{
-					num2 += sceneDataforHeroSid._cap;
+					storedCap += sceneDataforHeroSid._cap;
 					sceneDataforHeroSid._cap = 0;
 					sceneDataforHeroSid.Save();
 				}
 			}
-			GameDataSave.currCap += num2;
+			GameDataSave.currCap += storedCap;
 		}
 
 		private void Start()
