@@ -16,11 +16,11 @@ public class PlayerShapeshiftTrack : ShapeshiftTrack
         }
 
         // 创建出一个新对象来
-        GameObject ujg = GameObject.Instantiate(newRes);
-        ujg.transform.SetParent(hostAi.sceneNodeManage.mapNodeSceneCtrl.transform);
+        GameObject newBody = GameObject.Instantiate(newRes);
+        newBody.transform.SetParent(hostAi.sceneNodeManage.mapNodeSceneCtrl.transform);
 
         // 给予继续往下的组件进行继续使用 
-        PlayerShapeshiftTrack playerShift = ujg.AddComponent<PlayerShapeshiftTrack>();
+        PlayerShapeshiftTrack playerShift = newBody.AddComponent<PlayerShapeshiftTrack>();
         // 使用额外计算来模拟定时器.
         if (resumeTime == 0)
         {
@@ -32,7 +32,7 @@ public class PlayerShapeshiftTrack : ShapeshiftTrack
             playerShift._resumeTimeEnd = hostAi.sceneNodeTime + resumeTime;
         }
         playerShift._hostAi = hostAi;
-        UnityAI unityAi = ujg.GetComponent<UnityAI>();
+        UnityAI unityAi = newBody.GetComponent<UnityAI>();
         if (unityAi)
         {
             unityAi.sceneNodeManage = hostAi.sceneNodeManage;

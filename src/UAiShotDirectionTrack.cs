@@ -79,22 +79,22 @@ public class UAiShotDirectionTrack : UnityAIEvent {
         }
         targetAngle += 90;  //sprit base 
 
-        var aa = targetAngle - unityAI.transform.rotation.eulerAngles.z;
-        // The remainder keeps the sign of aa, so bb falls in -360 to 360. Example: aa = -350 gives
-        // bb = -350.
-        var bb = aa % 360;
+        var angleDiff = targetAngle - unityAI.transform.rotation.eulerAngles.z;
+        // The remainder keeps the sign of angleDiff, so turn falls in -360 to 360. Example:
+        // angleDiff = -350 gives turn = -350.
+        var turn = angleDiff % 360;
 
         // Within the per-update limit the shot snaps straight to the target angle.
-        if(bb >= -_frameMaxAngle && bb <= _frameMaxAngle) {
+        if(turn >= -_frameMaxAngle && turn <= _frameMaxAngle) {
             _rotation = Quaternion.Euler(_rotation.eulerAngles.x, _rotation.eulerAngles.y, targetAngle);
         } else {
-            if(bb < 0 && bb > -180) {
+            if(turn < 0 && turn > -180) {
                 targetAngle = unityAI.transform.rotation.eulerAngles.z - _frameMaxAngle;
-            } else if(bb <= 180 && bb >= -360) {
+            } else if(turn <= 180 && turn >= -360) {
                 targetAngle = unityAI.transform.rotation.eulerAngles.z + _frameMaxAngle;
-            } else if(bb > 0 && bb <= 180) {
+            } else if(turn > 0 && turn <= 180) {
                 targetAngle = unityAI.transform.rotation.eulerAngles.z + _frameMaxAngle;
-            } else if(bb > 180 && bb <= 360) {
+            } else if(turn > 180 && turn <= 360) {
                 targetAngle = unityAI.transform.rotation.eulerAngles.z - _frameMaxAngle;
             }
             _rotation = Quaternion.Euler(_rotation.eulerAngles.x, _rotation.eulerAngles.y, targetAngle);

@@ -69,7 +69,7 @@ public class InputAi : UnityAI
         {
             _loadInputMessager = true;
             var objab = Resources.Load("android/AndroidInControl", typeof(GameObject));
-            var bbb = GameObject.Instantiate(objab);
+            GameObject.Instantiate(objab);
         }
         _inputManage = PlayerInput.InputManage.Singleton;
         AiAwake();
