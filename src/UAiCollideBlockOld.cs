@@ -91,10 +91,7 @@ public class UAiCollideBlockOld : UnityAIEvent
         posVec.x = collider.transform.parent.position.x + skewX;
         posVec.y = collider.transform.parent.position.y;
         posVec.z = collider.transform.parent.position.z;
-        if (collider.transform.parent != null)
-        {
-            collider.transform.parent.position = posVec;
-        }
+        collider.transform.parent.position = posVec;
     }
 
     private void SetParentPosForBoundsMin(BoxCollider collider, float x)
@@ -108,9 +105,6 @@ public class UAiCollideBlockOld : UnityAIEvent
         posVec.x = collider.transform.parent.position.x + skewX;
         posVec.y = collider.transform.parent.position.y;
         posVec.z = collider.transform.parent.position.z;
-        if (collider.transform.parent != null)
-        {
-            collider.transform.parent.position = posVec;
-        }
+        collider.transform.parent.position = posVec;
     }
 }
