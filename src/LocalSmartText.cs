@@ -17,6 +17,7 @@ public class LocalSmartText : MonoBehaviour
     public TextMesh _textMesh;
     public Text _text;
     int _currLanguagesHash = 0;
+    InControl.BindingSourceType _lastInputDevice;
     public Convert _convert;
     void Start()
     {
@@ -58,14 +59,14 @@ public class LocalSmartText : MonoBehaviour
                 t2.text = str;
             }
         }
-        // Stores the hash so that Update reformats after a language change.
+        // Stores the hash and the input device so that Update reformats after either changes.
         _currLanguagesHash = LocalString.currLanguagesHash;
+        _lastInputDevice = PlayerInput.InputManage.LastInputType;
     }
     void Update()
     {
-        // Texts with input hints are reformatted every frame so that they follow the current input
-        // device; other texts only when the language hash changes.
-        if (_currLanguagesHash != LocalString.currLanguagesHash || (_smartText != null && _smartText.Contains("[I|")))
+        // Input hints follow the current input device, so a device change reformats too.
+        if (_currLanguagesHash != LocalString.currLanguagesHash || _lastInputDevice != PlayerInput.InputManage.LastInputType)
         {
             updateString();
         }
