@@ -105,9 +105,9 @@ public class RoleGenius : MonoBehaviour {
 	public void Apply(GameDataSave.HeroAttribute heroAttribute){
 		// Resets before applying; a null attribute leaves only the defaults.
 		Awake();
+		_playerAi = GetComponent<UnityAI>();
 		if(heroAttribute == null)
 			return;
-		_playerAi = GetComponent<UnityAI>();
 		HeroGeniusData.EditorHeroGenius gameHeroGenius = HeroGeniusData.GetHeroGeniusForHeroNameSid(heroAttribute.sid);
 		if(gameHeroGenius != null && heroAttribute.geniusItem != null){
 			for(int i=0;i!=heroAttribute.geniusItem.Length;++i){

@@ -130,6 +130,7 @@ public class FightTests
 
         Press(ai, ThreadDefine.TriggerSelect._输入__左);
         Assert.Equal(GameEnum.Face.FaceLeft, ai.face);
+        Assert.Equal(180f, hero.transform.localEulerAngles.y, 2);
         Assert.Equal(4.25f, hero.transform.position.x, 2);
         Press(ai, ThreadDefine.TriggerSelect._输入__A_跳);
         float top = 0;
@@ -210,6 +211,8 @@ public class FightTests
                 ._unityAiLinkData._userData = Params(0));
         UnityAI[] duel = Duel(SceneNode().transform, 30);
         UnityAI hero = duel[0], monster = duel[1];
+        // A role with no saved talents (sid 0) gets an empty RoleGenius, which its hits go through.
+        hero.CalculateMaxHP(0);
         hero.level = 12;
         hero.equipAttack = 5;
         hero.levelAttack = 10;
