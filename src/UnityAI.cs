@@ -217,7 +217,7 @@ public class UnityAI : SceneNodeMonoBehaviour {
     void Awake() {
         _previousFramePos = this.transform.position;
 
-        _faceOrgY = this.transform.localRotation.y;
+        _faceOrgY = this.transform.localEulerAngles.y;
         AiAwake();
     }
     public void AiAwake() {
@@ -235,6 +235,8 @@ public class UnityAI : SceneNodeMonoBehaviour {
 
         if (_unityAiLinkData != null && _unityAiLinkData._userData != null) {
             _realTimeUserData = _unityAiLinkData._userData.Clone();
+        } else {
+            _realTimeUserData = new DataList();
         }
 
         //快捷选项
@@ -583,10 +585,10 @@ public class UnityAI : SceneNodeMonoBehaviour {
         set {
             if (value != GameEnum.Face.FaceLeft) {
                 _face = GameEnum.Face.FaceRight;
-                base.transform.localRotation = new Quaternion(base.transform.localRotation.x, faceOrgY, base.transform.localRotation.z, base.transform.localRotation.w);
+                base.transform.localEulerAngles = new Vector3(base.transform.localEulerAngles.x, faceOrgY, base.transform.localEulerAngles.z);
             }else{
                 _face = GameEnum.Face.FaceLeft;
-                base.transform.localRotation = new Quaternion(base.transform.localRotation.x, faceOrgY + 180f, base.transform.localRotation.z, base.transform.localRotation.w);
+                base.transform.localEulerAngles = new Vector3(base.transform.localEulerAngles.x, faceOrgY + 180f, base.transform.localEulerAngles.z);
             }
             _face = value;
         }
