@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Checks one userData slot against a list of entries in order; the first entry that matches starts
-/// its branch.
+/// Checks one slot of the global AI's userData against a list of entries in order; the first entry
+/// that matches starts its branch.
 /// </summary>
 public class UAiIfGameGlobalList : UnityAiIndicator
 {
@@ -68,7 +68,7 @@ public class UAiIfGameGlobalList : UnityAiIndicator
     public UAiEventState IndicatorRun(UnityAI unityAI, Data data, AiThreadRealTime threadRealTime, int channle, DataList groupParameter)
     {
         {
-            DataUnit data1 = unityAI.userData[data.userDataHashId];
+            DataUnit data1 = GameGlobal.unityAI.userData[data.userDataHashId];
             for (int i = 0; i != data.entrys.Length; ++i)
             {
                 DataList.CmpResult cmpRet = DataList.Cmp(data1, data.entrys[i].op, data.entrys[i].var, unityAI);

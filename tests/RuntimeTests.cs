@@ -91,6 +91,17 @@ public class RuntimeTests
         EngineHost.RunFrames(2);
         Assert.Equal(8, U(ai, 0));
         Assert.Equal(8, U(ai, 1));
+
+        // A script with no user data of its own branches on the global slot 5 (9) and sets global 6.
+        var check = new UAiIfGameGlobalList.Data { userDataHashId = 5, entrys = new[] { new UAiIfGameGlobalList.Entry { op = ValueOperation.Operation.Equal, var = Unit(9), ipType = IP.Jmp, gid = 2 } } };
+        UnityAIEventData listCheck = Event("UAiIfGameGlobalList", new DataUnit(check));
+        listCheck._dataList[-3] = Unit(0);
+        GameObject bare = new GameObject("bare");
+        bare.SetActive(false);
+        Ai(bare, false, Group(1, listCheck, Event("UnityAiNop")), Group(2, Event("UAiSetGameGlobal", 6, 4, (int)DataList.VAROP._赋值)))._unityAiLinkData._userData = null;
+        bare.SetActive(true);
+        EngineHost.RunFrames(2);
+        Assert.Equal(4, (int)GameGlobal.Data[6]);
         Assert.Empty(Exceptions());
     }
 
