@@ -243,7 +243,7 @@ public class GameDataSave
     }
 
     /// <summary>
-    /// The same prefix SaveData.HasKey puts before a key.
+    /// The player id prefix that every local save key starts with.
     /// </summary>
     public static string LocalSaveHeadPath()
     {

@@ -9,7 +9,7 @@ public class SaveData
 {
 
     /// <summary>
-    /// Every local key is given this prefix by HasKey.
+    /// The prefix GameDataSave.LocalSaveHeadPath puts before every local key.
     /// </summary>
     public static string GetSteamId()
     {
@@ -21,9 +21,7 @@ public class SaveData
 
     public static bool HasKey(string key)
     {
-        // HasKey checks the prefixed key, while Load, Save and Clear use the key unchanged.
-        string id = GetSteamId() + "_" + key;
-        return PlayerPrefs.HasKey(id);
+        return PlayerPrefs.HasKey(key);
     }
     /// <summary>
     /// 加载数据

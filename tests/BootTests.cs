@@ -19,6 +19,7 @@ public class BootTests
         string key = GameDataSave.LocalSaveHeadPath() + "set";
         Assert.False(PlayerPrefs.HasKey(key));
         StartLogo();
+        Assert.True(SaveData.HasKey(key));
         Setting.SettingData saved = SaveData.Load<Setting.SettingData>(key);
         Assert.Equal("简体中文", saved.language);
         Assert.Equal("1280X720", saved.screen);
