@@ -54,17 +54,17 @@ public class ViewCameraFollw : MonoBehaviour
         _orgPos = new Vector3();
         _playerOffset = new Vector3(0, 0, 0);
         // Overwrites inspector values. Inner x is 0.3 to 0.7 and outer x is 0.2 to 0.8, with the
-        // same numbers for the top and bottom fields.
+        // same numbers for bottom and top (screen y grows upwards).
         _leftBorder.min = 0.3f;
         _rightBorder.min = 0.7f;
-        _topBorder.min = 0.3f;
-        _bottomBorder.min = 0.7f;
+        _topBorder.min = 0.7f;
+        _bottomBorder.min = 0.3f;
 
 
         _leftBorder.max = 0.2f;
         _rightBorder.max = 0.8f;
-        _topBorder.max = 0.2f;
-        _bottomBorder.max = 0.8f;
+        _topBorder.max = 0.8f;
+        _bottomBorder.max = 0.2f;
     }
     void Start()
     {
