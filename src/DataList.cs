@@ -779,8 +779,7 @@ public class DataList
     /// <param name="inputDataUnit"></param>
     public void Replace(int key, DataUnit inputDataUnit)
     {
-        // On append, the unit's _id is not set to key, so a unit whose own _id differs is stored
-        // under its own id.
+        inputDataUnit._id = key;
         int index = FindKeyForIndex(key);
         if (index != -1)
         {
