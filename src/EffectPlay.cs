@@ -52,14 +52,14 @@ public class EffectPlay : MonoBehaviour
                 ai.face = masterUnityAi.face;
                 if (effectData._effectUseHitPos)
                 {
-                    // The hit position is added as world coordinates. For example, master x 10,
-                    // hit x 12 and offset 1 place the effect at x 23. This applies only when the
+                    // The hit position is added relative to the master. For example, master x 10,
+                    // hit x 12 and offset 1 place the effect at x 13. This applies only when the
                     // effect has a UnityAI.
                     if (masterUnityAi.hitPosTransform != null)
                     {
-                        effectPlay._offset.x += masterUnityAi.hitPosTransform.position.x;
-                        effectPlay._offset.y += masterUnityAi.hitPosTransform.position.y;
-                        effectPlay._offset.z += masterUnityAi.hitPosTransform.position.z;
+                        effectPlay._offset.x += masterUnityAi.hitPosTransform.position.x - masterUnityAi.transform.position.x;
+                        effectPlay._offset.y += masterUnityAi.hitPosTransform.position.y - masterUnityAi.transform.position.y;
+                        effectPlay._offset.z += masterUnityAi.hitPosTransform.position.z - masterUnityAi.transform.position.z;
                     }
                 }
                 // Gravity reaches only effects with a UnityAI that ask for it.
