@@ -303,6 +303,7 @@ public class HubTests
         go.SetActive(false);
         SelectMenu menu = go.AddComponent<SelectMenu>();
         RoleUpgradeManage manage = go.AddComponent<RoleUpgradeManage>();
+        manage._sceneCap = Child(go, "caps").AddComponent<Text>();
         RoleUpgradeItem slime = Role(go, "slime", 0);
         RoleUpgradeItem bat = Role(go, "bat", 5);
         slime._branch = new[] { new RoleUpgradeItem.Link { _linkItem = bat, _levelOpen = 1 } };
@@ -314,6 +315,7 @@ public class HubTests
         manage.Upgrade();
         EngineHost.Frame();
         Assert.Equal(50, GameDataSave.currCap);
+        Assert.Equal("50", manage._sceneCap.text);
         Assert.Equal(1, slime._roleInfo.currentLevel);
         Assert.Equal(1, Heard(slime.GetComponent<UnityAI>(), 0));
         Assert.True(bat.gameObject.activeSelf);
